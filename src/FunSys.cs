@@ -776,11 +776,13 @@ namespace Alnenia
                 }
                 else if (file_ext == ".tif" | file_ext == ".tiff")
                 {
-                    // TIFF is loaded through GDI+ and then wrapped for PdfSharp. Other formats go
-                    // straight to XImage.FromFile.
+                    // TIFF is loaded through GDI+ and handed to PdfSharp as PNG through a stream. Other
+                    // formats go straight to XImage.FromFile.
                     PictureBox pb1 = new PictureBox();
                     pb1.Image = Image.FromFile(plik_graf);
-                    img = XImage.FromGdiPlusImage(pb1.Image);
+                    MemoryStream ms = new MemoryStream();
+                    pb1.Image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                    img = XImage.FromStream(ms);
                 }
                 else
                 {

@@ -153,13 +153,10 @@ namespace Alnenia
             // Id columns stay in the table because lookups and reloads read zad_id from the row,
             // but the user never sees them.
             gridZadania.Columns["zad_id"].HeaderCell.Value = "Rekord id";
-            gridZadania.Columns["zad_id"].Width = 0;
             gridZadania.Columns["zad_id"].Visible = false;
 
-            gridZadania.Columns["stat_id"].Width = 0;
             gridZadania.Columns["stat_id"].Visible = false;
 
-            gridZadania.Columns["tem_id"].Width = 0;
             gridZadania.Columns["tem_id"].Visible = false;
 
             gridZadania.Columns["s__nazwa"].HeaderText = "Status";

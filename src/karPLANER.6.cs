@@ -313,7 +313,7 @@ namespace Alnenia
 
             string dTemat = Application.ProductName + " " + Application.ProductVersion;
             
-            FunSys.EMailOtworzNowy( "pomoc@producent.example", "Pytanie, problem " + dTemat, "" );
+            FunSys.EMailOtworzNowy( "pomoc@producent.example", "Pytanie, problem " + dTemat, "", new string[] { } );
         }
 
         private void mnuPomocStrona_Click(object sender, System.EventArgs e)
@@ -448,7 +448,7 @@ namespace Alnenia
         // otwarcie pliku z inna aplikacja
         private void menuPlikiOtworzZ_Click( object sender, System.EventArgs e )
         {
-            string[] dPliki = FunSys.ListaPlikiTmp( lstPliki, tablica.TableName );
+            string[] dPliki = FunSys.ListaPlikiTmp( lstPliki, "pla_pliki" );
             for( int i = 0; i < dPliki.Length; i++ )
             {
                 if( File.Exists( dPliki[i] ) )
@@ -470,13 +470,13 @@ namespace Alnenia
         // zapiszJako
         private void menuPlikiZapisz_Click( object sender, System.EventArgs e )
         {
-            FunSys.ListaPlikiZapisz( lstPliki, tablica.TableName );
+            FunSys.ListaPlikiZapisz( lstPliki, "pla_pliki" );
         }
 
         // menu pliki wyslij
         private void menuPlikiWyslij_Click( object sender, System.EventArgs e )
         {
-            FunSys.ListaPlikiWyslij( this, lstPliki, tablica.TableName );
+            FunSys.ListaPlikiWyslij( this, lstPliki, "pla_pliki" );
         }
 
         // pliki - zmiana nazwy starego

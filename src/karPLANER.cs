@@ -11,7 +11,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.Mail;
 using System.Drawing.Drawing2D;
 
-using PdfSharp.Pdf.Printing;
 using PdfSharp.Pdf.IO;
 using PdfSharp.Drawing.Layout;
 

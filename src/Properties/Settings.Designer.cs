@@ -27,5 +27,12 @@ namespace Alnenia.Properties
         public Settings()
         {
         }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("http://www.producent.example/karplaner/aktualizacja/")]
+        public string AktualizacjaAdres
+        {
+            get { return (string)this["AktualizacjaAdres"]; }
+        }
     }
 }

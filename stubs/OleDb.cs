@@ -1,0 +1,293 @@
+// Stand-in for the OLE DB providers of SQL Server Compact 3.5 and SQL Server (SQLOLEDB), which this
+// machine lacks: the called members of System.Data.OleDb under their own names, built into the exe,
+// handing the work to SQLite through Mono.Data.Sqlite.
+// A Compact (.sdf) database is one SQLite file at its Data Source, with its password kept in the file.
+// A server's databases are one file each (catalog name + ".mdf") in a folder for that server under
+// the folder named by KARPLANER_SQL_ROOT (default ~/.karplaner-sql); the server trusts every login.
+// Initial Catalog=master answers what creating a database sends. Tsql turns the program's T-SQL into
+// SQLite's dialect.
+using System.Data.Common;
+using System.IO;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+
+namespace System.Data.OleDb
+{
+    public class OleDbConnection : IDisposable
+    {
+        internal SqliteConnection sqlite;
+        internal readonly string file = "", password, server;
+        bool masterOpen;
+
+        public OleDbConnection(string connectionString)
+        {
+            var cs = new DbConnectionStringBuilder { ConnectionString = connectionString };
+            string source = Value(cs, "Data Source", "DataSource").Replace('\\', '/');
+            if (cs.ContainsKey("Initial Catalog"))
+            {
+                string root = Environment.GetEnvironmentVariable("KARPLANER_SQL_ROOT")
+                              ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".karplaner-sql");
+                server = Path.Combine(root, source.Trim().Replace('/', '_').ToLowerInvariant());
+                string catalog = Value(cs, "Initial Catalog");
+                if (!catalog.Equals("master", StringComparison.OrdinalIgnoreCase)) file = DatabaseFile(catalog);
+            }
+            else
+            {
+                file = source.Trim();
+                password = Value(cs, "SSCE:Database Password", "Password");
+            }
+        }
+
+        static string Value(DbConnectionStringBuilder cs, params string[] keys)
+        {
+            object v;
+            foreach (string k in keys)
+                if (cs.TryGetValue(k, out v)) return v.ToString();
+            return "";
+        }
+
+        internal string DatabaseFile(string catalog)
+        {
+            return Path.Combine(server, catalog + ".mdf");
+        }
+
+        internal bool Master { get { return server != null && file.Length == 0; } }
+
+        public ConnectionState State
+        {
+            get { return sqlite != null || masterOpen ? ConnectionState.Open : ConnectionState.Closed; }
+        }
+
+        public void Open()
+        {
+            if (Master)
+            {
+                Directory.CreateDirectory(server);
+                masterOpen = true;
+                return;
+            }
+            if (file.Length == 0)
+                throw new InvalidOperationException("The ConnectionString property has not been initialized.");
+            if (!File.Exists(file))
+                throw new DataException(server == null
+                    ? "The database file cannot be found. Check the path to the database. [ Data Source = " + file + " ]"
+                    : "Cannot open database \"" + Path.GetFileNameWithoutExtension(file) + "\" requested by the login. The login failed.");
+            var c = new SqliteConnection("Data Source=" + file + ";FailIfMissing=True;Default Timeout=30");
+            c.Open();
+            if (password != null && !Tsql.Scalar(c, "SELECT password FROM sqlce_password").Equals(password))
+            {
+                c.Dispose();
+                throw new DataException("The specified password does not match the database password. [ Data Source = " + file + " ]");
+            }
+            sqlite = c;
+        }
+
+        // A new SQLite file in WAL mode, so a reader left open does not block a writer; a Compact file
+        // keeps its password.
+        internal static void Create(string file, string password)
+        {
+            using (var c = new SqliteConnection("Data Source=" + file))
+            {
+                c.Open();
+                Tsql.Scalar(c, "PRAGMA journal_mode=WAL");
+                if (password != null)
+                {
+                    Tsql.Scalar(c, "CREATE TABLE sqlce_password (password nvarchar(128))");
+                    Tsql.Scalar(c, "INSERT INTO sqlce_password VALUES (@p)", password);
+                }
+            }
+        }
+
+        public OleDbTransaction BeginTransaction(IsolationLevel isolationLevel)
+        {
+            // SQLite's transactions are serializable; the level asked for does not change them.
+            return new OleDbTransaction(sqlite.BeginTransaction());
+        }
+
+        public void Close()
+        {
+            if (sqlite != null) sqlite.Dispose();
+            sqlite = null;
+            masterOpen = false;
+        }
+
+        public void Dispose()
+        {
+            Close();
+        }
+    }
+
+    public class OleDbTransaction
+    {
+        internal readonly SqliteTransaction sqlite;
+
+        internal OleDbTransaction(SqliteTransaction transaction)
+        {
+            sqlite = transaction;
+        }
+
+        public void Commit()
+        {
+            sqlite.Commit();
+        }
+
+        public void Rollback()
+        {
+            sqlite.Rollback();
+        }
+    }
+
+    public class OleDbCommand
+    {
+        readonly SqliteCommand sqlite = new SqliteCommand();
+
+        public OleDbCommand()
+        {
+        }
+
+        public OleDbCommand(string commandText, OleDbConnection connection)
+        {
+            CommandText = commandText;
+            Connection = connection;
+        }
+
+        public string CommandText { get; set; }
+        public OleDbConnection Connection { get; set; }
+        public OleDbTransaction Transaction { get; set; }
+
+        public SqliteParameterCollection Parameters
+        {
+            get { return sqlite.Parameters; }
+        }
+
+        internal SqliteCommand Prepare()
+        {
+            if (Connection == null || Connection.sqlite == null)
+                throw new InvalidOperationException("The command needs an open connection to a database.");
+            sqlite.Connection = Connection.sqlite;
+            sqlite.Transaction = Transaction == null ? null : Transaction.sqlite;
+            sqlite.CommandText = Tsql.ToSqlite(CommandText);
+            return sqlite;
+        }
+
+        public int ExecuteNonQuery()
+        {
+            if (Connection != null && Connection.Master) return (int)Master();
+            return Prepare().ExecuteNonQuery();
+        }
+
+        public object ExecuteScalar()
+        {
+            if (Connection != null && Connection.Master) return Master();
+            return Prepare().ExecuteScalar();
+        }
+
+        public OleDbDataReader ExecuteReader()
+        {
+            return new OleDbDataReader(Prepare().ExecuteReader());
+        }
+
+        // The master database of the server: which databases exist, CREATE DATABASE and DROP DATABASE.
+        object Master()
+        {
+            Match m = Regex.Match(CommandText, @"sys\.databases\s+WHERE\s+Name\s*=\s*'((?:[^']|'')*)'", RegexOptions.IgnoreCase);
+            if (m.Success)
+                return File.Exists(Connection.DatabaseFile(m.Groups[1].Value.Replace("''", "'"))) ? 1 : 0;
+            m = Regex.Match(CommandText, @"^\s*(CREATE|DROP)\s+DATABASE\s+\[((?:[^\]]|\]\])*)\]", RegexOptions.IgnoreCase);
+            if (!m.Success)
+                throw new DataException("This server's master database answers only sys.databases, CREATE DATABASE and DROP DATABASE.");
+            string name = m.Groups[2].Value.Replace("]]", "]");
+            string file = Connection.DatabaseFile(name);
+            bool create = m.Groups[1].Value.ToUpperInvariant() == "CREATE";
+            if (create == File.Exists(file))
+                throw new DataException(create
+                    ? "Database '" + name + "' already exists. Choose a different database name."
+                    : "Cannot drop the database '" + name + "', because it does not exist or you do not have permission.");
+            if (create)
+                OleDbConnection.Create(file, null);
+            else
+                foreach (string f in new[] { file, file + "-wal", file + "-shm" })
+                    File.Delete(f);
+            return -1;
+        }
+    }
+
+    public class OleDbDataReader : IDisposable
+    {
+        readonly SqliteDataReader sqlite;
+
+        internal OleDbDataReader(SqliteDataReader reader)
+        {
+            sqlite = reader;
+        }
+
+        public bool HasRows { get { return sqlite.HasRows; } }
+        public int FieldCount { get { return sqlite.FieldCount; } }
+        public object this[int i] { get { return sqlite[i]; } }
+        public object this[string name] { get { return sqlite[name]; } }
+
+        public bool Read() { return sqlite.Read(); }
+        public string GetString(int i) { return sqlite.GetString(i); }
+        public short GetInt16(int i) { return sqlite.GetInt16(i); }
+        public int GetInt32(int i) { return sqlite.GetInt32(i); }
+        public long GetInt64(int i) { return sqlite.GetInt64(i); }
+        public bool IsDBNull(int i) { return sqlite.IsDBNull(i); }
+        public int GetOrdinal(string name) { return sqlite.GetOrdinal(name); }
+        public void Close() { sqlite.Close(); }
+        public void Dispose() { sqlite.Dispose(); }
+    }
+
+    public class OleDbDataAdapter
+    {
+        public OleDbDataAdapter(string selectCommandText, string selectConnectionString)
+        {
+            SelectCommand = new OleDbCommand(selectCommandText, new OleDbConnection(selectConnectionString));
+        }
+
+        public OleDbCommand SelectCommand { get; private set; }
+
+        public int Fill(DataTable dataTable)
+        {
+            SelectCommand.Connection.Open();
+            try
+            {
+                return new SqliteDataAdapter(SelectCommand.Prepare()).Fill(dataTable);
+            }
+            finally
+            {
+                SelectCommand.Connection.Close();
+            }
+        }
+    }
+
+    // T-SQL as the program sends it, in SQLite's dialect.
+    static class Tsql
+    {
+        const string Arg = @"(?:[^(),']|'(?:[^']|'')*'|\((?:[^()']|'(?:[^']|'')*')*\))+";
+
+        internal static string ToSqlite(string sql)
+        {
+            // Outside string literals: GETDATE() is the local time now, LEN is length, and + joins
+            // text (the program adds no numbers in SQL).
+            sql = Regex.Replace(sql, @"'(?:[^']|'')*'|\bGETDATE\s*\(\s*\)|\bLEN\s*\(|\+", m =>
+            {
+                if (m.Value.StartsWith("'")) return m.Value;
+                if (m.Value == "+") return "||";
+                return m.Value.StartsWith("L", StringComparison.OrdinalIgnoreCase) ? "length(" : "datetime('now','localtime')";
+            }, RegexOptions.IgnoreCase);
+            // DATEDIFF(DAY, a, b) counts the midnights between a and b.
+            return Regex.Replace(sql, @"\bDATEDIFF\s*\(\s*DAY\s*,\s*(" + Arg + @")\s*,\s*(" + Arg + @")\s*\)",
+                "CAST(julianday(date($2)) - julianday(date($1)) AS INTEGER)", RegexOptions.IgnoreCase);
+        }
+
+        // Runs SQLite's own SQL with @p as its parameter.
+        internal static object Scalar(SqliteConnection c, string sql, object p = null)
+        {
+            using (var cmd = new SqliteCommand(sql, c))
+            {
+                cmd.Parameters.AddWithValue("@p", p);
+                return cmd.ExecuteScalar();
+            }
+        }
+    }
+}
