@@ -10,21 +10,19 @@ namespace Alnenia
     {
         private bool pusty = true;
 
-        // ustawienie wartości, także pustej, zawsze zgłasza ValueChanged
+        // ustawienie wartości, także pustej, zawsze zgłasza ValueChanged; kalendarz pustego pola
+        // otwiera się na dzisiejszej dacie
         public new DateTime? Value
         {
             get { return pusty ? (DateTime?)null : base.Value; }
             set
             {
-                if (value == null)
-                {
-                    Pokaz(true);
-                    base.OnValueChanged(EventArgs.Empty);
-                }
-                else if (base.Value == value.Value)
+                Pokaz(value == null);
+                DateTime data = value ?? DateTime.Today;
+                if (base.Value == data)
                     OnValueChanged(EventArgs.Empty);
                 else
-                    base.Value = value.Value;
+                    base.Value = data;
             }
         }
 
@@ -34,16 +32,14 @@ namespace Alnenia
             Format = pusty ? DateTimePickerFormat.Custom : DateTimePickerFormat.Short;
         }
 
-        protected override void OnValueChanged(EventArgs eventargs)
-        {
-            Pokaz(false);
-            base.OnValueChanged(eventargs);
-        }
-
-        // data wybrana z kalendarza wypełnia puste pole, także gdy jest tą ukrytą
+        // data wybrana z kalendarza wypełnia puste pole
         protected override void OnCloseUp(EventArgs eventargs)
         {
-            if (pusty) OnValueChanged(EventArgs.Empty);
+            if (pusty)
+            {
+                Pokaz(false);
+                OnValueChanged(EventArgs.Empty);
+            }
             base.OnCloseUp(eventargs);
         }
     }

@@ -227,9 +227,9 @@ namespace Alnenia
         {
             Cursor.Current = Cursors.WaitCursor;
             string nasc_stg = "DataSource=" + par_lokalizacja + "\\" + par_nazwa + "; Password=" + par_haslo + ";LCID=1045;";
-            // This second assignment replaces the string built on the line above, so Shrink opens
-            // the file with no password.
-            nasc_stg = "Data Source=" + par_lokalizacja + "\\" + par_nazwa + ";Max Database Size = 4090; Max Buffer Size = 1024;Persist Security Info=False;";
+            // This second assignment replaces the string built on the line above; Shrink opens the
+            // file with its password.
+            nasc_stg = "Data Source=" + par_lokalizacja + "\\" + par_nazwa + ";Max Database Size = 4090; Max Buffer Size = 1024;Persist Security Info=False;Password=" + par_haslo + ";";
             try
             {
                 var cn = new SqlCeEngine(nasc_stg);
@@ -376,8 +376,7 @@ namespace Alnenia
                 try
                 {
                     // The file must not exist when CreateDatabase runs. Only the Yes path deletes
-                    // it, so No goes on to CreateDatabase over the existing file, which throws
-                    // into the catch.
+                    // it; with No the existing file is kept and gets the program's tables.
                     if (File.Exists(par_lokalizacja + "\\" + par_nazwa))
                     {
                         DialogResult dres = MessageBox.Show("Plik: " + par_lokalizacja + "\\" + par_nazwa +
@@ -407,7 +406,7 @@ namespace Alnenia
                     var cn = new SqlCeEngine(nasc_stg);
                     // The engine is used only for CreateDatabase. The tables are then made over
                     // OleDb by BazaStruktura, which needs the file to already exist.
-                    cn.CreateDatabase();
+                    if (!File.Exists(par_lokalizacja + "\\" + par_nazwa)) cn.CreateDatabase();
                     cn.Dispose();
 
                     //tworzenie struktury bazy danych
@@ -462,16 +461,20 @@ namespace Alnenia
                                 str_sql = "DROP DATABASE [" + par_nazwa.Replace("]", "]]") + "]";
                                 cmd = new OleDbCommand(str_sql, cn);
                                 cmd.ExecuteNonQuery();
+                                n_ile = 0;
                             }
                         }
                     }
 
-                    // CREATE DATABASE runs even after the user answered No, or declined the second
-                    // confirmation. With the database still present this statement throws, and the
-                    // catch reports it as a creation error.
-                    str_sql = "CREATE DATABASE [" + par_nazwa.Replace("]", "]]") + "] COLLATE Polish_CI_AS";
-                    cmd = new OleDbCommand(str_sql, cn);
-                    cmd.ExecuteNonQuery();
+                    // CREATE DATABASE runs only when no database of that name is left. After No, or
+                    // a declined second confirmation, the existing database gets the program's
+                    // tables.
+                    if (n_ile == 0)
+                    {
+                        str_sql = "CREATE DATABASE [" + par_nazwa.Replace("]", "]]") + "] COLLATE Polish_CI_AS";
+                        cmd = new OleDbCommand(str_sql, cn);
+                        cmd.ExecuteNonQuery();
+                    }
                     cn.Close();
 
                     //tworzenie struktury bazy danych
@@ -1250,9 +1253,8 @@ namespace Alnenia
 
             if (baza_rodzaj == "sdf")
             {
-                // This Compact connection string carries no password, unlike the one used for
-                // writing.
-                string nasc_stg = "Data Source=" + baza_lokalizacja + "\\" + baza_nazwa + ";Persist Security Info=False;";
+                // The same password as the one used for writing opens the file.
+                string nasc_stg = "Data Source=" + baza_lokalizacja + "\\" + baza_nazwa + ";Persist Security Info=False;Password=" + baza_haslo + ";";
                 SqlCeConnection cn = new SqlCeConnection(nasc_stg);
                 cn.Open();
 

@@ -256,6 +256,18 @@ namespace Alnenia
             // then uses the current tree selection.
             blok_odswiez = false;
             OdswiezZadania(0);
+
+            // automatyczne sprawdzenie aktualizacji co wskazaną liczbę dni od ostatniej aktualizacji
+            string  wersja, patch;
+
+            if (FunReg.ProgKeyRead("Aktualizacja auto", "") == "1" &&
+                ParProg.AktualizacjaData.AddDays(ParProg.Liczba(FunReg.ProgKeyRead("Aktualizacja co dni", ""))) <= DateTime.Now &&
+                FunUpdate.Jest(false, out wersja, out patch) &&
+                MessageBox.Show(this, "Dostępna jest nowa wersja programu: " + wersja + ". Zainstalować aktualizację?", "Aktualizacja programu",
+                                MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            {
+                FunUpdate.Wykonaj(wersja, patch);
+            }
         }
         //...........................................................  odświeżenie TreeView Tematy 
         private void TreeMenuPopulate(List<string> lista)

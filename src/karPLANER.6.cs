@@ -104,12 +104,12 @@ namespace Alnenia
             if( head_column == "t__nazwa" )
             {
                 ParBaza.WidokTematMenu = !ParBaza.WidokTematMenu;
-                FunReg.ProgSubKeySave( "Widok", "Menu tematu", Convert.ToInt16( ParBaza.WidokTematMenu ).ToString() );
+                FunBaza.ParametrRejZapisz( "Menu Temat", "Widok", "Widok menu Temat", Convert.ToInt16( ParBaza.WidokTematMenu ).ToString() );
             }
             if( head_column == "s__nazwa" )
             {
                 ParBaza.WidokStatusMenu = !ParBaza.WidokStatusMenu;
-                FunReg.ProgSubKeySave( "Widok", "Menu statusu", Convert.ToInt16( ParBaza.WidokStatusMenu ).ToString() );
+                FunBaza.ParametrRejZapisz( "Menu Status", "Widok", "Widok menu Status", Convert.ToInt16( ParBaza.WidokStatusMenu ).ToString() );
             }
         }
 
@@ -141,32 +141,32 @@ namespace Alnenia
             if( head_column == "s__nazwa" )
             {
                 ParBaza.WidokKolumnaStatus = false;
-                FunReg.ProgSubKeySave( "Widok", "Kolumna Status", Convert.ToInt16( ParBaza.WidokKolumnaStatus ).ToString() );
+                FunBaza.ParametrRejZapisz( "Kolumna Status", "Widok", "Widok kolumny Status", Convert.ToInt16( ParBaza.WidokKolumnaStatus ).ToString() );
             }
             else if( head_column == "t__nazwa" )
             {
                 ParBaza.WidokKolumnaTemat = false;
-                FunReg.ProgSubKeySave( "Widok", "Kolumna Temat", Convert.ToInt16( ParBaza.WidokKolumnaTemat ).ToString() );
+                FunBaza.ParametrRejZapisz( "Kolumna Temat", "Widok", "Widok kolumny Temat", Convert.ToInt16( ParBaza.WidokKolumnaTemat ).ToString() );
             }
             else if( head_column == "termin" )
             {
                 ParBaza.WidokKolumnaTermin = false;
-                FunReg.ProgSubKeySave( "Widok", "Kolumna Termin", Convert.ToInt16( ParBaza.WidokKolumnaTermin ).ToString() );
+                FunBaza.ParametrRejZapisz( "Kolumna Termin", "Widok", "Widok kolumny Termin", Convert.ToInt16( ParBaza.WidokKolumnaTermin ).ToString() );
             }
             else if( head_column == "dni_do" )
             {
                 ParBaza.WidokKolumnaDniDo = false;
-                FunReg.ProgSubKeySave( "Widok", "Kolumna DniDo", Convert.ToInt16( ParBaza.WidokKolumnaDniDo ).ToString() );
+                FunBaza.ParametrRejZapisz( "Kolumna DniDo", "Widok", "Widok kolumny DniDo", Convert.ToInt16( ParBaza.WidokKolumnaDniDo ).ToString() );
             }
             else if( head_column == "uwagi" )
             {
                 ParBaza.WidokKolumnaUwagi = false;
-                FunReg.ProgSubKeySave( "Widok", "Kolumna Uwagi", Convert.ToInt16( ParBaza.WidokKolumnaUwagi ).ToString() );
+                FunBaza.ParametrRejZapisz( "Kolumna Uwagi", "Widok", "Widok kolumny Uwagi", Convert.ToInt16( ParBaza.WidokKolumnaUwagi ).ToString() );
             }
             else if( head_column == "pliki" )
             {
                 ParBaza.WidokKolumnaPliki = false;
-                FunReg.ProgSubKeySave( "Widok", "Kolumna Pliki", Convert.ToInt16( ParBaza.WidokKolumnaPliki ).ToString() );
+                FunBaza.ParametrRejZapisz( "Kolumna Pliki", "Widok", "Widok kolumny Pliki", Convert.ToInt16( ParBaza.WidokKolumnaPliki ).ToString() );
             }
             OdswiezKolumny();
         }

@@ -1,0 +1,103 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Alnenia.Tests
+{
+    public class BazaTests
+    {
+        static bool Testuj(string haslo, bool okno_haslo)
+        {
+            return FunBaza.TestujPolaczenie(null, ParBaza.BazaRodzaj, ParBaza.BazaLokalizacja, ParBaza.BazaNazwa, ParBaza.BazaLogin, haslo, okno_haslo);
+        }
+
+        [Fact]
+        public void ConnectionIsAcceptedOnlyForThisProgramsDatabase()
+        {
+            Pomoc.NowaBaza();
+            Assert.True(Testuj("haslo", false));
+
+            FunBaza.ParametrZapisz("BazaProgram", "InnyProgram");
+            bool wynik = true;
+            Assert.Equal(new[] { "Błąd struktury bazy" }, Pomoc.Dialogi(() => wynik = Testuj("haslo", false)));
+            Assert.False(wynik);
+        }
+
+        [Fact]
+        public void WrongPasswordIsRefusedOrAsksForLogin()
+        {
+            Pomoc.NowaBaza();
+            bool wynik = true;
+            Assert.Equal(new[] { "Błąd logowania" }, Pomoc.Dialogi(() => wynik = Testuj("zle", false)));
+            Assert.False(wynik);
+
+            wynik = true;
+            Assert.Equal(new[] { "Logowanie do bazy: " + ParBaza.BazaPolaczenie }, Pomoc.Dialogi(() => wynik = Testuj("", true)));
+            Assert.False(wynik);
+        }
+
+        [Fact]
+        public void StartWithWrongPasswordLogsInThroughLoginDialog()
+        {
+            string polaczenie = Pomoc.NowaBaza();
+            ParBaza.BazaHaslo = "";
+            ParBaza.BazaPolaczenie = polaczenie;
+            Assert.True(Pomoc.Okno<dlgLogin, bool>(() => FunBaza.BazaStart(null), dlg =>
+            {
+                Pomoc.Pole<TextBox>(dlg, "txtHaslo").Text = "haslo";
+                Pomoc.Pole<Button>(dlg, "butOK").PerformClick();
+            }));
+            Assert.Equal("haslo", ParBaza.BazaHaslo);
+            Assert.Equal("Praca", Pomoc.Wartosc("SELECT nazwa FROM pla_tematy WHERE tem_id = 1"));
+        }
+
+        [Fact]
+        public void ServerDatabaseIsCreatedThroughMasterAndAsksWhenItExists()
+        {
+            Pomoc.NowaBaza("svr");
+            Assert.True(Testuj("", false));
+            Assert.Equal("4", Pomoc.Wartosc("SELECT count(*) FROM pla_statusy"));
+
+            string opis = "";
+            bool wynik = true;
+            Assert.Equal(new[] { "Baza danych" }, Pomoc.Dialogi(() =>
+                wynik = FunBaza.BazaUtworz("svr", ParBaza.BazaLokalizacja, ParBaza.BazaNazwa, "sa", "", new ProgressBar(), out opis), "Cancel"));
+            Assert.False(wynik);
+
+            Pomoc.Dialogi(() => wynik = FunBaza.BazaUtworz("svr", ParBaza.BazaLokalizacja, ParBaza.BazaNazwa, "sa", "", new ProgressBar(), out opis), "Yes");
+            Assert.True(wynik, opis);
+            Assert.Equal("0", Pomoc.Wartosc("SELECT count(*) FROM pla_statusy"));
+        }
+
+        [Fact]
+        public void ExistingFileIsReplacedOnlyAfterBothConfirmations()
+        {
+            Pomoc.NowaBaza();
+            string opis = "";
+            bool wynik = true;
+            Assert.Equal(new[] { "Plik bazy danych" }, Pomoc.Dialogi(() =>
+                wynik = FunBaza.BazaUtworz("sdf", ParBaza.BazaLokalizacja, ParBaza.BazaNazwa, "", "haslo", new ProgressBar(), out opis), "Cancel"));
+            Assert.False(wynik);
+            Assert.Equal("4", Pomoc.Wartosc("SELECT count(*) FROM pla_statusy"));
+
+            Assert.Equal(new[] { "Plik bazy danych", "Usuwanie bazy danych" }, Pomoc.Dialogi(() =>
+                wynik = FunBaza.BazaUtworz("sdf", ParBaza.BazaLokalizacja, ParBaza.BazaNazwa, "", "haslo", new ProgressBar(), out opis), "Yes"));
+            Assert.True(wynik, opis);
+            Assert.Equal("0", Pomoc.Wartosc("SELECT count(*) FROM pla_statusy"));
+        }
+
+        [Fact]
+        public void PasswordChangeCompactSizeAndConnect()
+        {
+            string polaczenie = Pomoc.NowaBaza();
+            Assert.True(FunBaza.BazaZmienHaslo(polaczenie, "nowe"));
+            Pomoc.Dialogi(() => Assert.False(Testuj("haslo", false)));
+            Assert.True(Testuj("nowe", false));
+
+            Assert.True(FunBaza.BazaKompaktuj(ParBaza.BazaLokalizacja, ParBaza.BazaNazwa, "nowe"));
+            long rozmiar = new FileInfo(Path.Combine(ParBaza.BazaLokalizacja, ParBaza.BazaNazwa)).Length;
+            Assert.Equal(System.Math.Round(rozmiar / 1024f, 2) + " kB", FunBaza.BazaRozmiar(ParBaza.BazaLokalizacja, ParBaza.BazaNazwa));
+            Assert.True(FunBaza.Polacz(null, polaczenie));
+        }
+    }
+}

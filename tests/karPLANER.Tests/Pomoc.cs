@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Alnenia.Tests
+{
+    /// <summary>
+    /// Wspólne przygotowanie testów: baza utworzona przez FunBaza, okno programu, zamykanie okien dialogowych.
+    /// </summary>
+    static class Pomoc
+    {
+        public static readonly string Temp = Path.Combine(Path.GetTempPath(), "karPLANER.Tests." + Guid.NewGuid().ToString("N"));
+
+        static Pomoc()
+        {
+            Directory.CreateDirectory(Temp);
+            Environment.SetEnvironmentVariable("KARPLANER_SQL_ROOT", Path.Combine(Temp, "sql"));
+            Environment.SetEnvironmentVariable("KARPLANER_OUTBOX", Path.Combine(Temp, "outbox"));
+            Registry.CurrentUser.DeleteSubKeyTree("Software\\" + Application.ProductName, false);
+            Registry.CurrentUser.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run").Close();
+            // skrypty bazy leżą obok programu, a programem testów jest host testów
+            foreach (string plik in new[] { ParProg.PlikBazy, ParProg.PlikDane })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, plik), Path.Combine(Application.StartupPath, plik), true);
+            AppDomain.CurrentDomain.ProcessExit += delegate
+            {
+                foreach (string plik in new[] { ParProg.PlikBazy, ParProg.PlikDane })
+                    File.Delete(Path.Combine(Application.StartupPath, plik));
+            };
+        }
+
+        public static string NowyFolder()
+        {
+            string folder = Path.Combine(Temp, Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        /// <summary>
+        /// Nowa baza z danymi początkowymi, połączenie zapisane jak w dlgBaza i otwarte jak przy starcie.
+        /// </summary>
+        public static string NowaBaza(string rodzaj = "sdf", string haslo = "haslo")
+        {
+            string loka = rodzaj == "sdf" ? NowyFolder() : "serwer" + Guid.NewGuid().ToString("N");
+            string nazwa = rodzaj == "sdf" ? "planer.sdf" : "planer";
+            string opis;
+            Assert.True(FunBaza.BazaUtworz(rodzaj, loka, nazwa, "sa", haslo, new ProgressBar(), out opis), opis);
+            Assert.True(FunBaza.DaneStart(rodzaj, loka, nazwa, "sa", haslo, new ProgressBar(), out opis), opis);
+            string polaczenie = "test " + Guid.NewGuid().ToString("N");
+            FunReg.ProgSubKeySave("Bazy\\" + polaczenie, "Rodzaj", rodzaj);
+            FunReg.ProgSubKeySave("Bazy\\" + polaczenie, "Lokalizacja", loka);
+            FunReg.ProgSubKeySave("Bazy\\" + polaczenie, "Baza", nazwa);
+            FunReg.ProgSubKeySave("Bazy\\" + polaczenie, "Login", "sa");
+            ParBaza.BazaHaslo = haslo;
+            Assert.True(FunBaza.UtworzRegConStr(polaczenie));
+            ParBaza.OdczytParam();
+            return polaczenie;
+        }
+
+        /// <summary>
+        /// Okno programu po starcie z nazwą połączenia, jak z parametrem uruchomienia.
+        /// </summary>
+        public static karPLANER Okno(string polaczenie)
+        {
+            ParBaza.BazaPolaczenie = polaczenie;
+            karPLANER okno = new karPLANER();
+            okno.Show();
+            for (int i = 0; i < 20; i++) Application.DoEvents();
+            return okno;
+        }
+
+        /// <summary>
+        /// Wykonuje akcję, zamykając okna modalne (przyciskiem o podanym tekście); zwraca ich tytuły.
+        /// </summary>
+        public static List<string> Dialogi(Action akcja, string przycisk = null)
+        {
+            List<string> tytuly = new List<string>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    tytuly.Add(f.Text);
+                    Button b = Kontrolki(f).OfType<Button>().FirstOrDefault(k => przycisk != null && k.Text.Replace("&", "") == przycisk);
+                    if (b != null) b.PerformClick(); else f.Close();
+                }
+            };
+            timer.Start();
+            try { akcja(); }
+            finally { timer.Dispose(); }
+            return tytuly;
+        }
+
+        /// <summary>
+        /// Wykonuje akcję i obsługuje otwarte przez nią okno typu T.
+        /// </summary>
+        public static R Okno<T, R>(Func<R> akcja, Action<T> obsluga) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T okno = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (okno == null) return;
+                timer.Stop();
+                obsluga(okno);
+            };
+            timer.Start();
+            try { return akcja(); }
+            finally { timer.Dispose(); }
+        }
+
+        static IEnumerable<Control> Kontrolki(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Kontrolki(k)));
+        }
+
+        public static T Pole<T>(object obiekt, string nazwa)
+        {
+            return (T)obiekt.GetType().GetField(nazwa, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Static).GetValue(obiekt);
+        }
+
+        public static object Wywolaj(object obiekt, string metoda, params object[] argumenty)
+        {
+            return obiekt.GetType().GetMethod(metoda, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(obiekt, argumenty);
+        }
+
+        public static string Wartosc(string sql)
+        {
+            return FunBaza.ExecuteSelectStr(sql, "");
+        }
+    }
+}
