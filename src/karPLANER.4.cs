@@ -218,13 +218,6 @@ namespace Alnenia
           }
 
 
-          // Only new tasks move the tree to their topic. Edits keep the current selection.
-          if (_id > 0 && splitZadanie.Tag.ToString() == "nowe")
-          {
-              FunProg.TreeMenuUstawTemat(treeMenu, (int)tem.Value);
-          }
-
-
           // Copies are made only for a saved task with a repeat option chosen (index 0 means
           // none), a due date set, and a due date earlier than the end date.
           if (_id > 0 && cmbZadPowtorz.SelectedIndex > 0 &&
@@ -336,6 +329,13 @@ namespace Alnenia
                       }
                   }
               }
+          }
+
+          // Only new tasks move the tree to their topic. Edits keep the current selection. This
+          // comes after the copies, because moving the tree reloads the panel they are read from.
+          if (_id > 0 && splitZadanie.Tag.ToString() == "nowe")
+          {
+              FunProg.TreeMenuUstawTemat(treeMenu, (int)tem.Value);
           }
 
           Cursor.Current = Cursors.Default;

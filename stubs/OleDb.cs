@@ -72,7 +72,7 @@ namespace System.Data.OleDb
                 throw new DataException(server == null
                     ? "The database file cannot be found. Check the path to the database. [ Data Source = " + file + " ]"
                     : "Cannot open database \"" + Path.GetFileNameWithoutExtension(file) + "\" requested by the login. The login failed.");
-            var c = new SqliteConnection("Data Source=" + file + ";FailIfMissing=True;Default Timeout=30");
+            var c = new SqliteConnection("Data Source=" + file + ";FailIfMissing=True;Journal Mode=WAL;Default Timeout=30");
             c.Open();
             if (password != null && !Tsql.Scalar(c, "SELECT password FROM sqlce_password").Equals(password))
             {
@@ -82,14 +82,13 @@ namespace System.Data.OleDb
             sqlite = c;
         }
 
-        // A new SQLite file in WAL mode, so a reader left open does not block a writer; a Compact file
-        // keeps its password.
+        // A new SQLite file; a Compact file keeps its password. Files are opened in WAL mode, so a
+        // reader left open does not block a writer.
         internal static void Create(string file, string password)
         {
-            using (var c = new SqliteConnection("Data Source=" + file))
+            using (var c = new SqliteConnection("Data Source=" + file + ";Journal Mode=WAL"))
             {
                 c.Open();
-                Tsql.Scalar(c, "PRAGMA journal_mode=WAL");
                 if (password != null)
                 {
                     Tsql.Scalar(c, "CREATE TABLE sqlce_password (password nvarchar(128))");

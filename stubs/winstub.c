@@ -3,6 +3,7 @@
    desktop's opener (xdg-open) started with the file, a blank icon of the asked size, and each mail
    written as a .eml file into the folder named by KARPLANER_OUTBOX (default /tmp/karplaner-outbox). */
 #include <dlfcn.h>
+#include <fcntl.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -26,6 +27,10 @@ int ShellExecuteEx(ShellExecuteInfo *info)
     pid_t p = fork();
     if (p == 0) {
         if (fork() == 0) {
+            /* the opener keeps none of the program's files or its console */
+            int null = open("/dev/null", O_RDWR);
+            for (int fd = 0; fd < 3; fd++) dup2(null, fd);
+            for (int fd = 3; fd < 1024; fd++) close(fd);
             execlp("xdg-open", "xdg-open", info->file, (char *)0);
         }
         _exit(0);

@@ -1,0 +1,142 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Alnenia.Tests
+{
+    public class PlikiTests
+    {
+        /// <summary>
+        /// Plik przeciągnięty na listę plików otwartego zadania i zapisany z zadaniem.
+        /// </summary>
+        internal static void DodajPlik(karPLANER okno, long zad_id, string nazwa, string tresc)
+        {
+            string plik = Path.Combine(Pomoc.NowyFolder(), nazwa);
+            File.WriteAllText(plik, tresc);
+            Otworz(okno, zad_id);
+            var dane = new DataObject(DataFormats.FileDrop, new[] { plik });
+            Pomoc.Wywolaj(okno, "lstPliki_DragDrop", null, new DragEventArgs(dane, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+        }
+
+        static void Otworz(karPLANER okno, long zad_id)
+        {
+            Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode = ZadaniaTests.Wezel(okno, "tm0");
+            ZadaniaTests.Grid(okno).ClearSelection();
+            foreach (DataGridViewRow r in ZadaniaTests.Grid(okno).Rows)
+                r.Selected = (long)r.Cells["zad_id"].Value == zad_id;
+            Pomoc.Wywolaj(okno, "mnuZadEdycja_Click", null, EventArgs.Empty);
+            Pomoc.Pole<TabControl>(okno, "tblUwagi").SelectedIndex = 1;
+        }
+
+        internal static string Tresc(long plik_id)
+        {
+            return new StreamReader(FunBaza.PlikFromDatabase(plik_id, "pla_pliki")).ReadToEnd();
+        }
+
+        static ListView Lista(karPLANER okno)
+        {
+            return Pomoc.Pole<ListView>(okno, "lstPliki");
+        }
+
+        [Fact]
+        public void DroppedFileIsSavedWithTheTaskAndReadBackAsTheListReadsIt()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                long id = ZadaniaTests.Dodaj(okno, 1, 1, "Z plikiem");
+                DodajPlik(okno, id, "umowa.txt", "tresc umowy");
+                Assert.Equal("umowa|.txt|11|1", Pomoc.Wartosc("SELECT p.nazwa || '|' || typ || '|' || rozmiar || '|' || pliki FROM pla_pliki p JOIN pla_zadania z ON z.zad_id = p.zad_id"));
+
+                Otworz(okno, id);
+                ListViewItem item = Lista(okno).Items.Cast<ListViewItem>().Single();
+                Assert.Equal(new[] { "umowa", "11 B", DateTime.Today.ToShortDateString() }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(3).Select(s => s.Text));
+                Assert.Equal("umowa.txt", item.SubItems[4].Text);
+                item.Selected = true;
+                string[] kopie = FunSys.ListaPlikiTmp(Lista(okno), "pla_pliki");
+                Assert.Equal(ParProg.FolderTemp + "umowa.txt", kopie[0]);
+                Assert.Equal("tresc umowy", File.ReadAllText(kopie[0]));
+            }
+        }
+
+        [Fact]
+        public void RenamedAndDeletedFilesAreSavedWithTheTask()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                long id = ZadaniaTests.Dodaj(okno, 1, 1, "Z plikami");
+                DodajPlik(okno, id, "a.txt", "a");
+                DodajPlik(okno, id, "b.txt", "b");
+                Otworz(okno, id);
+                ListView lista = Lista(okno);
+                lista.Items[0].Text = "nowa";
+                Pomoc.Wywolaj(okno, "lstPliki_AfterLabelEdit", null, new LabelEditEventArgs(0, "nowa"));
+                lista.Items[1].Selected = true;
+                Pomoc.Wywolaj(okno, "menuPlikiUsun_Click", null, EventArgs.Empty);
+                Assert.Equal("X", lista.Items[1].Tag);
+                Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+                Assert.Equal("nowa|1", Pomoc.Wartosc("SELECT group_concat(p.nazwa) || '|' || pliki FROM pla_pliki p JOIN pla_zadania z ON z.zad_id = p.zad_id"));
+            }
+        }
+
+        [Fact]
+        public void CopiedFilesArePastedIntoTheList()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                long id = ZadaniaTests.Dodaj(okno, 1, 1, "Kopia");
+                DodajPlik(okno, id, "a.txt", "a");
+                Otworz(okno, id);
+                Lista(okno).Items[0].Selected = true;
+                Pomoc.Wywolaj(okno, "menuPlikiKopiuj_Click", null, EventArgs.Empty);
+                Pomoc.Wywolaj(okno, "menuPlikiWklej_Click", null, EventArgs.Empty);
+                Assert.Equal(new object[] { "", "N" }, Lista(okno).Items.Cast<ListViewItem>().Select(i => i.Tag));
+                Assert.Equal(ParProg.FolderTemp + "a.txt", Lista(okno).Items[1].SubItems[4].Text);
+            }
+        }
+
+        [Fact]
+        public void StoredFileIsSentByMailAndOpenedWithAnotherProgram()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                long id = ZadaniaTests.Dodaj(okno, 1, 1, "Poczta");
+                DodajPlik(okno, id, "list.txt", "zawartosc listu");
+                Otworz(okno, id);
+                Lista(okno).Items[0].Selected = true;
+                string skrzynka = Environment.GetEnvironmentVariable("KARPLANER_OUTBOX");
+                int przed = Directory.Exists(skrzynka) ? Directory.GetFiles(skrzynka).Length : 0;
+
+                Pomoc.Wywolaj(okno, "menuPlikiWyslij_Click", null, EventArgs.Empty);
+                string eml = File.ReadAllText(Directory.GetFiles(skrzynka).OrderBy(File.GetLastWriteTime).Last());
+                Assert.Equal(przed + 1, Directory.GetFiles(skrzynka).Length);
+                Assert.Contains("Subject: =?UTF-8?B?" + Convert.ToBase64String(Encoding.UTF8.GetBytes("list.txt")) + "?=", eml);
+                Assert.Contains("Wysyłam plik: list.txt", eml);
+                Assert.Contains("filename=\"list.txt\"", eml);
+                Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("zawartosc listu")), eml);
+
+                Pomoc.Wywolaj(okno, "menuPlikiOtworzZ_Click", null, EventArgs.Empty);
+            }
+        }
+
+        [Fact]
+        public void ImagesAreSavedAsPdf()
+        {
+            string folder = Pomoc.NowyFolder();
+            foreach (ImageFormat format in new[] { ImageFormat.Png, ImageFormat.Jpeg, ImageFormat.Tiff })
+            {
+                string obraz = Path.Combine(folder, "obraz." + format.ToString().ToLower());
+                using (Bitmap b = new Bitmap(40, 30))
+                    b.Save(obraz, format);
+                string pdf = Path.ChangeExtension(obraz, ".pdf");
+                Assert.True(FunSys.PlikGrafToPdf(obraz, pdf));
+                Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+            }
+        }
+    }
+}

@@ -1,0 +1,243 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Alnenia.Tests
+{
+    public class ZadaniaTests
+    {
+        /// <summary>
+        /// Nowe zadanie zapisane z panelu, jak przyciskiem Dodaj i Zapisz.
+        /// </summary>
+        internal static long Dodaj(karPLANER okno, int temat, int status, string nazwa, DateTime? termin = null, string godzina = "", string uwagi = "")
+        {
+            Pomoc.Wywolaj(okno, "toolKarDodaj_Click", null, EventArgs.Empty);
+            FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadTemat"), temat.ToString());
+            FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadStatus"), status.ToString());
+            Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = nazwa;
+            Pomoc.Pole<TextBox>(okno, "txtZadUwagi").Text = uwagi;
+            Pomoc.Pole<DatePicker>(okno, "txtZadTermin").Value = termin;
+            Pomoc.Pole<TextBox>(okno, "txtZadGodz").Text = godzina;
+            Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+            return Convert.ToInt64("0" + Pomoc.Wartosc("SELECT max(zad_id) FROM pla_zadania"));
+        }
+
+        internal static DataGridView Grid(karPLANER okno)
+        {
+            return Pomoc.Pole<DataGridView>(okno, "gridZadania");
+        }
+
+        static List<string> Nazwy(karPLANER okno)
+        {
+            return Grid(okno).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["nazwa"].Value.ToString()).ToList();
+        }
+
+        internal static TreeNode Wezel(karPLANER okno, string tag)
+        {
+            return Wszystkie(Pomoc.Pole<TreeView>(okno, "treeMenu").Nodes).First(n => n.Tag.ToString() == tag);
+        }
+
+        internal static IEnumerable<TreeNode> Wszystkie(TreeNodeCollection wezly)
+        {
+            return wezly.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Wszystkie(n.Nodes)));
+        }
+
+        internal static void Zaznacz(karPLANER okno, params string[] nazwy)
+        {
+            Grid(okno).ClearSelection();
+            foreach (DataGridViewRow r in Grid(okno).Rows)
+                if (nazwy.Contains(r.Cells["nazwa"].Value.ToString())) r.Selected = true;
+        }
+
+        [Fact]
+        public void NewTaskIsSavedWithItsDueDateAndDaysLeft()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                long id = Dodaj(okno, 1, 2, "Raport", DateTime.Today.AddDays(3), "09:30", "uwagi");
+                Assert.Equal("1|2|Raport|uwagi", Pomoc.Wartosc("SELECT tem_id || '|' || stat_id || '|' || nazwa || '|' || uwagi FROM pla_zadania WHERE zad_id = " + id));
+                DataGridViewRow wiersz = Grid(okno).Rows[0];
+                Assert.Equal(DateTime.Today.AddDays(3).AddHours(9.5), (DateTime)wiersz.Cells["termin"].Value);
+                Assert.Equal("3", wiersz.Cells["dni_do"].Value.ToString());
+                Assert.True(Pomoc.Pole<SplitContainer>(okno, "splitKar").Panel2Collapsed);
+            }
+        }
+
+        [Fact]
+        public void TaskWithoutNameOrTopicIsRefused()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                Assert.Equal(new[] { "Brak wymaganych danych" }, Pomoc.Dialogi(() => Dodaj(okno, 1, 1, "", uwagi: "bez nazwy")));
+                Pomoc.Pole<ComboBox>(okno, "cmbZadTemat").SelectedIndex = -1;
+                Pomoc.Pole<ComboBox>(okno, "cmbZadTemat").SelectedIndex = -1;
+                Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = "x";
+                Assert.Equal(new[] { "Brak wymaganych danych" }, Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty)));
+                Assert.Equal("0", Pomoc.Wartosc("SELECT count(*) FROM pla_zadania"));
+            }
+        }
+
+        [Fact]
+        public void EditedTaskIsUpdatedAndCancelLeavesIt()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                long id = Dodaj(okno, 1, 1, "Stara nazwa", DateTime.Today);
+                Pomoc.Wywolaj(okno, "mnuZadEdycja_Click", null, EventArgs.Empty);
+                Assert.Equal("Stara nazwa", Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text);
+                Assert.Equal(DateTime.Today, Pomoc.Pole<DatePicker>(okno, "txtZadTermin").Value);
+
+                Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = "Anulowana";
+                Pomoc.Wywolaj(okno, "butAnuluj_Click", null, EventArgs.Empty);
+                Assert.Equal("Stara nazwa", Pomoc.Wartosc("SELECT nazwa FROM pla_zadania WHERE zad_id = " + id));
+
+                Pomoc.Wywolaj(okno, "mnuZadEdycja_Click", null, EventArgs.Empty);
+                Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = "Nowa nazwa";
+                Pomoc.Pole<DatePicker>(okno, "txtZadTermin").Value = null;
+                Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+                Assert.Equal("Nowa nazwa|1", Pomoc.Wartosc("SELECT nazwa || '|' || (termin IS NULL) FROM pla_zadania WHERE zad_id = " + id));
+                Assert.Equal(new[] { "Nowa nazwa" }, Nazwy(okno));
+            }
+        }
+
+        [Fact]
+        public void WeeklyAndMonthlyRepeatsAddCopiesUpToTheEndDate()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                Pomoc.Wywolaj(okno, "toolKarDodaj_Click", null, EventArgs.Empty);
+                Pomoc.Pole<ComboBox>(okno, "cmbZadPowtorz").SelectedIndex = 3; // środa
+                Pomoc.Pole<DateTimePicker>(okno, "txtZadDodnia").Value = new DateTime(2027, 1, 20);
+                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadTemat"), "1");
+                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadStatus"), "1");
+                Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = "Tydzień";
+                Pomoc.Pole<DatePicker>(okno, "txtZadTermin").Value = new DateTime(2027, 1, 4);
+                Pomoc.Pole<TextBox>(okno, "txtZadGodz").Text = "08:00";
+                Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+                Assert.Equal("2027-01-04,2027-01-06,2027-01-13,2027-01-20",
+                             Pomoc.Wartosc("SELECT group_concat(date(termin)) FROM (SELECT termin FROM pla_zadania WHERE nazwa = 'Tydzień' ORDER BY termin)"));
+
+                Pomoc.Wywolaj(okno, "toolKarDodaj_Click", null, EventArgs.Empty);
+                Pomoc.Pole<ComboBox>(okno, "cmbZadPowtorz").SelectedIndex = 38; // 31 dzień miesiąca (ostatni)
+                Pomoc.Pole<DateTimePicker>(okno, "txtZadDodnia").Value = new DateTime(2027, 4, 30);
+                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadTemat"), "1");
+                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadStatus"), "1");
+                Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = "Miesiąc";
+                Pomoc.Pole<DatePicker>(okno, "txtZadTermin").Value = new DateTime(2027, 1, 10);
+                Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+                Assert.Equal("2027-01-10T00:00:00,2027-01-31T00:00:00,2027-02-28T00:00:00,2027-03-31T00:00:00,2027-04-30T00:00:00",
+                             Pomoc.Wartosc("SELECT group_concat(termin) FROM (SELECT termin FROM pla_zadania WHERE nazwa = 'Miesiąc' ORDER BY termin)"));
+            }
+        }
+
+        [Fact]
+        public void BrowsingFiltersByNodeSubNodesSecondNodeAndText()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                Dodaj(okno, 1, 1, "Praca planowana");
+                Dodaj(okno, 1, 2, "Praca w realizacji");
+                Dodaj(okno, 2, 1, "Dom planowany");
+                TreeView tree = Pomoc.Pole<TreeView>(okno, "treeMenu");
+                ToolStripStatusLabel stat = Pomoc.Pole<ToolStripStatusLabel>(okno, "statText");
+
+                tree.SelectedNode = Wezel(okno, "st1");
+                Assert.Equal(new[] { "Dom planowany", "Praca planowana" }, Nazwy(okno).OrderBy(n => n));
+                tree.SelectedNode = Wezel(okno, "tm1");
+                Assert.Equal(new[] { "Praca planowana" }, Nazwy(okno));
+                Assert.Equal("Temat: Praca, status: Planowane", stat.Text);
+
+                tree.SelectedNode = Wezel(okno, "tm0");
+                Assert.Equal(new[] { "Dom planowany", "Praca planowana" }, Nazwy(okno).OrderBy(n => n));
+
+                Pomoc.Pole<ToolStripTextBox>(okno, "toolFiltr").Text = "dom";
+                Pomoc.Wywolaj(okno, "butFiltr_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "Dom planowany" }, Nazwy(okno));
+            }
+        }
+
+        [Fact]
+        public void StatusAndTopicOfSelectedRowsChangeFromTheirMenus()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                long a = Dodaj(okno, 1, 1, "A");
+                long b = Dodaj(okno, 2, 1, "B");
+                Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode = Wezel(okno, "st0");
+                Zaznacz(okno, "A", "B");
+                ToolStripItem status = Pomoc.Pole<ContextMenuStrip>(okno, "mnuStatus").Items.Cast<ToolStripItem>().First(i => i.Text == "Zrealizowane");
+                Pomoc.Wywolaj(okno, "mnuStatus_ItemClicked", null, new ToolStripItemClickedEventArgs(status));
+                Assert.Equal("3,3", Pomoc.Wartosc("SELECT group_concat(stat_id) FROM pla_zadania"));
+
+                Zaznacz(okno, "B");
+                ToolStripItem temat = Pomoc.Pole<ContextMenuStrip>(okno, "mnuTemat").Items.Cast<ToolStripItem>().First(i => i.Text == "Osobiste");
+                Pomoc.Wywolaj(okno, "mnuTemat_ItemClicked", null, new ToolStripItemClickedEventArgs(temat));
+                Assert.Equal("3", Pomoc.Wartosc("SELECT tem_id FROM pla_zadania WHERE zad_id = " + b));
+                Assert.Equal("1", Pomoc.Wartosc("SELECT tem_id FROM pla_zadania WHERE zad_id = " + a));
+            }
+        }
+
+        [Fact]
+        public void RowsDroppedOnATreeNodeTakeItsTopicOrStatus()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                Dodaj(okno, 1, 1, "A");
+                Dodaj(okno, 1, 1, "B");
+                TreeView tree = Pomoc.Pole<TreeView>(okno, "treeMenu");
+                foreach (string cel in new[] { "tm2", "st4" })
+                {
+                    tree.SelectedNode = Wezel(okno, "tm0");
+                    Zaznacz(okno, "A", "B");
+                    Rectangle r = Wezel(okno, cel).Bounds;
+                    Point p = tree.PointToScreen(new Point(r.Left + 2, r.Top + r.Height / 2));
+                    var dane = new DataObject(Grid(okno).SelectedRows);
+                    Pomoc.Wywolaj(okno, "treeMenu_DragDrop", tree, new DragEventArgs(dane, 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move));
+                }
+                Assert.Equal("2|4,2|4", Pomoc.Wartosc("SELECT group_concat(tem_id || '|' || stat_id) FROM pla_zadania"));
+            }
+        }
+
+        [Fact]
+        public void DeletedTasksGoWithTheirFiles()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                long a = Dodaj(okno, 1, 1, "A");
+                Dodaj(okno, 1, 1, "B");
+                PlikiTests.DodajPlik(okno, a, "a.txt", "tresc");
+                Zaznacz(okno, "A");
+                Assert.Equal(new[] { "Usuwanie zadania" }, Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "mnuZadUsun_Click", null, EventArgs.Empty), "Yes"));
+                Assert.Equal(new[] { "B" }, Nazwy(okno));
+                Assert.Equal("0", Pomoc.Wartosc("SELECT count(*) FROM pla_pliki"));
+            }
+        }
+
+        [Fact]
+        public void CopiedTasksArePastedIntoTheSelectedRowsTopicWithTheirFiles()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                long a = Dodaj(okno, 1, 1, "A", new DateTime(2027, 2, 1));
+                Dodaj(okno, 2, 3, "B");
+                PlikiTests.DodajPlik(okno, a, "a.txt", "tresc");
+                Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode = Wezel(okno, "tm0");
+                Zaznacz(okno, "A");
+                Assert.Empty(Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "mnuZadKopiuj_Click", null, EventArgs.Empty)));
+                Zaznacz(okno, "B");
+                Pomoc.Wywolaj(okno, "mnuZadania_Opening", null, new System.ComponentModel.CancelEventArgs());
+                Assert.True(Pomoc.Pole<ToolStripMenuItem>(okno, "mnuZadWklej").Enabled);
+                Assert.Empty(Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "mnuZadWklej_Click", null, EventArgs.Empty)));
+
+                long nowe = Convert.ToInt64(Pomoc.Wartosc("SELECT max(zad_id) FROM pla_zadania"));
+                Assert.Equal("2|3|A|2027-02-01T00:00:00|1", Pomoc.Wartosc("SELECT tem_id || '|' || stat_id || '|' || nazwa || '|' || termin || '|' || pliki FROM pla_zadania WHERE zad_id = " + nowe));
+                Assert.Equal("tresc", PlikiTests.Tresc(Convert.ToInt64(Pomoc.Wartosc("SELECT plik_id FROM pla_pliki WHERE zad_id = " + nowe))));
+                Assert.Equal(new[] { "A" }, Grid(okno).SelectedRows.Cast<DataGridViewRow>().Select(r => r.Cells["nazwa"].Value.ToString()));
+            }
+        }
+    }
+}
+
