@@ -802,6 +802,10 @@ namespace Alnenia
 
         private void treeMenu_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
+            // Mono also raises BeforeSelect when the selection is cleared; Windows does not.
+            if (e.Node == null)
+                return;
+
             string sel1_type = e.Node.Tag.ToString().Substring(0, 1);
             if (sel2_node != null)
             {

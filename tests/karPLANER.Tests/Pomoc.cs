@@ -7,6 +7,14 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
 namespace Alnenia.Tests
 {
     /// <summary>
@@ -16,12 +24,18 @@ namespace Alnenia.Tests
     {
         public static readonly string Temp = Path.Combine(Path.GetTempPath(), "karPLANER.Tests." + Guid.NewGuid().ToString("N"));
 
-        static Pomoc()
+        /// <summary>
+        /// Przed testami: własny rejestr Mono, baza serwera i skrzynka poczty w folderze tymczasowym.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Start()
         {
             Directory.CreateDirectory(Temp);
+            // rejestr użytkownika Mono (zwykle ~/.mono/registry) w folderze testów
+            typeof(Registry).Assembly.GetType("Microsoft.Win32.KeyHandler")
+                .GetField("user_store", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Path.Combine(Temp, "registry"));
             Environment.SetEnvironmentVariable("KARPLANER_SQL_ROOT", Path.Combine(Temp, "sql"));
             Environment.SetEnvironmentVariable("KARPLANER_OUTBOX", Path.Combine(Temp, "outbox"));
-            Registry.CurrentUser.DeleteSubKeyTree("Software\\" + Application.ProductName, false);
             Registry.CurrentUser.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run").Close();
             // skrypty bazy leżą obok programu, a programem testów jest host testów
             foreach (string plik in new[] { ParProg.PlikBazy, ParProg.PlikDane })
@@ -30,6 +44,7 @@ namespace Alnenia.Tests
             {
                 foreach (string plik in new[] { ParProg.PlikBazy, ParProg.PlikDane })
                     File.Delete(Path.Combine(Application.StartupPath, plik));
+                Directory.Delete(Temp, true);
             };
         }
 
