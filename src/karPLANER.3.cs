@@ -376,9 +376,9 @@ namespace Alnenia
 
             FunSys.TreeViewToList(treeMenu, ref lista);
 
-            // Climbs to the root so that only the Tematy branch is rebuilt. This needs a node with
-            // a parent; a root node passed here has a null Parent.
-            TreeNode   node0 = node.Parent;
+            // Climbs to the root so that only the Tematy branch is rebuilt; a root node passed here
+            // is that root.
+            TreeNode   node0 = node;
 
             while (node0.Parent != null)
             {
@@ -396,7 +396,7 @@ namespace Alnenia
             FunSys.TreeViewToList(treeMenu, ref lista);
 
             // Same climb as in OdswiezTematy, rebuilding only the Statusy branch.
-            TreeNode   node1 = node.Parent;
+            TreeNode   node1 = node;
 
             while (node1.Parent != null)
             {
