@@ -116,7 +116,10 @@ namespace Alnenia.Tests
                 Assert.Equal("st2", Pomoc.Pole<TreeNode>(okno, "sel2_node").Tag);
                 Assert.False(Wezel(okno, "st0").IsExpanded);
                 Assert.True(Wezel(okno, "tm0").IsExpanded);
+                Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "mnuTree2Wyglad_Click", null, EventArgs.Empty), "No");
             }
+            using (karPLANER okno = Pomoc.Okno(polaczenie))
+                Assert.Null(Pomoc.Pole<TreeNode>(okno, "sel2_node"));
         }
 
         [Fact]
