@@ -17,6 +17,7 @@ namespace System.Data.OleDb
     {
         internal SqliteConnection sqlite;
         internal readonly string file = "", password, server;
+        internal bool written;
         bool masterOpen;
 
         public OleDbConnection(string connectionString)
@@ -99,6 +100,7 @@ namespace System.Data.OleDb
 
         public OleDbTransaction BeginTransaction(IsolationLevel isolationLevel)
         {
+            written = true;
             // SQLite's transactions are serializable; the level asked for does not change them.
             return new OleDbTransaction(sqlite.BeginTransaction());
         }
@@ -106,7 +108,16 @@ namespace System.Data.OleDb
         public void Close()
         {
             if (sqlite != null) sqlite.Dispose();
+            // What was written goes from the WAL into the database file, so a copy of the file alone
+            // is whole; a connection of its own does it, as others may still be reading.
+            if (sqlite != null && written)
+                using (var c = new SqliteConnection("Data Source=" + file + ";Journal Mode=WAL"))
+                {
+                    c.Open();
+                    Tsql.Scalar(c, "PRAGMA wal_checkpoint(PASSIVE)");
+                }
             sqlite = null;
+            written = false;
             masterOpen = false;
         }
 
@@ -172,7 +183,9 @@ namespace System.Data.OleDb
         public int ExecuteNonQuery()
         {
             if (Connection != null && Connection.Master) return (int)Master();
-            return Prepare().ExecuteNonQuery();
+            SqliteCommand command = Prepare();
+            Connection.written = true;
+            return command.ExecuteNonQuery();
         }
 
         public object ExecuteScalar()

@@ -46,6 +46,7 @@ namespace System.Data.SqlServerCe
             using (var c = new OleDbConnection(connectionString))
             {
                 c.Open();
+                c.written = true;
                 Tsql.Scalar(c.sqlite, "VACUUM");
                 Tsql.Scalar(c.sqlite, "UPDATE sqlce_password SET password = @p", dest.password ?? "");
             }
@@ -56,6 +57,7 @@ namespace System.Data.SqlServerCe
             using (var c = new OleDbConnection(connectionString))
             {
                 c.Open();
+                c.written = true;
                 Tsql.Scalar(c.sqlite, "VACUUM");
             }
         }

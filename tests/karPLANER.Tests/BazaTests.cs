@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -98,6 +99,27 @@ namespace Alnenia.Tests
             long rozmiar = new FileInfo(Path.Combine(ParBaza.BazaLokalizacja, ParBaza.BazaNazwa)).Length;
             Assert.Equal(System.Math.Round(rozmiar / 1024f, 2) + " kB", FunBaza.BazaRozmiar(ParBaza.BazaLokalizacja, ParBaza.BazaNazwa));
             Assert.True(FunBaza.Polacz(null, polaczenie));
+        }
+
+        [Fact]
+        public void SaveAsCopiesTheWholeDatabaseFile()
+        {
+            string polaczenie = Pomoc.NowaBaza();
+            string kopia = System.IO.Path.Combine(Pomoc.NowyFolder(), "kopia.sdf");
+            using (karPLANER okno = Pomoc.Okno(polaczenie))
+            {
+                ZadaniaTests.Dodaj(okno, 1, 1, "W kopii");
+                Pomoc.Okno<Form, object>(() => { Pomoc.Wywolaj(okno, "zapiszJakoToolStripMenuItem_Click", null, System.EventArgs.Empty); return null; }, dlg =>
+                {
+                    Pomoc.Kontrolki(dlg).OfType<ComboBox>().First(c => c.Text == "planer.sdf").Text = kopia;
+                    Pomoc.Kontrolki(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                });
+            }
+            FunReg.ProgSubKeySave("Bazy\\kopia", "Rodzaj", "sdf");
+            FunReg.ProgSubKeySave("Bazy\\kopia", "Lokalizacja", System.IO.Path.GetDirectoryName(kopia));
+            FunReg.ProgSubKeySave("Bazy\\kopia", "Baza", "kopia.sdf");
+            Assert.True(FunBaza.UtworzRegConStr("kopia"));
+            Assert.Equal("W kopii", Pomoc.Wartosc("SELECT nazwa FROM pla_zadania"));
         }
     }
 }

@@ -118,7 +118,7 @@ namespace Alnenia.Tests
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                T okno = Application.OpenForms.OfType<T>().FirstOrDefault();
+                T okno = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal);
                 if (okno == null) return;
                 timer.Stop();
                 obsluga(okno);
@@ -128,7 +128,7 @@ namespace Alnenia.Tests
             finally { timer.Dispose(); }
         }
 
-        static IEnumerable<Control> Kontrolki(Control c)
+        public static IEnumerable<Control> Kontrolki(Control c)
         {
             return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(Kontrolki(k)));
         }
