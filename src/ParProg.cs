@@ -10,8 +10,8 @@ namespace Alnenia
     {
         public const string PlikBazy = "karPLANER_baza.sql";
         public const string PlikDane = "karPLANER_dane.sql";
-        public const string PlikHelp = "karPLANER.htm";
-        public const string PlikPodrecznik = "karPLANER.htm";
+        public const string PlikHelp = "karPLANER.chm";
+        public const string PlikPodrecznik = "karPLANER.pdf";
         public const string StronaProgram = "http://www.producent.example/karplaner/";
 
         public static string OknoProgramu = "";

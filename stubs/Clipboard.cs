@@ -25,11 +25,11 @@ namespace Alnenia
         public static IDataObject GetDataObject()
         {
             IDataObject data = System.Windows.Forms.Clipboard.GetDataObject();
-            string[] formats = data.GetFormats();
-            // Mono's clipboard shows no format while it holds an object it could not take.
-            if (formats.Length == 0 && kept != null) return kept;
+            // Mono's clipboard shows no format while it holds an object it could not take, and gives
+            // null where Windows gives an empty data object.
+            if (data == null || data.GetFormats().Length == 0) return kept ?? new DataObject();
             var copy = new DataObject();
-            foreach (string format in formats)
+            foreach (string format in data.GetFormats())
             {
                 object value = data.GetData(format);
                 if (value is MemoryStream) ((MemoryStream)value).Position = 0;

@@ -22,21 +22,27 @@ typedef struct {
     unsigned show; void *instApp, *idList; const char *cls; void *hkeyClass; unsigned hotKey; void *icon, *monitor;
 } ShellExecuteInfo;
 
-int ShellExecuteEx(ShellExecuteInfo *info)
+/* Starts the desktop's opener with a file or an address, detached: the opener keeps none of the
+   program's files or its console. Also used by the Process stand-in (Process.cs). */
+int DesktopOpen(const char *file)
 {
     pid_t p = fork();
     if (p == 0) {
         if (fork() == 0) {
-            /* the opener keeps none of the program's files or its console */
             int null = open("/dev/null", O_RDWR);
             for (int fd = 0; fd < 3; fd++) dup2(null, fd);
             for (int fd = 3; fd < 1024; fd++) close(fd);
-            execlp("xdg-open", "xdg-open", info->file, (char *)0);
+            execlp("xdg-open", "xdg-open", file, (char *)0);
         }
         _exit(0);
     }
     if (p > 0) waitpid(p, 0, 0);
     return p > 0;
+}
+
+int ShellExecuteEx(ShellExecuteInfo *info)
+{
+    return DesktopOpen(info->file);
 }
 
 /* FileIconLoader's SHFILEINFO; the icon is a libgdiplus bitmap, which Icon.FromHandle takes. */
