@@ -238,6 +238,27 @@ namespace Alnenia.Tests
                 Assert.Equal(new[] { "A" }, Grid(okno).SelectedRows.Cast<DataGridViewRow>().Select(r => r.Cells["nazwa"].Value.ToString()));
             }
         }
+
+        [Fact]
+        public void EditCopyAndCopyAllPutTheRowsOnTheClipboard()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                Dodaj(okno, 1, 1, "Pierwsze");
+                Dodaj(okno, 1, 2, "Drugie");
+                Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode = Wezel(okno, "tm0");
+                Zaznacz(okno, "Drugie");
+                Grid(okno).Focus();
+                Pomoc.Wywolaj(okno, "copyToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Contains("Drugie", System.Windows.Forms.Clipboard.GetText());
+                Assert.DoesNotContain("Pierwsze", System.Windows.Forms.Clipboard.GetText());
+
+                Pomoc.Wywolaj(okno, "mnuZadKopiujWszystko_Click", null, EventArgs.Empty);
+                string wszystko = System.Windows.Forms.Clipboard.GetText();
+                Assert.Contains("Pierwsze", wszystko);
+                Assert.Contains("Drugie", wszystko);
+            }
+        }
     }
 }
 
