@@ -107,15 +107,18 @@ namespace System.Data.OleDb
 
         public void Close()
         {
-            if (sqlite != null) sqlite.Dispose();
-            // What was written goes from the WAL into the database file, so a copy of the file alone
-            // is whole; a connection of its own does it, as others may still be reading.
-            if (sqlite != null && written)
-                using (var c = new SqliteConnection("Data Source=" + file + ";Journal Mode=WAL"))
-                {
-                    c.Open();
-                    Tsql.Scalar(c, "PRAGMA wal_checkpoint(PASSIVE)");
-                }
+            if (sqlite != null)
+            {
+                sqlite.Dispose();
+                // What was written goes from the WAL into the database file, so a copy of the file
+                // alone is whole; a connection of its own does it, as others may still be reading.
+                if (written)
+                    using (var c = new SqliteConnection("Data Source=" + file + ";Journal Mode=WAL"))
+                    {
+                        c.Open();
+                        Tsql.Scalar(c, "PRAGMA wal_checkpoint(PASSIVE)");
+                    }
+            }
             sqlite = null;
             written = false;
             masterOpen = false;

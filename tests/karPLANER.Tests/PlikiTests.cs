@@ -34,6 +34,16 @@ namespace Alnenia.Tests
             Pomoc.Pole<TabControl>(okno, "tblUwagi").SelectedIndex = 1;
         }
 
+        // zadanie z zapisanym plikiem, otwarte w panelu z zaznaczonym plikiem
+        static long ZadanieZPlikiem(karPLANER okno, string nazwa, string plik, string tresc)
+        {
+            long id = ZadaniaTests.Dodaj(okno, 1, 1, nazwa);
+            DodajPlik(okno, id, plik, tresc);
+            Otworz(okno, id);
+            Lista(okno).Items[0].Selected = true;
+            return id;
+        }
+
         internal static string Tresc(long plik_id)
         {
             return new StreamReader(FunBaza.PlikFromDatabase(plik_id, "pla_pliki")).ReadToEnd();
@@ -89,10 +99,7 @@ namespace Alnenia.Tests
         {
             using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
             {
-                long id = ZadaniaTests.Dodaj(okno, 1, 1, "Kopia");
-                DodajPlik(okno, id, "a.txt", "a");
-                Otworz(okno, id);
-                Lista(okno).Items[0].Selected = true;
+                ZadanieZPlikiem(okno, "Kopia", "a.txt", "a");
                 Pomoc.Wywolaj(okno, "menuPlikiKopiuj_Click", null, EventArgs.Empty);
                 Pomoc.Wywolaj(okno, "menuPlikiWklej_Click", null, EventArgs.Empty);
                 Assert.Equal(new object[] { "", "N" }, Lista(okno).Items.Cast<ListViewItem>().Select(i => i.Tag));
@@ -105,10 +112,7 @@ namespace Alnenia.Tests
         {
             using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
             {
-                long id = ZadaniaTests.Dodaj(okno, 1, 1, "Poczta");
-                DodajPlik(okno, id, "list.txt", "zawartosc listu");
-                Otworz(okno, id);
-                Lista(okno).Items[0].Selected = true;
+                ZadanieZPlikiem(okno, "Poczta", "list.txt", "zawartosc listu");
                 string skrzynka = Environment.GetEnvironmentVariable("KARPLANER_OUTBOX");
                 int przed = Directory.Exists(skrzynka) ? Directory.GetFiles(skrzynka).Length : 0;
 
