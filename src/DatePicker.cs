@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace Alnenia
@@ -26,20 +27,41 @@ namespace Alnenia
             }
         }
 
+        // pole ma zawsze format własny: zmiana Format odtwarza w Mono okno pola, które traci klawiaturę
         private void Pokaz(bool par_pusty)
         {
             pusty = par_pusty;
-            Format = pusty ? DateTimePickerFormat.Custom : DateTimePickerFormat.Short;
+            Format = DateTimePickerFormat.Custom;
+            CustomFormat = pusty ? " " : CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
+            Invalidate();
         }
 
-        // data wybrana z kalendarza wypełnia puste pole
-        protected override void OnCloseUp(EventArgs eventargs)
+        // puste pole wypełnia pokazany dzień: kliknięcie w pole, otwarcie kalendarza lub data z niego
+        // wybrana (Mono nie zgłasza CloseUp); kalendarz i strzałki zmieniają go dalej
+        private void Wypelnij()
         {
             if (pusty)
             {
                 Pokaz(false);
                 OnValueChanged(EventArgs.Empty);
             }
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            Wypelnij();
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnDropDown(EventArgs eventargs)
+        {
+            Wypelnij();
+            base.OnDropDown(eventargs);
+        }
+
+        protected override void OnCloseUp(EventArgs eventargs)
+        {
+            Wypelnij();
             base.OnCloseUp(eventargs);
         }
     }

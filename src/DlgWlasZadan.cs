@@ -1040,13 +1040,14 @@ namespace Alnenia
 
         private void gridTemat_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            // With several rows selected, the picker shows the first row's colour. It is cleared
-            // when the RGB values differ, so a mixed selection shows no colour.
-            if (gridTemat.SelectedRows.Count > 0)
+            // The picker shows the entered row's colour; SelectedRows still holds the row being
+            // left. It is cleared when the RGB values of several selected rows differ, so a mixed
+            // selection shows no colour.
+            if (e.RowIndex >= 0)
             {
                 string s_kolor = "";
-                if (gridTemat.SelectedRows[0].Cells["colTemKolor"].Value != null)
-                    s_kolor = gridTemat.SelectedRows[0].Cells["colTemKolor"].Value.ToString();
+                if (gridTemat.Rows[e.RowIndex].Cells["colTemKolor"].Value != null)
+                    s_kolor = gridTemat.Rows[e.RowIndex].Cells["colTemKolor"].Value.ToString();
                 colorTemat.SelectedText = s_kolor;
             }
 
@@ -1102,16 +1103,15 @@ namespace Alnenia
 
         private void gridStatus_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (gridStatus.SelectedRows.Count > 0)
+            if (e.RowIndex >= 0)
             {
                 string s_kolor = "";
-                if (gridStatus.SelectedRows[0].Cells["colStatKolor"].Value != null)
-                    s_kolor = gridStatus.SelectedRows[0].Cells["colStatKolor"].Value.ToString();
+                if (gridStatus.Rows[e.RowIndex].Cells["colStatKolor"].Value != null)
+                    s_kolor = gridStatus.Rows[e.RowIndex].Cells["colStatKolor"].Value.ToString();
                 colorStatus.SelectedText = s_kolor;
 
-                // The style buttons reflect only the first selected row. A null style cell throws
-                // here.
-                string styl = gridStatus.SelectedRows[0].Cells["colStatStyl"].Value.ToString();
+                // The style buttons reflect only the entered row. A null style cell throws here.
+                string styl = gridStatus.Rows[e.RowIndex].Cells["colStatStyl"].Value.ToString();
                 cbBold.Checked = styl.IndexOf("B") >= 0; 
                 cbItalic.Checked = styl.IndexOf("I") >= 0; 
                 cbUnderline.Checked = styl.IndexOf("U") >= 0; 
@@ -1159,6 +1159,10 @@ namespace Alnenia
                 // This writes the status grid's selection into the same field the topic grid uses.
                 tem_selected = gridStatus.SelectedRows;		//zapamiętaj przy grid na "Escape"
                 gridStatus.CurrentCell = null;				//grid już nie jest jako focused - zmiana na checkbox itp nie zmienia wierszy gridu
+                // Mono also clears the row selection with CurrentCell, so the style buttons would
+                // find no rows; the rows just coloured are selected again.
+                foreach (DataGridViewRow r in tem_selected)
+                    r.Selected = true;
             }
         }
 

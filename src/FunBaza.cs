@@ -463,12 +463,17 @@ namespace Alnenia
                                 cmd.ExecuteNonQuery();
                                 n_ile = 0;
                             }
+                            else
+                            {
+                                // A declined deletion leaves the database as it was.
+                                cn.Close();
+                                return false;
+                            }
                         }
                     }
 
-                    // CREATE DATABASE runs only when no database of that name is left. After No, or
-                    // a declined second confirmation, the existing database gets the program's
-                    // tables.
+                    // CREATE DATABASE runs only when no database of that name is left. After No the
+                    // existing database gets the program's tables.
                     if (n_ile == 0)
                     {
                         str_sql = "CREATE DATABASE [" + par_nazwa.Replace("]", "]]") + "] COLLATE Polish_CI_AS";
@@ -1221,6 +1226,8 @@ namespace Alnenia
             //ustawienie domyślne - zerowe index
             if (!znaleziono)
             {
+                cmb.SelectedIndex = cur_index;
+                // Mono turns the first -1 on a data-bound combo into 0; the second one clears it.
                 cmb.SelectedIndex = cur_index;
             }
         }

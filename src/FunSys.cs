@@ -110,9 +110,9 @@ namespace Alnenia
             {
                 foreach (TreeNode tn in par_tree.Nodes)
                 {
-                    // The key uses Name here while children use FullPath, and TreeViewWygladOdczyt
-                    // reads them the same way.
-                    FunReg.ProgSubKeySave(par_nazwa + "\\" + tn.Name.ToString(), "Rozwin", tn.IsExpanded ? "1" : "0");
+                    // Every node is keyed by FullPath, and TreeViewWygladOdczyt reads them the same
+                    // way.
+                    FunReg.ProgSubKeySave(par_nazwa + "\\" + tn.FullPath, "Rozwin", tn.IsExpanded ? "1" : "0");
                     TreeViewWygladNodeZapisz(par_nazwa, tn);
                 }
             }
@@ -135,39 +135,43 @@ namespace Alnenia
             string par_startowe = FunReg.ProgSubKeyRead(par_nazwa, "Start", "");
             string par_filtr = FunReg.ProgSubKeyRead(par_nazwa, "Filtr", "");
             
+            // The start and filter nodes are applied at every start; the width and the expansion
+            // only when the menu look was saved.
             string par_ustaw = FunReg.ProgSubKeyRead(par_nazwa, "Ustaw", "0");
+
+            // The width comes from ParProg, not from the "Szerokosc" value saved in the
+            // registry.
             if (par_ustaw == "1")
-            {
-                // The width comes from ParProg, not from the "Szerokosc" value saved in the
-                // registry.
                 par_tree.Width = ParProg.TreeMenuSzerokosc;
 
-                foreach (TreeNode tn in par_tree.Nodes)
+            foreach (TreeNode tn in par_tree.Nodes)
+            {
+                // Every node is keyed by FullPath. This matches the save side, so both must
+                // change together.
+                if (par_ustaw == "1")
                 {
-                    // Top-level nodes are keyed by Name, but children below are keyed by FullPath.
-                    // This matches the save side, so both must change together.
-                    par = FunReg.ProgSubKeyRead(par_nazwa + "\\" + tn.Name.ToString(), "Rozwin", "");
+                    par = FunReg.ProgSubKeyRead(par_nazwa + "\\" + tn.FullPath, "Rozwin", "");
                     if (par == "1") tn.Expand();
                     else tn.Collapse();
-                    // Top-level nodes may lack a Tag, but child nodes below are assumed to have
-                    // one.
-                    if (tn.Tag != null)
-                    {
-                        if (tn.Tag.ToString() == par_startowe) par_tree.SelectedNode = tn;
-                        if (tn.Tag.ToString() == par_filtr)
-                        {
-                            tn.BackColor = SystemColors.Control;
-                            // If several nodes match the filter tag, the last one visited is
-                            // returned.
-                            sel2_node = tn;
-                        }
-                    }
-                    TreeViewWygladNodeOdczyt(par_nazwa, tn, par_startowe, par_filtr, par_tree, ref sel2_node);
                 }
+                // Top-level nodes may lack a Tag, but child nodes below are assumed to have
+                // one.
+                if (tn.Tag != null)
+                {
+                    if (tn.Tag.ToString() == par_startowe) par_tree.SelectedNode = tn;
+                    if (tn.Tag.ToString() == par_filtr)
+                    {
+                        tn.BackColor = SystemColors.Control;
+                        // If several nodes match the filter tag, the last one visited is
+                        // returned.
+                        sel2_node = tn;
+                    }
+                }
+                TreeViewWygladNodeOdczyt(par_nazwa, tn, par_startowe, par_filtr, par_ustaw, par_tree, ref sel2_node);
             }
             return true;
         }
-        private static void TreeViewWygladNodeOdczyt(string par_nazwa, TreeNode par_node, string par_startowe, string par_filtr, TreeView par_tree, ref TreeNode sel2_node)
+        private static void TreeViewWygladNodeOdczyt(string par_nazwa, TreeNode par_node, string par_startowe, string par_filtr, string par_ustaw, TreeView par_tree, ref TreeNode sel2_node)
         {
             string par = "";
 
@@ -175,9 +179,12 @@ namespace Alnenia
             {
                 // The key is built from FullPath, so renaming a node's text or moving it loses its
                 // saved expansion state.
-                par = FunReg.ProgSubKeyRead(par_nazwa + "\\" + tn.FullPath, "Rozwin", "");
-                if (par == "1") tn.Expand();
-                else tn.Collapse();
+                if (par_ustaw == "1")
+                {
+                    par = FunReg.ProgSubKeyRead(par_nazwa + "\\" + tn.FullPath, "Rozwin", "");
+                    if (par == "1") tn.Expand();
+                    else tn.Collapse();
+                }
                 if (tn.Tag.ToString() == par_startowe) par_tree.SelectedNode = tn;
                 if (tn.Tag.ToString() == par_filtr)
                 {
@@ -185,7 +192,7 @@ namespace Alnenia
                     sel2_node = tn;
                 }
 
-                TreeViewWygladNodeOdczyt(par_nazwa, tn, par_startowe, par_filtr, par_tree, ref sel2_node);
+                TreeViewWygladNodeOdczyt(par_nazwa, tn, par_startowe, par_filtr, par_ustaw, par_tree, ref sel2_node);
             }
         }
         public static bool TreeViewStylZapisz(string par_nazwa, TreeView par_tree, string par_ustaw)
@@ -774,10 +781,10 @@ namespace Alnenia
                 {
                     img = XImage.FromFile(plik_graf);
                 }
-                else if (file_ext == ".tif" | file_ext == ".tiff")
+                else if (file_ext == ".tif" | file_ext == ".tiff" | file_ext == ".gif")
                 {
-                    // TIFF is loaded through GDI+ and handed to PdfSharp as PNG through a stream. Other
-                    // formats go straight to XImage.FromFile.
+                    // TIFF and GIF are loaded through GDI+ and handed to PdfSharp as PNG through a
+                    // stream. Other formats go straight to XImage.FromFile.
                     PictureBox pb1 = new PictureBox();
                     pb1.Image = Image.FromFile(plik_graf);
                     MemoryStream ms = new MemoryStream();

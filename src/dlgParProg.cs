@@ -230,6 +230,7 @@ namespace Alnenia
 			this.cbAuto.TabIndex = 46;
 			this.cbAuto.Text = "Sprawdzaj czy są dostępne aktualizacje co:";
 			this.cbAuto.UseVisualStyleBackColor = true;
+			this.cbAuto.CheckedChanged += new System.EventHandler(this.cbAuto_CheckedChanged);
 			this.txtDataAkt.Location = new Point(165, 199);
 			this.txtDataAkt.Name = "txtDataAkt";
 			this.txtDataAkt.ReadOnly = true;
@@ -552,6 +553,12 @@ namespace Alnenia
 			FunReg.ProgKeySave("Okno start szerkosc", str2);
 			FunReg.ProgKeySave("Okno start wysokosc", str3);
 			FunReg.ProgKeySave("Okno programu", cmbOknoProgramu.Text);
+		}
+
+		// The interval can be chosen only while automatic checks are on.
+		private void cbAuto_CheckedChanged(object sender, EventArgs e)
+		{
+			cmbDni.Enabled = cbAuto.Checked;
 		}
 
 		private void butSprawdz_Click(object sender, EventArgs e)

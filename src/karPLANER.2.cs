@@ -557,6 +557,8 @@ namespace Alnenia
             this.toolFiltr.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.toolFiltr.Name = "toolFiltr";
             this.toolFiltr.Size = new System.Drawing.Size(180, 25);
+            // Mono sizes the box by its text, so an empty one is 1 pixel wide.
+            this.toolFiltr.TextBox.MinimumSize = new System.Drawing.Size(180, 0);
             this.toolFiltr.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolFiltr_KeyDown);
             // 
             // butFiltr

@@ -465,6 +465,7 @@ namespace Alnenia
             txtZadTermin.Value = null;
             txtZadZadanie.Clear();
             txtZadUwagi.Clear();
+            lstPliki.Items.Clear();
 
             cmbZadPowtorz.SelectedIndex = 0;
 

@@ -205,7 +205,14 @@ namespace Alnenia
           // holds the attachment count, or null when there are none.
           if (_id > 0 && mod_pliki)
           {
-             DokumentPlikiZapisz(_id, lstPliki);
+             // A refused file stops the save with the panel open; the task is stored, so the next
+             // save updates it.
+             if (!DokumentPlikiZapisz(_id, lstPliki))
+             {
+                 splitZadanie.Tag = _id.ToString();
+                 Cursor.Current = Cursors.Default;
+                 return 0;
+             }
              sql = "SELECT count(*) FROM pla_pliki WHERE zad_id = " + _id.ToString();
              int cnt = FunBaza.ExecuteSelectInt(sql, 0, 0);
 
@@ -571,7 +578,7 @@ namespace Alnenia
 
         private void treeMenu_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
-            if (e.Node == null | e.Node.Text.Length == 0)
+            if (e.Node == null | e.Label == "")
             {
                 e.CancelEdit = true;
                 treeMenu.LabelEdit = false;
@@ -806,21 +813,27 @@ namespace Alnenia
             if (e.Node == null)
                 return;
 
-            string sel1_type = e.Node.Tag.ToString().Substring(0, 1);
+            string sel1_type = e.Node.Tag.ToString().Substring(0, 2);
+            // With no second filter yet, the node being left becomes it, checked as any other.
+            if (sel2_node == null)
+            {
+                sel2_node = treeMenu.SelectedNode;
+            }
             if (sel2_node != null)
             {
-                string sel2_type = sel2_node.Tag.ToString().Substring(0, 1);
+                string sel2_type = sel2_node.Tag.ToString().Substring(0, 2);
                 if (sel1_type == sel2_type && treeMenu.SelectedNode != null)
                 { 
-                    if (treeMenu.SelectedNode.Tag.ToString().Substring(0, 1) == sel1_type)
+                    if (treeMenu.SelectedNode.Tag.ToString().Substring(0, 2) == sel1_type)
                     {
+                        // The root of the other branch, found by its tag in TreeMenuUstawSel2Node.
                         if (sel1_type == "tm")
                         {
-                            sel2_node.Tag = "st0";
+                            sel2_node = new TreeNode { Tag = "st0" };
                         }
                         else
                         {
-                            sel2_node.Tag = "tm0";
+                            sel2_node = new TreeNode { Tag = "tm0" };
                         }
                     }
                     else
@@ -830,10 +843,6 @@ namespace Alnenia
                     FunProg.TreeMenuUstawSel2Node(treeMenu, ref sel2_node);
                     return;
                 }
-            }
-            else
-            {
-                sel2_node = treeMenu.SelectedNode;
             }
             
         }

@@ -30,6 +30,21 @@ namespace Alnenia
                     mnuZadStatus.Enabled = true;
                     mnuZadUsun.Enabled = true;
 
+                    // Mono moves the selection to the clicked row before this event and again
+                    // after it; a selection of several rows kept at MouseDown that holds that row
+                    // is put back both times.
+                    if (selected_rows != null && selected_rows.Count > 1 && selected_rows.Contains(gridZadania.Rows[e.RowIndex]))
+                    {
+                        DataGridViewSelectedRowCollection kept_rows = selected_rows;
+                        MethodInvoker restore = delegate
+                        {
+                            foreach (DataGridViewRow row1 in kept_rows)
+                                row1.Selected = true;
+                        };
+                        restore();
+                        BeginInvoke(restore);
+                    }
+
                     // jeżeli przez prawy kursor wybrany został jeden wiersz to zacznij od niego zaznaczenie                
                     if (gridZadania.SelectedRows.Count < 2)
                     {
@@ -209,8 +224,8 @@ namespace Alnenia
             {
                 DataGridView.HitTestInfo hitTestInfo = gridZadania.HitTest(e.X, e.Y);
                 // A right click below the rows shows the same menu with the row-only commands
-                // disabled. CellMouseDown enables them again on a row.
-                if (hitTestInfo.RowIndex < 0)
+                // disabled. CellMouseDown enables them again on a row; a header has its own menu.
+                if (hitTestInfo.Type == DataGridViewHitTestType.None)
                 {
                     mnuZadEdycja.Enabled = false;
                     mnuZadStatus.Enabled = false;
@@ -231,9 +246,10 @@ namespace Alnenia
                     // TreeMenuPopulate.
                     FunSys.TreeViewToList(treeMenu, ref tray_lista);
 
+                    // Hide takes the window off the taskbar; setting ShowInTaskbar makes Mono
+                    // rebuild the window.
                     iconTray.Visible = true;
                     this.Hide();
-                    ShowInTaskbar = false;
 
                 }
                 else
@@ -244,7 +260,6 @@ namespace Alnenia
                     if (iconTray.Visible)
                     {
                         iconTray.Visible = false;
-                        ShowInTaskbar = true;
                         // Show comes before WindowState, then the tree is rebuilt from tray_lista
                         // and the filter node is reselected. The tray menu and icon-click paths
                         // below repeat these same steps and must stay in step with this one.
@@ -262,7 +277,6 @@ namespace Alnenia
         private void mnuTrayOtworz_Click(object sender, EventArgs e)
         {
             iconTray.Visible = false;
-            ShowInTaskbar = true;
             Show();
             WindowState = FormWindowState.Normal;
             TreeMenuPopulate(tray_lista);
@@ -274,7 +288,6 @@ namespace Alnenia
             if (e.Button == MouseButtons.Left)
             {
                 iconTray.Visible = false;
-                ShowInTaskbar = true;
                 Show();
                 WindowState = FormWindowState.Normal;
                 TreeMenuPopulate(tray_lista);
@@ -492,15 +505,15 @@ namespace Alnenia
 
                 if (targetNode != null)
                 {
-                    // Root nodes (Level 0) still accept dropped rows but are not selected while
-                    // hovering.
+                    // Root nodes (Level 0) do not take dropped rows: a task needs a topic and a
+                    // status.
                     if (targetNode.Level > 0)
                     {
                         treeMenu.SelectedNode = targetNode;
                         e.Effect = DragDropEffects.Move;
                     }
                     else
-                        e.Effect = DragDropEffects.Move;
+                        e.Effect = DragDropEffects.None;
                 }
             }
         }
@@ -1077,7 +1090,6 @@ namespace Alnenia
 
                 iconTray.Visible = true;
                 this.Hide();
-                ShowInTaskbar = false;
                 e.Cancel = true;
             }
             else

@@ -776,6 +776,14 @@ namespace Alnenia
         // po edycji pliku
         private void lstPliki_AfterLabelEdit( object sender, System.Windows.Forms.LabelEditEventArgs e )
         {
+            // An edit with no new name (cancelled) changes nothing.
+            if( e.Label == null )
+                return;
+
+            // Mono's label editor keeps the Enter in the new name.
+            e.CancelEdit = true;
+            lstPliki.Items[e.Item].Text = e.Label.Replace( "\r", "" ).Replace( "\n", "" );
+
             mod_pliki = true;
             // A rename of an unsaved "N" file keeps tag "N", because the whole file is written on
             // save anyway. A stored file is marked "E" so that only its name is updated.

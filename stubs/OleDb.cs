@@ -5,8 +5,9 @@
 // A server's databases are one file each (catalog name + ".mdf") in a folder for that server under
 // the folder named by KARPLANER_SQL_ROOT (default ~/.karplaner-sql); the server trusts every login.
 // Initial Catalog=master answers what creating a database sends. Tsql turns the program's T-SQL into
-// SQLite's dialect.
+// SQLite's dialect; text compares and sorts as the program's databases do (Polish_CI_AS).
 using System.Data.Common;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -15,6 +16,12 @@ namespace System.Data.OleDb
 {
     public class OleDbConnection : IDisposable
     {
+        static OleDbConnection()
+        {
+            SqliteFunction.RegisterFunction(typeof(Polish));
+            SqliteFunction.RegisterFunction(typeof(PolishLike));
+        }
+
         internal SqliteConnection sqlite;
         internal readonly string file = "", password, server;
         internal bool written;
@@ -275,6 +282,31 @@ namespace System.Data.OleDb
         }
     }
 
+    // Text compared and sorted as Polish_CI_AS does: case-insensitive for every letter, Polish letters
+    // in their place in the alphabet.
+    [SqliteFunction(Name = "POLISH", FuncType = FunctionType.Collation)]
+    class Polish : SqliteFunction
+    {
+        static readonly CompareInfo polish = new CultureInfo("pl-PL").CompareInfo;
+
+        public override int Compare(string x, string y)
+        {
+            return polish.Compare(x, y, CompareOptions.IgnoreCase);
+        }
+    }
+
+    // LIKE (SQLite calls like(pattern, text)) with % and _, case-insensitive for every letter.
+    [SqliteFunction(Name = "like", Arguments = 2, FuncType = FunctionType.Scalar)]
+    class PolishLike : SqliteFunction
+    {
+        public override object Invoke(object[] args)
+        {
+            if (args[0] is DBNull || args[1] is DBNull) return null;
+            string pattern = "^" + Regex.Escape(args[0].ToString()).Replace("%", ".*").Replace("_", ".") + "$";
+            return Regex.IsMatch(args[1].ToString(), pattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        }
+    }
+
     // T-SQL as the program sends it, in SQLite's dialect.
     static class Tsql
     {
@@ -282,12 +314,13 @@ namespace System.Data.OleDb
 
         internal static string ToSqlite(string sql)
         {
-            // Outside string literals: GETDATE() is the local time now, LEN is length, and + joins
-            // text (the program adds no numbers in SQL).
-            sql = Regex.Replace(sql, @"'(?:[^']|'')*'|\bGETDATE\s*\(\s*\)|\bLEN\s*\(|\+", m =>
+            // Outside string literals: GETDATE() is the local time now, LEN is length, + joins
+            // text (the program adds no numbers in SQL), and a text column compares as Polish_CI_AS.
+            sql = Regex.Replace(sql, @"'(?:[^']|'')*'|\bGETDATE\s*\(\s*\)|\bLEN\s*\(|\+|\bn(?:var)?char\s*\(\s*\d+\s*\)|\bntext\b", m =>
             {
                 if (m.Value.StartsWith("'")) return m.Value;
                 if (m.Value == "+") return "||";
+                if (m.Value.StartsWith("n", StringComparison.OrdinalIgnoreCase)) return m.Value + " COLLATE POLISH";
                 return m.Value.StartsWith("L", StringComparison.OrdinalIgnoreCase) ? "length(" : "datetime('now','localtime')";
             }, RegexOptions.IgnoreCase);
             // DATEDIFF(DAY, a, b) counts the midnights between a and b.

@@ -1,7 +1,8 @@
 /* Stand-in for the Windows calls the program imports (user32, shell32, MAPI32), built by the project's
-   build and mapped in karPLANER.exe.config, for Mono on Linux: no window lock, no key held, the
-   desktop's opener (xdg-open) started with the file, a blank icon of the asked size, and each mail
-   written as a .eml file into the folder named by KARPLANER_OUTBOX (default /tmp/karplaner-outbox). */
+   build and mapped in karPLANER.exe.config, for Mono on Linux: no window lock, the Ctrl keys read from
+   the X server's keyboard, the desktop's opener (xdg-open) started with the file, a blank icon of the
+   asked size, and each mail written as a .eml file into the folder named by KARPLANER_OUTBOX (default
+   /tmp/karplaner-outbox). */
 #include <dlfcn.h>
 #include <fcntl.h>
 #include <stdio.h>
@@ -14,7 +15,27 @@
 
 int LockWindowUpdate(void *hwnd) { return 1; }
 
-short GetKeyState(int key) { return 0; }
+static void *library(const char *file, const char *name)
+{
+    return dlsym(dlopen(file, RTLD_LAZY), name);
+}
+
+/* VK_LCONTROL and VK_RCONTROL, held (high bit) as the X server's keyboard tells; no other key is held. */
+short GetKeyState(int key)
+{
+    static void *display;
+    unsigned long sym = key == 0xA2 ? 0xffe3 : key == 0xA3 ? 0xffe4 : 0; /* XK_Control_L, XK_Control_R */
+    if (!sym) return 0;
+    void *(*open)(const char *) = library("libX11.so.6", "XOpenDisplay");
+    int (*query)(void *, char *) = library("libX11.so.6", "XQueryKeymap");
+    unsigned char (*code)(void *, unsigned long) = library("libX11.so.6", "XKeysymToKeycode");
+    if (!display && open) display = open(0);
+    if (!display) return 0;
+    char keys[32];
+    unsigned char c = code(display, sym);
+    query(display, keys);
+    return keys[c / 8] >> (c % 8) & 1 ? (short)0x8000 : 0;
+}
 
 /* FunSys.ShellExecuteInfo */
 typedef struct {
@@ -26,6 +47,12 @@ typedef struct {
    program's files or its console. Also used by the Process stand-in (Process.cs). */
 int DesktopOpen(const char *file)
 {
+    /* a path the program joined with backslashes gets this machine's slashes; addresses stay as they are */
+    char path[4096];
+    snprintf(path, sizeof path, "%s", file);
+    if (!strstr(path, "://") && strncmp(path, "mailto:", 7))
+        for (char *c = path; *c; c++) if (*c == '\\') *c = '/';
+    file = path;
     pid_t p = fork();
     if (p == 0) {
         if (fork() == 0) {
@@ -50,7 +77,7 @@ typedef struct { void *icon; int index; unsigned attributes; char displayName[26
 
 static void *gdiplus(const char *name)
 {
-    return dlsym(dlopen("libgdiplus.so.0", RTLD_LAZY), name);
+    return library("libgdiplus.so.0", name);
 }
 
 void *SHGetFileInfo(const char *path, unsigned attributes, FileInfo *info, unsigned size, unsigned flags)

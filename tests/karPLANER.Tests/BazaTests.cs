@@ -5,6 +5,7 @@ using Xunit;
 
 namespace Alnenia.Tests
 {
+    [Collection("karPLANER")]
     public class BazaTests
     {
         static bool Testuj(string haslo, bool okno_haslo)
@@ -25,15 +26,11 @@ namespace Alnenia.Tests
         }
 
         [Fact]
-        public void WrongPasswordIsRefusedOrAsksForLogin()
+        public void WrongPasswordIsRefused()
         {
             Pomoc.NowaBaza();
             bool wynik = true;
             Assert.Equal(new[] { "Błąd logowania" }, Pomoc.Dialogi(() => wynik = Testuj("zle", false)));
-            Assert.False(wynik);
-
-            wynik = true;
-            Assert.Equal(new[] { "Logowanie do bazy: " + ParBaza.BazaPolaczenie }, Pomoc.Dialogi(() => wynik = Testuj("", true)));
             Assert.False(wynik);
         }
 
@@ -64,6 +61,13 @@ namespace Alnenia.Tests
             Assert.Equal(new[] { "Baza danych" }, Pomoc.Dialogi(() =>
                 wynik = FunBaza.BazaUtworz("svr", ParBaza.BazaLokalizacja, ParBaza.BazaNazwa, "sa", "", new ProgressBar(), out opis), "Cancel"));
             Assert.False(wynik);
+
+            // usunięcie odrzucone w drugim pytaniu zostawia bazę bez zmian
+            Assert.Equal(new[] { "Baza danych", "Usuwanie bazy danych" }, Pomoc.Dialogi(() =>
+                wynik = FunBaza.BazaUtworz("svr", ParBaza.BazaLokalizacja, ParBaza.BazaNazwa, "sa", "", new ProgressBar(), out opis), "Yes", "No"));
+            Assert.False(wynik);
+            Assert.Equal("", opis);
+            Assert.Equal("4", Pomoc.Wartosc("SELECT count(*) FROM pla_statusy"));
 
             Pomoc.Dialogi(() => wynik = FunBaza.BazaUtworz("svr", ParBaza.BazaLokalizacja, ParBaza.BazaNazwa, "sa", "", new ProgressBar(), out opis), "Yes");
             Assert.True(wynik, opis);

@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Alnenia.Tests
 {
+    [Collection("karPLANER")]
     public class DrzewoTests
     {
         static TreeNode Wezel(karPLANER okno, string tag)
@@ -48,6 +49,34 @@ namespace Alnenia.Tests
                 Pomoc.Wywolaj(okno, "treeMenu_AfterLabelEdit", tree, new NodeLabelEditEventArgs(Wezel(okno, "tm4"), "Sprawozdania"));
                 Assert.Equal("Sprawozdania", Pomoc.Wartosc("SELECT nazwa FROM pla_tematy WHERE tem_id = 4"));
                 Assert.Contains("Praca / Sprawozdania", Pomoc.Pole<ComboBox>(okno, "cmbZadTemat").Items.Cast<CmbItmNumVal>().Select(i => i.Display));
+
+                // pusta nazwa nowego węzła: węzeł znika, nic nie jest zapisane
+                Menu(okno, Wezel(okno, "tm2"), "mnuTreeDodaj_Click");
+                Pomoc.Wywolaj(okno, "treeMenu_AfterLabelEdit", tree, new NodeLabelEditEventArgs(Wezel(okno, "tm2").Nodes[0], ""));
+                Assert.Empty(Dzieci(Wezel(okno, "tm2")));
+                Assert.Equal("4", Pomoc.Wartosc("SELECT count(*) FROM pla_tematy"));
+            }
+        }
+
+        [Fact]
+        public void SecondFilterIsANodeOfTheOtherBranch()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                ZadaniaTests.Dodaj(okno, 1, 2, "Praca w realizacji");
+                ZadaniaTests.Dodaj(okno, 2, 2, "Dom w realizacji");
+                TreeView tree = Pomoc.Pole<TreeView>(okno, "treeMenu");
+                ToolStripStatusLabel stat = Pomoc.Pole<ToolStripStatusLabel>(okno, "statText");
+                string tagi = string.Join(",", ZadaniaTests.Wszystkie(tree.Nodes).Select(n => n.Tag));
+
+                tree.SelectedNode = Wezel(okno, "tm1");
+                tree.SelectedNode = Wezel(okno, "tm2");
+                Assert.Equal("Temat: Dom, wszystkie statusy", stat.Text);
+                Assert.Equal("st0", Pomoc.Pole<TreeNode>(okno, "sel2_node").Tag);
+                tree.SelectedNode = Wezel(okno, "st2");
+                Assert.Equal("Status: W realizacji, temat: Dom", stat.Text);
+                Assert.Equal(new[] { "Dom w realizacji" }, ZadaniaTests.Grid(okno).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["nazwa"].Value));
+                Assert.Equal(tagi, string.Join(",", ZadaniaTests.Wszystkie(tree.Nodes).Select(n => n.Tag)));
             }
         }
 
@@ -105,17 +134,17 @@ namespace Alnenia.Tests
             using (karPLANER okno = Pomoc.Okno(polaczenie))
             {
                 TreeView tree = Pomoc.Pole<TreeView>(okno, "treeMenu");
-                tree.SelectedNode = Wezel(okno, "st2");
                 tree.SelectedNode = Wezel(okno, "tm2");
-                Wezel(okno, "st0").Collapse();
+                tree.SelectedNode = Wezel(okno, "st2");
+                Wezel(okno, "tm0").Collapse();
                 Assert.Equal(new[] { "Wygląd menu użytkownika" }, Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "mnuTree2Wyglad_Click", null, EventArgs.Empty), "Yes"));
             }
             using (karPLANER okno = Pomoc.Okno(polaczenie))
             {
-                Assert.Equal("tm2", Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode.Tag);
-                Assert.Equal("st2", Pomoc.Pole<TreeNode>(okno, "sel2_node").Tag);
-                Assert.False(Wezel(okno, "st0").IsExpanded);
-                Assert.True(Wezel(okno, "tm0").IsExpanded);
+                Assert.Equal("st2", Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode.Tag);
+                Assert.Equal("tm2", Pomoc.Pole<TreeNode>(okno, "sel2_node").Tag);
+                Assert.False(Wezel(okno, "tm0").IsExpanded);
+                Assert.True(Wezel(okno, "st0").IsExpanded);
                 Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "mnuTree2Wyglad_Click", null, EventArgs.Empty), "No");
             }
             using (karPLANER okno = Pomoc.Okno(polaczenie))
@@ -127,17 +156,20 @@ namespace Alnenia.Tests
         {
             using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
             {
-                Menu(okno, Wezel(okno, "tm1"), "mnuTreeDodaj_Click");
-                Pomoc.Wywolaj(okno, "treeMenu_AfterLabelEdit", Pomoc.Pole<TreeView>(okno, "treeMenu"), new NodeLabelEditEventArgs(Wezel(okno, "tm1").Nodes[0], "Biuro"));
+                foreach (string nazwa in new[] { "Biuro", "Klienci" })
+                {
+                    Menu(okno, Wezel(okno, "tm1"), "mnuTreeDodaj_Click");
+                    Pomoc.Wywolaj(okno, "treeMenu_AfterLabelEdit", Pomoc.Pole<TreeView>(okno, "treeMenu"), new NodeLabelEditEventArgs(Wezel(okno, "tm1").Nodes.Cast<TreeNode>().Last(), nazwa));
+                }
                 Pomoc.Okno<dlgWlasTree, object>(() => { Menu(okno, Wezel(okno, "tm1"), "mnuTreeWlas_Click"); return null; }, dlg =>
                 {
                     Pomoc.Pole<ColorPicker>(dlg, "colorNode").SelectedText = "Red";
                     Pomoc.Pole<CheckBox>(dlg, "cbNodeBold").Checked = true;
                     Pomoc.Pole<CheckBox>(dlg, "cbUkryty").Checked = true;
-                    FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(dlg, "cmbAlias"), "4");
+                    FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(dlg, "cmbAlias"), "5");
                     Pomoc.Pole<Button>(dlg, "butOK").PerformClick();
                 });
-                Assert.Equal("Red|-65536|B|1|4", Pomoc.Wartosc("SELECT nod_kolor || '|' || nod_rgb || '|' || nod_styl || '|' || nod_ukryty || '|' || nod_alias FROM pla_tematy WHERE tem_id = 1"));
+                Assert.Equal("Red|-65536|B|1|5", Pomoc.Wartosc("SELECT nod_kolor || '|' || nod_rgb || '|' || nod_styl || '|' || nod_ukryty || '|' || nod_alias FROM pla_tematy WHERE tem_id = 1"));
                 TreeNode praca = Wezel(okno, "tm1");
                 Assert.Equal(Color.Red.ToArgb(), praca.ForeColor.ToArgb());
                 Assert.True(praca.NodeFont.Bold);
@@ -146,7 +178,7 @@ namespace Alnenia.Tests
                 // nowe zadanie w ukrytym temacie dostaje jego pozycję domyślną
                 Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode = praca;
                 Pomoc.Wywolaj(okno, "mnuTreeZadanie_Click", null, EventArgs.Empty);
-                Assert.Equal(4L, ((CmbItmNumVal)Pomoc.Pole<ComboBox>(okno, "cmbZadTemat").SelectedItem).Value);
+                Assert.Equal(5L, ((CmbItmNumVal)Pomoc.Pole<ComboBox>(okno, "cmbZadTemat").SelectedItem).Value);
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -9,6 +10,7 @@ using Xunit;
 
 namespace Alnenia.Tests
 {
+    [Collection("karPLANER")]
     public class PlikiTests
     {
         /// <summary>
@@ -84,10 +86,12 @@ namespace Alnenia.Tests
                 DodajPlik(okno, id, "b.txt", "b");
                 Otworz(okno, id);
                 ListView lista = Lista(okno);
-                lista.Items[0].Text = "nowa";
-                Pomoc.Wywolaj(okno, "lstPliki_AfterLabelEdit", null, new LabelEditEventArgs(0, "nowa"));
+                // Mono zostawia w nowej nazwie Enter, którym kończy się edycję
+                Pomoc.Wywolaj(okno, "lstPliki_AfterLabelEdit", null, new LabelEditEventArgs(0, "nowa\n"));
                 lista.Items[1].Selected = true;
                 Pomoc.Wywolaj(okno, "menuPlikiUsun_Click", null, EventArgs.Empty);
+                // edycja nazwy zakończona bez nowej nazwy (w Mono otwiera ją też prawy przycisk)
+                Pomoc.Wywolaj(okno, "lstPliki_AfterLabelEdit", null, new LabelEditEventArgs(1, null));
                 Assert.Equal("X", lista.Items[1].Tag);
                 Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
                 Assert.Equal("nowa|1", Pomoc.Wartosc("SELECT group_concat(p.nazwa) || '|' || pliki FROM pla_pliki p JOIN pla_zadania z ON z.zad_id = p.zad_id"));
@@ -108,7 +112,7 @@ namespace Alnenia.Tests
         }
 
         [Fact]
-        public void StoredFileIsSentByMailAndOpenedWithAnotherProgram()
+        public void StoredFileIsSentByMail()
         {
             using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
             {
@@ -123,23 +127,87 @@ namespace Alnenia.Tests
                 Assert.Contains("Wysyłam plik: list.txt", eml);
                 Assert.Contains("filename=\"list.txt\"", eml);
                 Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("zawartosc listu")), eml);
-
-                Pomoc.Wywolaj(okno, "menuPlikiOtworzZ_Click", null, EventArgs.Empty);
             }
         }
 
         [Fact]
-        public void ImagesAreSavedAsPdf()
+        public void StoredFileOpensInTheDesktopsOpener()
         {
-            string folder = Pomoc.NowyFolder();
-            foreach (ImageFormat format in new[] { ImageFormat.Png, ImageFormat.Jpeg, ImageFormat.Tiff })
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
             {
-                string obraz = Path.Combine(folder, "obraz." + format.ToString().ToLower());
+                ZadanieZPlikiem(okno, "Otwieranie", "plan.txt", "plan dnia");
+                string kopia = ParProg.FolderTemp + "plan.txt";
+                Assert.Equal(new[] { kopia }, Pomoc.Otwarte(() => Pomoc.Wywolaj(okno, "lstPliki_DoubleClick", null, EventArgs.Empty)));
+                Assert.Equal(new[] { kopia }, Pomoc.Otwarte(() => Pomoc.Wywolaj(okno, "menuPlikiOtworzZ_Click", null, EventArgs.Empty)));
+                Assert.Equal("plan dnia", File.ReadAllText(kopia));
+            }
+        }
+
+        [Fact]
+        public void NewTaskStartsWithAnEmptyFileList()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                ZadanieZPlikiem(okno, "Z plikiem", "a.txt", "a");
+                Pomoc.Wywolaj(okno, "toolKarDodaj_Click", null, EventArgs.Empty);
+                Assert.Empty(Lista(okno).Items);
+            }
+        }
+
+        [Fact]
+        public void MissingFileRefusedKeepsThePanelOpenUntilItIsRemoved()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                long id = ZadaniaTests.Dodaj(okno, 1, 1, "Brak pliku");
+                Otworz(okno, id);
+                string[] pliki = { Path.Combine(Pomoc.NowyFolder(), "jest.txt"), Path.Combine(Pomoc.NowyFolder(), "brak.txt"), Path.Combine(Pomoc.NowyFolder(), "po.txt") };
+                foreach (string plik in pliki) File.WriteAllText(plik, "x");
+                Pomoc.Wywolaj(okno, "lstPliki_DragDrop", null, new DragEventArgs(new DataObject(DataFormats.FileDrop, pliki), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                File.Delete(pliki[1]);
+                Assert.Equal(new[] { "Błąd kopiowania pliku" }, Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty), "No"));
+                Assert.False(Pomoc.Pole<SplitContainer>(okno, "splitKar").Panel2Collapsed);
+                Assert.Equal(3, Lista(okno).Items.Count);
+
+                Lista(okno).SelectedItems.Clear();
+                Lista(okno).Items[1].Selected = true;
+                Pomoc.Wywolaj(okno, "menuPlikiUsun_Click", null, EventArgs.Empty);
+                Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+                Assert.True(Pomoc.Pole<SplitContainer>(okno, "splitKar").Panel2Collapsed);
+                Assert.Equal("1|jest,po|2", Pomoc.Wartosc("SELECT (SELECT count(*) FROM pla_zadania) || '|' || group_concat(nazwa) || '|' || (SELECT pliki FROM pla_zadania) FROM (SELECT nazwa FROM pla_pliki ORDER BY lp)"));
+            }
+        }
+
+        [Fact]
+        public void StoredFileIsSavedAsACopyOrAnImageAsPdf()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                string obraz = Path.Combine(Pomoc.NowyFolder(), "obraz.gif");
                 using (Bitmap b = new Bitmap(40, 30))
-                    b.Save(obraz, format);
-                string pdf = Path.ChangeExtension(obraz, ".pdf");
-                Assert.True(FunSys.PlikGrafToPdf(obraz, pdf));
-                Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+                    b.Save(obraz, ImageFormat.Gif);
+                ZadanieZPlikiem(okno, "Obraz", "notatka.txt", "tekst");
+                Pomoc.Wywolaj(okno, "lstPliki_DragDrop", null, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { obraz }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+                Otworz(okno, 1);
+
+                string folder = Pomoc.NowyFolder();
+                string[] zapisy = { Path.Combine(folder, "kopia.txt"), Path.Combine(folder, "obraz.pdf") };
+                foreach (int i in new[] { 0, 1 })
+                {
+                    Lista(okno).SelectedItems.Clear();
+                    Lista(okno).Items[i].Selected = true;
+                    Pomoc.Okno<Form, object>(() => { Pomoc.Wywolaj(okno, "menuPlikiZapisz_Click", null, EventArgs.Empty); return null; }, dlg =>
+                    {
+                        List<ComboBox> pola = Pomoc.Kontrolki(dlg).OfType<ComboBox>().ToList();
+                        pola.First(c => c.Text == Path.GetFileNameWithoutExtension(Lista(okno).Items[i].SubItems[4].Text)).Text = zapisy[i];
+                        ComboBox typ = pola.FirstOrDefault(c => c.Items.Count == 2);
+                        if (typ != null) typ.SelectedIndex = 1;
+                        Pomoc.Kontrolki(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    });
+                }
+                Assert.Equal("tekst", File.ReadAllText(zapisy[0]));
+                Assert.StartsWith("%PDF", File.ReadAllText(zapisy[1]));
             }
         }
     }

@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Alnenia.Tests
 {
+    [Collection("karPLANER")]
     public class PomocTests
     {
         static string OstatniList(Action akcja)
@@ -35,10 +36,30 @@ namespace Alnenia.Tests
         [Fact]
         public void AboutBoxShowsNameVersionAndWebPage()
         {
-            using (frmAbout okno = new frmAbout())
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
             {
-                Assert.Equal(new[] { "karPLANER", "Wersja 1.0.0", ParProg.StronaProgram },
-                             new[] { "labNazwa", "labWersja", "linkStrona" }.Select(n => Pomoc.Pole<Control>(okno, n).Text));
+                string[] teksty = null;
+                Pomoc.Okno<frmAbout, object>(() => { Pomoc.Wywolaj(okno, "mnuPomocProgram_Click", null, EventArgs.Empty); return null; }, dlg =>
+                {
+                    teksty = new[] { "labNazwa", "labWersja", "linkStrona" }.Select(n => Pomoc.Pole<Control>(dlg, n).Text).ToArray();
+                    dlg.Close();
+                });
+                Assert.Equal(new[] { "karPLANER", "Wersja 1.0.0", ParProg.StronaProgram }, teksty);
+            }
+        }
+
+        [Fact]
+        public void WebPageHelpContentsAndManualGoToTheDesktopsOpener()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                Assert.Equal(new[] { ParProg.StronaProgram }, Pomoc.Otwarte(() => Pomoc.Wywolaj(okno, "mnuPomocStrona_Click", null, EventArgs.Empty)));
+                foreach (string polecenie in new[] { "mnuPomocSpis_Click", "mnuPomocPodrecznik_Click" })
+                {
+                    string plik = Pomoc.Otwarte(() => Pomoc.Wywolaj(okno, polecenie, null, EventArgs.Empty)).Single();
+                    Assert.DoesNotContain("\\", plik);
+                    Assert.True(File.Exists(plik), plik);
+                }
             }
         }
 
@@ -69,23 +90,22 @@ namespace Alnenia.Tests
         }
 
         [Fact]
-        public void NewerUpdateIsFetchedAndRecordedOlderIsNot()
+        public void NewerUpdateIsFetchedOpenedAndRecordedOlderIsNot()
         {
-            string wersja, patch;
-            Aktualizacja("0.9");
-            Assert.False(FunUpdate.Jest(false, out wersja, out patch));
-            Assert.Equal(new[] { "Aktualizacja programu" }, Pomoc.Dialogi(() => FunUpdate.Jest(true, out wersja, out patch)));
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                Aktualizacja("0.9");
+                Assert.Equal(new[] { "Aktualizacja programu" }, Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "mnuNarzAktualizuj_Click", null, EventArgs.Empty)));
 
-            Aktualizacja("9.9.0");
-            Assert.True(FunUpdate.Jest(true, out wersja, out patch));
-            Assert.Equal("9.9.0|poprawka-9.9.0.xyz", wersja + "|" + patch);
-            Pomoc.Dialogi(() => Assert.True(FunUpdate.Wykonaj(wersja, patch)));
-            Assert.Equal("poprawka 9.9.0", File.ReadAllText(ParProg.FolderTemp + patch));
-            ParProg.OdczytUser();
-            Assert.Equal(DateTime.Today, ParProg.AktualizacjaData.Date);
+                Aktualizacja("9.9.0");
+                Assert.Equal(new[] { ParProg.FolderTemp + "poprawka-9.9.0.xyz" }, Pomoc.Otwarte(() => Pomoc.Wywolaj(okno, "mnuNarzAktualizuj_Click", null, EventArgs.Empty)));
+                Assert.Equal("poprawka 9.9.0", File.ReadAllText(ParProg.FolderTemp + "poprawka-9.9.0.xyz"));
+                ParProg.OdczytUser();
+                Assert.Equal(DateTime.Today, ParProg.AktualizacjaData.Date);
 
-            Properties.Settings.Default["AktualizacjaAdres"] = new Uri(Path.Combine(Pomoc.Temp, "brak")).AbsoluteUri + "/";
-            Assert.Equal(new[] { "Aktualizacja programu" }, Pomoc.Dialogi(() => Assert.False(FunUpdate.Jest(true, out wersja, out patch))));
+                Properties.Settings.Default["AktualizacjaAdres"] = new Uri(Path.Combine(Pomoc.Temp, "brak")).AbsoluteUri + "/";
+                Assert.Equal(new[] { "Aktualizacja programu" }, Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "mnuNarzAktualizuj_Click", null, EventArgs.Empty)));
+            }
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Alnenia.Tests
 {
+    [Collection("karPLANER")]
     public class WidokTests
     {
         static void Naglowek(karPLANER okno, string kolumna, string polecenie)
@@ -21,6 +22,15 @@ namespace Alnenia.Tests
             string polaczenie = Pomoc.NowaBaza();
             using (karPLANER okno = Pomoc.Okno(polaczenie))
             {
+                // prawy przycisk na nagłówku nie otwiera menu zadań, poniżej wierszy tak
+                DataGridView grid = ZadaniaTests.Grid(okno);
+                ContextMenuStrip zadania = Pomoc.Pole<ContextMenuStrip>(okno, "mnuZadania");
+                Pomoc.Wywolaj(okno, "gridZadania_MouseClick", grid, new MouseEventArgs(MouseButtons.Right, 1, 50, grid.ColumnHeadersHeight / 2, 0));
+                Assert.False(zadania.Visible);
+                Pomoc.Wywolaj(okno, "gridZadania_MouseClick", grid, new MouseEventArgs(MouseButtons.Right, 1, 50, grid.Height - 5, 0));
+                Assert.True(zadania.Visible);
+                zadania.Close();
+
                 Naglowek(okno, "uwagi", "mnuHeadUkryj_Click");
                 Naglowek(okno, "t__nazwa", "mnuHeadMenu_Click");
                 Assert.False(ZadaniaTests.Grid(okno).Columns["uwagi"].Visible);
@@ -68,8 +78,41 @@ namespace Alnenia.Tests
         }
 
         [Fact]
+        public void TablePropertiesShowTheEnteredRowAndStyleThePickedOne()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                string widok = "";
+                Pomoc.Okno<dlgWlasZadan, object>(() => { Pomoc.Wywolaj(okno, "mnuNarzTabela_Click", null, EventArgs.Empty); return null; }, dlg =>
+                {
+                    Pomoc.Pole<TabControl>(dlg, "tblWlas").SelectedIndex = 1;
+                    DataGridView statusy = Pomoc.Pole<DataGridView>(dlg, "gridStatus");
+                    ColorPicker kolor = Pomoc.Pole<ColorPicker>(dlg, "colorStatus");
+                    CheckBox bold = Pomoc.Pole<CheckBox>(dlg, "cbBold");
+                    Action<string> wejdz = id => statusy.CurrentCell = statusy.Rows.Cast<DataGridViewRow>().First(r => r.Cells["colStatId"].Value.ToString() == id).Cells["colStatNazwa"];
+
+                    wejdz("2");
+                    kolor.SelectedText = "Blue";
+                    Pomoc.Wywolaj(dlg, "colorStatus_SelectionChangeCommitted", null, EventArgs.Empty);
+                    bold.Checked = true;
+                    Pomoc.Wywolaj(dlg, "cbBold_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    wejdz("3");
+                    wejdz("2");
+                    widok = kolor.SelectedText + bold.Checked;
+                    wejdz("3");
+                    widok += "|" + kolor.SelectedText + bold.Checked;
+                    Pomoc.Pole<Button>(dlg, "butOk").PerformClick();
+                });
+                Assert.Equal("BlueTrue|(domyślny)False", widok);
+                Assert.Equal("Blue|B", Pomoc.Wartosc("SELECT zad_kolor || '|' || zad_styl FROM pla_statusy WHERE stat_id = 2"));
+            }
+        }
+
+        [Fact]
         public void ProgramParametersAreWhatTheNextStartReads()
         {
+            string dni = "";
+            FunReg.ProgSubKeySave("Menu użytkownika", "Ustaw", "0");
             using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
             {
                 Pomoc.Okno<dlgParProg, object>(() => { Pomoc.Wywolaj(okno, "mnuNarzParam_Click", null, EventArgs.Empty); return null; }, dlg =>
@@ -80,8 +123,16 @@ namespace Alnenia.Tests
                     Pomoc.Pole<CheckBox>(dlg, "cbMenuOstatnie").Checked = true;
                     Pomoc.Pole<CheckBox>(dlg, "cbAutoStart").Checked = true;
                     FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(dlg, "cmbTemat"), "2");
+                    FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(dlg, "cmbStatus"), "2");
+                    // lista dni aktualizacji tylko przy zaznaczonym sprawdzaniu
+                    CheckBox auto = Pomoc.Pole<CheckBox>(dlg, "cbAuto");
+                    auto.Checked = true;
+                    dni = Pomoc.Pole<ComboBox>(dlg, "cmbDni").Enabled.ToString();
+                    auto.Checked = false;
+                    dni += Pomoc.Pole<ComboBox>(dlg, "cmbDni").Enabled;
                     Pomoc.Pole<Button>(dlg, "butOk").PerformClick();
                 });
+                Assert.Equal("TrueFalse", dni);
                 Assert.False(Pomoc.Pole<StatusStrip>(okno, "statusLinia").Visible);
             }
             ParProg.OknoStartSzer = 0;
@@ -93,11 +144,15 @@ namespace Alnenia.Tests
                 Assert.Equal(Application.ExecutablePath, run.GetValue("karPLANER"));
 
             using (karPLANER okno = Pomoc.Okno(ParBaza.BazaPolaczenie))
+            {
                 Assert.Equal(new Size(1024, 768), okno.Size);
+                Assert.Equal("tm2|st2", Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode.Tag + "|" + Pomoc.Pole<TreeNode>(okno, "sel2_node").Tag);
+            }
             FunReg.ProgKeySave("Okno start szerkosc", "0");
             FunReg.ProgKeySave("Okno min zasobnik", "0");
             FunReg.ProgSubKeySave("Widok", "Linia statusu", "1");
             FunReg.ProgSubKeySave("Menu użytkownika", "Ustaw ostatnie", "0");
+            FunSys.TreeViewWygladZapisz("Menu użytkownika", null, "0", 0, "", "");
             ParProg.OdczytUser();
         }
 
@@ -120,6 +175,8 @@ namespace Alnenia.Tests
                     Pomoc.Wywolaj(okno, "mnuTrayOtworz_Click", null, EventArgs.Empty);
                     Assert.True(okno.Visible);
                     Assert.Equal("tm1", tree.SelectedNode.Tag);
+                    Assert.Equal(new[] { "zad_id", "stat_id", "tem_id" }, ZadaniaTests.Grid(okno).Columns.Cast<DataGridViewColumn>().Where(k => !k.Visible).Select(k => k.Name).Take(3));
+                    Assert.Equal(1, Application.OpenForms.OfType<karPLANER>().Count());
 
                     Pomoc.Wywolaj(okno, "mnuTrayZamknij_Click", null, EventArgs.Empty);
                     for (int i = 0; i < 20; i++) Application.DoEvents();
@@ -129,6 +186,7 @@ namespace Alnenia.Tests
                 {
                     FunReg.ProgKeySave("Okno zam zasobnik", "0");
                     FunReg.ProgSubKeySave("Menu użytkownika", "Ustaw ostatnie", "0");
+                    FunSys.TreeViewWygladZapisz("Menu użytkownika", null, "0", 0, "", "");
                     ParProg.OdczytUser();
                 }
             }

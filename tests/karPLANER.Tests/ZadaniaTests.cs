@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Alnenia.Tests
 {
+    [Collection("karPLANER")]
     public class ZadaniaTests
     {
         /// <summary>
@@ -144,6 +145,7 @@ namespace Alnenia.Tests
                 TreeView tree = Pomoc.Pole<TreeView>(okno, "treeMenu");
                 ToolStripStatusLabel stat = Pomoc.Pole<ToolStripStatusLabel>(okno, "statText");
 
+                tree.SelectedNode = Wezel(okno, "tm0");
                 tree.SelectedNode = Wezel(okno, "st1");
                 Assert.Equal(new[] { "Dom planowany", "Praca planowana" }, Nazwy(okno).OrderBy(n => n));
                 tree.SelectedNode = Wezel(okno, "tm1");
@@ -153,6 +155,7 @@ namespace Alnenia.Tests
                 tree.SelectedNode = Wezel(okno, "tm0");
                 Assert.Equal(new[] { "Dom planowany", "Praca planowana" }, Nazwy(okno).OrderBy(n => n));
 
+                Assert.True(Pomoc.Pole<ToolStripTextBox>(okno, "toolFiltr").Width >= 180);
                 Pomoc.Pole<ToolStripTextBox>(okno, "toolFiltr").Text = "dom";
                 Pomoc.Wywolaj(okno, "butFiltr_Click", null, EventArgs.Empty);
                 Assert.Equal(new[] { "Dom planowany" }, Nazwy(okno));
@@ -166,6 +169,7 @@ namespace Alnenia.Tests
             {
                 long a = Dodaj(okno, 1, 1, "A");
                 long b = Dodaj(okno, 2, 1, "B");
+                Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode = Wezel(okno, "tm0");
                 Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode = Wezel(okno, "st0");
                 Zaznacz(okno, "A", "B");
                 ToolStripItem status = Pomoc.Pole<ContextMenuStrip>(okno, "mnuStatus").Items.Cast<ToolStripItem>().First(i => i.Text == "Zrealizowane");
@@ -198,6 +202,85 @@ namespace Alnenia.Tests
                     Pomoc.Wywolaj(okno, "treeMenu_DragDrop", tree, new DragEventArgs(dane, 0, p.X, p.Y, DragDropEffects.Move, DragDropEffects.Move));
                 }
                 Assert.Equal("2|4,2|4", Pomoc.Wartosc("SELECT group_concat(tem_id || '|' || stat_id) FROM pla_zadania"));
+
+                // korzeń drzewa nie przyjmuje wierszy
+                tree.SelectedNode = Wezel(okno, "tm0");
+                Zaznacz(okno, "A");
+                Rectangle k = Wezel(okno, "st0").Bounds;
+                Point pk = tree.PointToScreen(new Point(k.Left + 2, k.Top + k.Height / 2));
+                var nad = new DragEventArgs(new DataObject(Grid(okno).SelectedRows), 0, pk.X, pk.Y, DragDropEffects.Move, DragDropEffects.Move);
+                Pomoc.Wywolaj(okno, "treeMenu_DragOver", tree, nad);
+                Pomoc.Wywolaj(okno, "treeMenu_DragDrop", tree, nad);
+                Assert.Equal("2|4,2|4", Pomoc.Wartosc("SELECT group_concat(tem_id || '|' || stat_id) FROM pla_zadania"));
+            }
+        }
+
+        [Fact]
+        public void RightClickOnASelectionOfSeveralRowsKeepsItForTheStatusMenu()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                Dodaj(okno, 1, 1, "A");
+                Dodaj(okno, 1, 1, "B");
+                Dodaj(okno, 1, 1, "C");
+                Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode = Wezel(okno, "tm0");
+                Zaznacz(okno, "A", "B");
+                DataGridView grid = Grid(okno);
+                DataGridViewRow wiersz = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["nazwa"].Value.ToString() == "B");
+                Rectangle r = grid.GetCellDisplayRectangle(grid.Columns["s__nazwa"].Index, wiersz.Index, false);
+                // prawy przycisk tak, jak obsługuje go siatka (w Mono zaznacza przy tym kliknięty wiersz)
+                Pomoc.Wywolaj(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, r.Left + 5, r.Top + 5, 0));
+                for (int i = 0; i < 5; i++) Application.DoEvents();
+                ContextMenuStrip menu = Pomoc.Pole<ContextMenuStrip>(okno, "mnuStatus");
+                Assert.True(menu.Visible);
+                menu.Close();
+                Pomoc.Wywolaj(okno, "mnuStatus_ItemClicked", null, new ToolStripItemClickedEventArgs(menu.Items.Cast<ToolStripItem>().First(i => i.Text == "Zrealizowane")));
+                Assert.Equal("A3,B3,C1", Pomoc.Wartosc("SELECT group_concat(nazwa || stat_id) FROM (SELECT * FROM pla_zadania ORDER BY nazwa)"));
+            }
+        }
+
+        [Fact]
+        public void NewTaskGetsItsDueDateByAClickIntoTheFieldAndIsRepeated()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                Pomoc.Wywolaj(okno, "toolKarDodaj_Click", null, EventArgs.Empty);
+                DatePicker termin = Pomoc.Pole<DatePicker>(okno, "txtZadTermin");
+                Assert.Null(termin.Value);
+                Pomoc.Wywolaj(termin, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.Equal(DateTime.Today, termin.Value);
+                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadTemat"), "1");
+                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadStatus"), "1");
+                Pomoc.Pole<TextBox>(okno, "txtZadGodz").Text = "07:15";
+                Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = "Co tydzień";
+                ComboBox powtorz = Pomoc.Pole<ComboBox>(okno, "cmbZadPowtorz");
+                Assert.True(powtorz.Enabled);
+                powtorz.Text = DateTime.Today.AddDays(1).ToString("dddd", new System.Globalization.CultureInfo("pl-PL"));
+                Pomoc.Pole<DateTimePicker>(okno, "txtZadDodnia").Value = DateTime.Today.AddDays(15);
+                Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+                Assert.Equal(string.Join(",", new[] { 0, 1, 8, 15 }.Select(d => DateTime.Today.AddDays(d).ToString("yyyy-MM-dd"))),
+                             Pomoc.Wartosc("SELECT group_concat(date(termin)) FROM (SELECT termin FROM pla_zadania ORDER BY termin)"));
+                Assert.Equal("07:15:00", Pomoc.Wartosc("SELECT time(termin) FROM pla_zadania WHERE zad_id = 1"));
+            }
+        }
+
+        [Fact]
+        public void FilterAndSortCompareTextAsThePolishDatabasesDo()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                foreach (string nazwa in new[] { "ZAKUPY", "Łódź", "ala", "Basia" })
+                    Dodaj(okno, 1, 1, nazwa);
+                ParBaza.WidokAutoSort = true;
+                ParBaza.WidokZadaniaSort1 = "z.nazwa";
+                Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode = Wezel(okno, "tm0");
+                Assert.Equal(new[] { "ala", "Basia", "Łódź", "ZAKUPY" }, Nazwy(okno));
+                foreach (string szukaj in new[] { "łódź", "zakupy" })
+                {
+                    Pomoc.Pole<ToolStripTextBox>(okno, "toolFiltr").Text = szukaj;
+                    Pomoc.Wywolaj(okno, "toolFiltr_KeyDown", null, new KeyEventArgs(Keys.Enter));
+                    Assert.Equal(new[] { szukaj.ToUpper() == "ZAKUPY" ? "ZAKUPY" : "Łódź" }, Nazwy(okno));
+                }
             }
         }
 
