@@ -237,6 +237,9 @@ namespace Alnenia
             cmbZadPowtorz.SelectedIndex = 0;
 
             statusLinia.Visible = ParProg.WidokStatusLinia;
+
+            // Mono gives the Fill columns their width only at the grid's next layout.
+            gridZadania.PerformLayout();
         }
         //...........................................................  odswiezenie comboboxów tematów i statusów
         private void OdswiezDokCombo()

@@ -176,7 +176,7 @@ namespace Alnenia.Tests
                     Assert.True(okno.Visible);
                     Assert.Equal("tm1", tree.SelectedNode.Tag);
                     Assert.Equal(new[] { "zad_id", "stat_id", "tem_id" }, ZadaniaTests.Grid(okno).Columns.Cast<DataGridViewColumn>().Where(k => !k.Visible).Select(k => k.Name).Take(3));
-                    Assert.Equal(1, Application.OpenForms.OfType<karPLANER>().Count());
+                    Assert.Single(Application.OpenForms.OfType<karPLANER>());
 
                     Pomoc.Wywolaj(okno, "mnuTrayZamknij_Click", null, EventArgs.Empty);
                     for (int i = 0; i < 20; i++) Application.DoEvents();
