@@ -53,6 +53,14 @@ namespace Alnenia.Tests
                 if (nazwy.Contains(r.Cells["nazwa"].Value.ToString())) r.Selected = true;
         }
 
+        // kliknięcie wiersza tak, jak obsługuje je siatka
+        static void Klik(karPLANER okno, string nazwa, MouseButtons przycisk = MouseButtons.Left, string kolumna = "nazwa")
+        {
+            DataGridViewRow wiersz = Grid(okno).Rows.Cast<DataGridViewRow>().First(r => r.Cells["nazwa"].Value.ToString() == nazwa);
+            Rectangle r = Grid(okno).GetCellDisplayRectangle(Grid(okno).Columns[kolumna].Index, wiersz.Index, false);
+            Pomoc.Wywolaj(Grid(okno), "OnMouseDown", new MouseEventArgs(przycisk, 1, r.Left + 5, r.Top + 5, 0));
+        }
+
         [Fact]
         public void NewTaskIsSavedWithItsDueDateAndDaysLeft()
         {
@@ -101,6 +109,16 @@ namespace Alnenia.Tests
                 Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
                 Assert.Equal("Nowa nazwa|1", Pomoc.Wartosc("SELECT nazwa || '|' || (termin IS NULL) FROM pla_zadania WHERE zad_id = " + id));
                 Assert.Equal(new[] { "Nowa nazwa" }, Nazwy(okno));
+
+                // z otwartym panelem przejście na inny wiersz wczytuje jego zadanie; Escape zamyka panel
+                Dodaj(okno, 1, 1, "Druga");
+                Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode = Wezel(okno, "tm0");
+                Klik(okno, "Nowa nazwa");
+                Pomoc.Wywolaj(okno, "mnuZadEdycja_Click", null, EventArgs.Empty);
+                Klik(okno, "Druga");
+                Assert.Equal("Druga", Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text);
+                Pomoc.Wywolaj(okno, "gridZadania_KeyDown", null, new KeyEventArgs(Keys.Escape));
+                Assert.True(Pomoc.Pole<SplitContainer>(okno, "splitKar").Panel2Collapsed);
             }
         }
 
@@ -225,11 +243,8 @@ namespace Alnenia.Tests
                 Dodaj(okno, 1, 1, "C");
                 Pomoc.Pole<TreeView>(okno, "treeMenu").SelectedNode = Wezel(okno, "tm0");
                 Zaznacz(okno, "A", "B");
-                DataGridView grid = Grid(okno);
-                DataGridViewRow wiersz = grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells["nazwa"].Value.ToString() == "B");
-                Rectangle r = grid.GetCellDisplayRectangle(grid.Columns["s__nazwa"].Index, wiersz.Index, false);
-                // prawy przycisk tak, jak obsługuje go siatka (w Mono zaznacza przy tym kliknięty wiersz)
-                Pomoc.Wywolaj(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, r.Left + 5, r.Top + 5, 0));
+                // w Mono prawy przycisk zaznacza przy tym kliknięty wiersz
+                Klik(okno, "B", MouseButtons.Right, "s__nazwa");
                 for (int i = 0; i < 5; i++) Application.DoEvents();
                 ContextMenuStrip menu = Pomoc.Pole<ContextMenuStrip>(okno, "mnuStatus");
                 Assert.True(menu.Visible);
@@ -293,7 +308,7 @@ namespace Alnenia.Tests
                 Dodaj(okno, 1, 1, "B");
                 PlikiTests.DodajPlik(okno, a, "a.txt", "tresc");
                 Zaznacz(okno, "A");
-                Assert.Equal(new[] { "Usuwanie zadania" }, Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "mnuZadUsun_Click", null, EventArgs.Empty), "Yes"));
+                Assert.Equal(new[] { "Usuwanie zadania" }, Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "gridZadania_KeyDown", null, new KeyEventArgs(Keys.Delete)), "Yes"));
                 Assert.Equal(new[] { "B" }, Nazwy(okno));
                 Assert.Equal("0", Pomoc.Wartosc("SELECT count(*) FROM pla_pliki"));
             }
