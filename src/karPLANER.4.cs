@@ -230,6 +230,8 @@ namespace Alnenia
           if (_id > 0 && cmbZadPowtorz.SelectedIndex > 0 &&
                txtZadTermin.Value != null  && (DateTime)txtZadTermin.Value < txtZadDodnia.Value)
           {
+              // The copies take the saved task's due date and hour.
+              DateTime termin = DateTime.Parse(FunSys.PodstawNullDateTime(txtZadTermin.Value, txtZadGodz.Text, "null").Trim('\''));
               // Repeat entries that start with a two-digit day number mean monthly repeats. Any
               // other text falls through to the weekday names below.
               string cdzien = cmbZadPowtorz.Text.Substring(0, 2);
@@ -238,7 +240,7 @@ namespace Alnenia
               if (int.TryParse(cdzien, out idzien))
               {
                   //powtarzać miesięcznie, wymagana data końcowa
-                  DateTime dpow = (DateTime)txtZadTermin.Value;
+                  DateTime dpow = termin;
 
                   // Clamp the repeat day to the length of the due date's month. For example, day
                   // 30 in a 28-day month becomes the 28th.
@@ -249,7 +251,7 @@ namespace Alnenia
                   // If the clamped day falls on or before the due date, the first copy goes to the
                   // next month. For example, with the due date on the 20th and repeat day 15, the
                   // first copy lands on the 15th of the next month.
-                  if (dpow <= (DateTime)txtZadTermin.Value)
+                  if (dpow <= termin)
                       dpow = dpow.AddMonths(1);
 
                   // Day 31 means the last day of the month. AddMonths keeps the day when it can,
@@ -258,7 +260,7 @@ namespace Alnenia
                       dpow = new DateTime(dpow.Year, dpow.Month, DateTime.DaysInMonth(dpow.Year, dpow.Month));
                       
 
-                  while (dpow <= txtZadDodnia.Value)
+                  while (dpow.Date <= txtZadDodnia.Value.Date)
                   {
                       // Each copy gets max(zad_id)+1 as its key. A copy is inserted only when a
                       // positive maximum is read.
@@ -269,7 +271,7 @@ namespace Alnenia
                           // The copy takes topic, status, name and notes from the row just saved.
                           // Only the due date and the save time differ.
                           sql = "INSERT INTO pla_zadania (zad_id, tem_id, stat_id, nazwa, termin, uwagi, zapis) " +
-                                   " SELECT " + nwid.ToString() + ", tem_id, stat_id, nazwa, '" + dpow.ToString("s") + "', uwagi, GETDATE() " +
+                                   " SELECT " + nwid.ToString() + ", tem_id, stat_id, nazwa, '" + (dpow.Date + termin.TimeOfDay).ToString("s") + "', uwagi, GETDATE() " +
                                    " FROM pla_zadania WHERE zad_id = " + _id.ToString();
                           // When an insert fails, moving the date to the end date ends the loop
                           // once it is advanced below, so no further copies are attempted.
@@ -307,7 +309,7 @@ namespace Alnenia
 
                   if (iwdz >= 0)
                   {
-                      DateTime dpow = (DateTime)txtZadTermin.Value;
+                      DateTime dpow = termin;
                       // Step forward one day at a time until the chosen weekday is reached. The
                       // time of day from the due date is kept.
                       while  ((int)dpow.DayOfWeek != iwdz)
@@ -315,11 +317,11 @@ namespace Alnenia
 
                       // If the due date already falls on that weekday, the first copy is placed a
                       // week later.
-                      if (dpow <= (DateTime)txtZadTermin.Value)
+                      if (dpow <= termin)
                           dpow = dpow.AddDays(7);
                       
                       // Copies go every 7 days up to and including the end date.
-                      while (dpow <= txtZadDodnia.Value)
+                      while (dpow.Date <= txtZadDodnia.Value.Date)
                       {
                           int nwid = FunBaza.ExecuteSelectInt("SELECT max(zad_id) FROM pla_zadania", 0, 0);
                           if (nwid > 0)
@@ -532,7 +534,9 @@ namespace Alnenia
                   sql = "SELECT nod_rgb FROM pla_statusy WHERE stat_id = " + right_node.Tag.ToString().Substring(2);
               }
 
-              string srgb = FunBaza.ExecuteSelectStr(sql, "");
+              // A root (tm0 / st0) has no row; its colour is kept in db_param.
+              string srgb = right_node.Tag.ToString().Substring(2) == "0" ?
+                  FunBaza.ParametrOdczyt(right_node.Tag.ToString() + "_rgb", "") : FunBaza.ExecuteSelectStr(sql, "");
               if (srgb.Length > 0)
               {
                   Color kol = Color.FromArgb(Convert.ToInt32(srgb));

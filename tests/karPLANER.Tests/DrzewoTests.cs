@@ -173,6 +173,16 @@ namespace Alnenia.Tests
                 TreeNode praca = Wezel(okno, "tm1");
                 Assert.Equal(Color.Red.ToArgb(), praca.ForeColor.ToArgb());
                 Assert.True(praca.NodeFont.Bold);
+
+                // korzeń ma kolor w db_param i zachowuje go, gdy jego menu się zamyka
+                Pomoc.Okno<dlgWlasTree, object>(() => { Menu(okno, Wezel(okno, "st0"), "mnuTreeWlas_Click"); return null; }, dlg =>
+                {
+                    Pomoc.Pole<ColorPicker>(dlg, "colorNode").SelectedText = "Yellow";
+                    Pomoc.Pole<Button>(dlg, "butOK").PerformClick();
+                });
+                Menu(okno, Wezel(okno, "st0"), "mnuTreeZadanie_Click");
+                Pomoc.Wywolaj(okno, "mnuTree_Closing", null, new ToolStripDropDownClosingEventArgs(ToolStripDropDownCloseReason.ItemClicked));
+                Assert.Equal(Color.Yellow.ToArgb(), Wezel(okno, "st0").ForeColor.ToArgb());
                 Assert.DoesNotContain(1L, Pomoc.Pole<ComboBox>(okno, "cmbZadTemat").Items.Cast<CmbItmNumVal>().Select(i => i.Value));
 
                 // nowe zadanie w ukrytym temacie dostaje jego pozycję domyślną

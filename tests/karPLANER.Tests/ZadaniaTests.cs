@@ -136,8 +136,8 @@ namespace Alnenia.Tests
                 Pomoc.Pole<DatePicker>(okno, "txtZadTermin").Value = new DateTime(2027, 1, 4);
                 Pomoc.Pole<TextBox>(okno, "txtZadGodz").Text = "08:00";
                 Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
-                Assert.Equal("2027-01-04,2027-01-06,2027-01-13,2027-01-20",
-                             Pomoc.Wartosc("SELECT group_concat(date(termin)) FROM (SELECT termin FROM pla_zadania WHERE nazwa = 'Tydzień' ORDER BY termin)"));
+                Assert.Equal("2027-01-04T08:00:00,2027-01-06T08:00:00,2027-01-13T08:00:00,2027-01-20T08:00:00",
+                             Pomoc.Wartosc("SELECT group_concat(termin) FROM (SELECT termin FROM pla_zadania WHERE nazwa = 'Tydzień' ORDER BY termin)"));
 
                 Pomoc.Wywolaj(okno, "toolKarDodaj_Click", null, EventArgs.Empty);
                 Pomoc.Pole<ComboBox>(okno, "cmbZadPowtorz").SelectedIndex = 38; // 31 dzień miesiąca (ostatni)
@@ -146,8 +146,9 @@ namespace Alnenia.Tests
                 FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadStatus"), "1");
                 Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = "Miesiąc";
                 Pomoc.Pole<DatePicker>(okno, "txtZadTermin").Value = new DateTime(2027, 1, 10);
+                Pomoc.Pole<TextBox>(okno, "txtZadGodz").Text = "18:00";
                 Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
-                Assert.Equal("2027-01-10T00:00:00,2027-01-31T00:00:00,2027-02-28T00:00:00,2027-03-31T00:00:00,2027-04-30T00:00:00",
+                Assert.Equal("2027-01-10T18:00:00,2027-01-31T18:00:00,2027-02-28T18:00:00,2027-03-31T18:00:00,2027-04-30T18:00:00",
                              Pomoc.Wartosc("SELECT group_concat(termin) FROM (SELECT termin FROM pla_zadania WHERE nazwa = 'Miesiąc' ORDER BY termin)"));
             }
         }
