@@ -288,8 +288,8 @@ namespace Alnenia
 
             try
             {
-                // Any error while rebuilding is swallowed, so a failed query leaves a partial or
-                // empty tree rather than an exception.
+                // An error while rebuilding is reported; a failed query leaves a partial or empty
+                // tree.
                 treeMenu.Nodes.Clear();
 
                 TreeNode   node0 = new TreeNode();
@@ -345,8 +345,9 @@ namespace Alnenia
                     node1.ExpandAll();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                FunSys.ErrorHandler(ex, "Błąd odczytu menu", "");
             }
         }
         //...........................................................  odswiezenie Tree wcześniej-wybranymi nodami
@@ -677,12 +678,13 @@ namespace Alnenia
         private void gridZadania_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
             // Follows the row cursor only while the edit panel is open; with the panel hidden,
-            // moving through rows costs no query.
+            // moving through rows costs no query. The entered row is read by its index, as the
+            // selection may still hold the row being left.
             if (!splitKar.Panel2Collapsed)
             {
                 if (gridZadania.SelectedRows.Count > 0)
                 {
-                    long   par_id = (long) gridZadania.SelectedRows[0].Cells["zad_id"].Value;
+                    long   par_id = (long) gridZadania.Rows[e.RowIndex].Cells["zad_id"].Value;
 
                     if (par_id > 0)
                     {
@@ -1023,7 +1025,7 @@ namespace Alnenia
                         // never be set for midnight.
                         if (datagodz.Hour > 0 | datagodz.Minute > 0)
                         {
-                        txtZadGodz.Text = datagodz.ToShortTimeString();
+                        txtZadGodz.Text = datagodz.ToString("HH:mm");
                         }
                         else
                         {

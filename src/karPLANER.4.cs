@@ -69,6 +69,7 @@ namespace Alnenia
                                 {
                                     sql = "DELETE FROM pla_pliki WHERE plik_id = " + plik_id.ToString();
                                     FunBaza.ExecuteNonQuery(sql);
+                                    return false;
                                 }
                             }
                             else
@@ -254,10 +255,10 @@ namespace Alnenia
                   if (dpow <= termin)
                       dpow = dpow.AddMonths(1);
 
-                  // Day 31 means the last day of the month. AddMonths keeps the day when it can,
-                  // so a 30th would otherwise stay the 30th in a 31-day month.
-                  if (idzien == 31)
-                      dpow = new DateTime(dpow.Year, dpow.Month, DateTime.DaysInMonth(dpow.Year, dpow.Month));
+                  // The chosen day, or the month's last day when it is shorter (day 31 means the
+                  // last day). AddMonths keeps the day when it can, so a 28th from a short month
+                  // would otherwise stay the 28th.
+                  dpow = new DateTime(dpow.Year, dpow.Month, Math.Min(idzien, DateTime.DaysInMonth(dpow.Year, dpow.Month)));
                       
 
                   while (dpow.Date <= txtZadDodnia.Value.Date)
@@ -279,11 +280,10 @@ namespace Alnenia
                               dpow = txtZadDodnia.Value;
 
                           dpow = dpow.AddMonths(1);
-                          // After each AddMonths, snap day 31 back to the month's end again.
+                          // After each AddMonths, go back to the chosen day (or the month's end).
                           // Without this, a date that passed through a short month would keep that
                           // month's last day from then on.
-                          if (idzien == 31)
-                              dpow = new DateTime(dpow.Year, dpow.Month, DateTime.DaysInMonth(dpow.Year, dpow.Month));
+                          dpow = new DateTime(dpow.Year, dpow.Month, Math.Min(idzien, DateTime.DaysInMonth(dpow.Year, dpow.Month)));
                       }
                   }
               }

@@ -1040,6 +1040,7 @@ namespace Alnenia
 
                                     lp++;
                                 }
+                                reader.Close();
                             }
                         }
 

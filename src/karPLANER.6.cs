@@ -60,9 +60,8 @@ namespace Alnenia
             // regional settings.
             if( DateTime.TryParseExact( dStr, "HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out dTyme ) )
             {
-                // The text shown back uses the current culture's short time format, so it may
-                // differ from the HH:mm used for parsing.
-                txtZadGodz.Text = dTyme.ToShortTimeString();
+                // The text shown back is in the same HH:mm, so validating it again keeps it.
+                txtZadGodz.Text = dTyme.ToString( "HH:mm" );
             }
             else
             {
@@ -259,7 +258,7 @@ namespace Alnenia
         private void copyToolStripMenuItem_Click( object sender, System.EventArgs e )
         {
             // znajdz okienko ktore ma focus
-            Control dControl = FindFocus( this.ActiveControl );
+            Control dControl = FindFocus( this );
             // dla textsbox kopiuj zaznaczona czesc
             if( dControl is TextBox )
             {
@@ -615,8 +614,8 @@ namespace Alnenia
                 // 2 move 5 copy, dziala dzieki temu, ze mamy pliki w schowku dla windows
                 MemoryStream dMemStream = (MemoryStream)dData.GetData( "Preferred DropEffect", true );
                 // Only the first byte is read. That is enough for 2 and 5, which fit in the low
-                // byte.
-                int dFlag = (int)dMemStream.ReadByte();
+                // byte. Files put there without an effect give -1.
+                int dFlag = dMemStream == null ? -1 : (int)dMemStream.ReadByte();
 
                 // Pastes without a recognised effect, or with any value other than 2 or 5, add
                 // nothing.
@@ -714,14 +713,14 @@ namespace Alnenia
                 if( lstFiles.Length > 0 )
                 {
                     // jeżeli nie ten sam dysk zrob kopiuj
-                    if( !lstFiles[0].ToUpper().StartsWith( Path.GetPathRoot( lstFiles[0] ) ) )
+                    if( !lstFiles[0].ToUpper().StartsWith( Path.GetPathRoot( Application.StartupPath ).ToUpper() ) )
                     {
                         // jezeli dozwolona opcja kopiowanie
                         if( ( e.AllowedEffect & DragDropEffects.Copy ) == DragDropEffects.Copy )
                         {
-                            // When the first path does not begin with its own root in upper case,
-                            // the effect falls back to Copy if the source allows it. Only the
-                            // first file is checked.
+                            // When the first path is on another drive than the program, the
+                            // effect falls back to Copy if the source allows it. Only the first
+                            // file is checked.
                             e.Effect = DragDropEffects.Copy;
                         }
                     }
@@ -858,10 +857,8 @@ namespace Alnenia
 
                             if( File.Exists( pathOld ) )
                             {
-                                // File.Copy without the overwrite flag throws if the target
-                                // already exists. The exception goes to the error handler and the
-                                // existing file is not changed.
-                                File.Copy( pathOld, pathSave );
+                                // The dialog has asked before an existing file is replaced.
+                                File.Copy( pathOld, pathSave, true );
                             }
                         }
                         catch( Exception x )
@@ -922,7 +919,7 @@ namespace Alnenia
             Cursor.Current = Cursors.WaitCursor;
 
             // zapamietaj aktywny wiersz
-            int indeks = 0;
+            int indeks = -1;
             if( gridZadania.SelectedRows.Count > 0 )
             {
                 indeks = gridZadania.SelectedRows[0].Index;
@@ -937,8 +934,8 @@ namespace Alnenia
 
             // oczyszczenie zaznaczenia i przywrócenie wiersza
             gridZadania.ClearSelection();
-            // The earlier row is selected again only when its index is above 0.
-            if( indeks > 0 )
+            // The earlier row, if there was one, is selected again.
+            if( indeks >= 0 )
             {
                 gridZadania.Rows[indeks].Selected = true;
             }

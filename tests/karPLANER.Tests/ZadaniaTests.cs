@@ -150,6 +150,18 @@ namespace Alnenia.Tests
                 Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
                 Assert.Equal("2027-01-10T18:00:00,2027-01-31T18:00:00,2027-02-28T18:00:00,2027-03-31T18:00:00,2027-04-30T18:00:00",
                              Pomoc.Wartosc("SELECT group_concat(termin) FROM (SELECT termin FROM pla_zadania WHERE nazwa = 'Miesiąc' ORDER BY termin)"));
+
+                // dzień 30 po krótszym lutym wraca na 30
+                Pomoc.Wywolaj(okno, "toolKarDodaj_Click", null, EventArgs.Empty);
+                Pomoc.Pole<ComboBox>(okno, "cmbZadPowtorz").SelectedIndex = 37; // 30 dzień miesiąca
+                Pomoc.Pole<DateTimePicker>(okno, "txtZadDodnia").Value = new DateTime(2027, 4, 30);
+                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadTemat"), "1");
+                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadStatus"), "1");
+                Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = "Czynsz";
+                Pomoc.Pole<DatePicker>(okno, "txtZadTermin").Value = new DateTime(2027, 1, 30);
+                Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+                Assert.Equal("2027-01-30,2027-02-28,2027-03-30,2027-04-30",
+                             Pomoc.Wartosc("SELECT group_concat(date(termin)) FROM (SELECT termin FROM pla_zadania WHERE nazwa = 'Czynsz' ORDER BY termin)"));
             }
         }
 
@@ -352,10 +364,13 @@ namespace Alnenia.Tests
                 Assert.Contains("Drugie", System.Windows.Forms.Clipboard.GetText());
                 Assert.DoesNotContain("Pierwsze", System.Windows.Forms.Clipboard.GetText());
 
+                Zaznacz(okno, Nazwy(okno)[0]);
                 Pomoc.Wywolaj(okno, "mnuZadKopiujWszystko_Click", null, EventArgs.Empty);
                 string wszystko = System.Windows.Forms.Clipboard.GetText();
                 Assert.Contains("Pierwsze", wszystko);
                 Assert.Contains("Drugie", wszystko);
+                // zaznaczony pierwszy wiersz zostaje zaznaczony
+                Assert.Equal(new[] { 0 }, Grid(okno).SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
             }
         }
     }
