@@ -69,6 +69,7 @@ namespace Alnenia
 		private int start_temat;
 		private int start_status;
 		private DataGridViewSelectedRowCollection tem_selected;
+		private DataGridViewSelectedRowCollection stat_selected;
 
 		protected override void Dispose( bool disposing )
 		{
@@ -1068,14 +1069,14 @@ namespace Alnenia
         /// <summary>
         /// A null CurrentCell marks a commit made after an earlier mouse commit cleared it, so the
         /// rows come from tem_selected rather than SelectedRows. tem_selected is only assigned in
-        /// the mouse branch, so this branch needs a mouse commit on this grid first.
+        /// the mouse branch, so before a mouse commit on this grid this branch changes nothing.
         /// </summary>
         private void colorTemat_SelectionChangeCommitted(object sender, EventArgs e)
         {
             if (gridTemat.CurrentCell == null)  //Klawish enter zatwierdzona zmiana
             {
                 foreach (DataGridViewRow r in gridTemat.Rows)
-                    if (tem_selected.Contains(r))
+                    if (tem_selected != null && tem_selected.Contains(r))
                     {
                         r.Cells["colTemKolor"].Value = colorTemat.SelectedText;
                         r.Cells["colTemRgb"].Value = colorTemat.SelectedValue.ToArgb().ToString();
@@ -1134,13 +1135,12 @@ namespace Alnenia
 
         private void colorStatus_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            // This branch reads the same tem_selected field that the topic grid writes. It
-            // therefore acts on whichever grid last stored its selection in that field, and it
-            // needs a mouse commit first.
+            // As on the topic grid, this branch reads stat_selected, which a mouse commit on this
+            // grid stores.
             if (gridStatus.CurrentCell == null)  //Klawish enter zatwierdzona zmiana
             {
                 foreach (DataGridViewRow r in gridStatus.Rows)
-                    if (tem_selected.Contains(r))
+                    if (stat_selected != null && stat_selected.Contains(r))
                     {
                         r.Cells["colStatKolor"].Value = colorStatus.SelectedText;
                         r.Cells["colStatRgb"].Value = colorStatus.SelectedValue.ToArgb().ToString();
@@ -1156,12 +1156,11 @@ namespace Alnenia
                     r.DefaultCellStyle.ForeColor = colorStatus.SelectedValue;	//zaznaczany wiersz tylko
 
                 }
-                // This writes the status grid's selection into the same field the topic grid uses.
-                tem_selected = gridStatus.SelectedRows;		//zapamiętaj przy grid na "Escape"
+                stat_selected = gridStatus.SelectedRows;		//zapamiętaj przy grid na "Escape"
                 gridStatus.CurrentCell = null;				//grid już nie jest jako focused - zmiana na checkbox itp nie zmienia wierszy gridu
                 // Mono also clears the row selection with CurrentCell, so the style buttons would
                 // find no rows; the rows just coloured are selected again.
-                foreach (DataGridViewRow r in tem_selected)
+                foreach (DataGridViewRow r in stat_selected)
                     r.Selected = true;
             }
         }

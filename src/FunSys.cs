@@ -214,6 +214,7 @@ namespace Alnenia
                     styl += fnt.Italic ? "I" : "";
                     styl += fnt.Underline ? "U" : "";
                     styl += fnt.Strikeout ? "S" : "";
+                    fnt.Dispose();
                     // Style entries are keyed by Tag, so every node must have a non-null Tag here.
                     FunReg.ProgSubKeySave(par_nazwa + "\\" + tn.Tag.ToString(), "Kolor", tn.ForeColor.Name);
                     FunReg.ProgSubKeySave(par_nazwa + "\\" + tn.Tag.ToString(), "Rgb", tn.ForeColor.ToArgb().ToString());
@@ -235,6 +236,7 @@ namespace Alnenia
                 styl += fnt.Italic ? "I" : "";
                 styl += fnt.Underline ? "U" : "";
                 styl += fnt.Strikeout ? "S" : "";
+                fnt.Dispose();
                 FunReg.ProgSubKeySave(par_nazwa + "\\" + tn.Tag.ToString(), "Kolor", tn.ForeColor.Name);
                 FunReg.ProgSubKeySave(par_nazwa + "\\" + tn.Tag.ToString(), "Rgb", tn.ForeColor.ToArgb().ToString());
                 FunReg.ProgSubKeySave(par_nazwa + "\\" + tn.Tag.ToString(), "Styl", styl);
@@ -248,7 +250,7 @@ namespace Alnenia
             string par = "";
 
             string par_ustaw = FunReg.ProgSubKeyRead(par_nazwa, "Ustaw temat", "0");
-            string par_ust_status = FunReg.ProgSubKeyRead(par_nazwa, "Ustaw temat", "0");
+            string par_ust_status = FunReg.ProgSubKeyRead(par_nazwa, "Ustaw status", "0");
             if (par_ustaw == "1" | par_ust_status == "1")
             {
                 // Redraw is suspended only while styles are applied and resumed before returning.
@@ -276,9 +278,9 @@ namespace Alnenia
                             if (tn.NodeFont != null)
                             {
                                 ft2 = tn.NodeFont.Style;
-                                ft2 |= FontStyle.Bold;
-                                tn.NodeFont = new Font(tn.TreeView.Font, ft2);
                             }
+                            ft2 |= FontStyle.Bold;
+                            tn.NodeFont = new Font(tn.TreeView.Font, ft2);
                         }
                         if (par.IndexOf("I") >= 0)
                         {
@@ -286,9 +288,9 @@ namespace Alnenia
                             if (tn.NodeFont != null)
                             {
                                 ft2 = tn.NodeFont.Style;
-                                ft2 |= FontStyle.Italic;
-                                tn.NodeFont = new Font(tn.TreeView.Font, ft2);
                             }
+                            ft2 |= FontStyle.Italic;
+                            tn.NodeFont = new Font(tn.TreeView.Font, ft2);
                         }
                         if (par.IndexOf("U") >= 0)
                         {
@@ -296,9 +298,9 @@ namespace Alnenia
                             if (tn.NodeFont != null)
                             {
                                 ft2 = tn.NodeFont.Style;
-                                ft2 |= FontStyle.Underline;
-                                tn.NodeFont = new Font(tn.TreeView.Font, ft2);
                             }
+                            ft2 |= FontStyle.Underline;
+                            tn.NodeFont = new Font(tn.TreeView.Font, ft2);
                         }
                         if (par.IndexOf("S") >= 0)
                         {
@@ -306,9 +308,9 @@ namespace Alnenia
                             if (tn.NodeFont != null)
                             {
                                 ft2 = tn.NodeFont.Style;
-                                ft2 |= FontStyle.Strikeout;
-                                tn.NodeFont = new Font(tn.TreeView.Font, ft2);
                             }
+                            ft2 |= FontStyle.Strikeout;
+                            tn.NodeFont = new Font(tn.TreeView.Font, ft2);
                         }
                     }
                     else
@@ -467,12 +469,14 @@ namespace Alnenia
             // The cursor is reset because callers may still show the wait cursor when the error
             // arrives.
             Cursor.Current = Cursors.Default;
-            Form frm = new frmError(blad, opis, szczegoly);
-            // The dialog is owned by the first open form so it stays in front of the application.
-            if (Application.OpenForms.Count > 0)
-                frm.ShowDialog(Application.OpenForms[0] as IWin32Window);
-            else
-                frm.ShowDialog();
+            using (Form frm = new frmError(blad, opis, szczegoly))
+            {
+                // The dialog is owned by the first open form so it stays in front of the application.
+                if (Application.OpenForms.Count > 0)
+                    frm.ShowDialog(Application.OpenForms[0] as IWin32Window);
+                else
+                    frm.ShowDialog();
+            }
         }
         #endregion
 
@@ -501,8 +505,9 @@ namespace Alnenia
                         file_path[i] = ParProg.FolderTemp + file_path[i];
                         FunBaza.StreamToFile(file_path[i], memstr);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        FunSys.ErrorHandler(ex, "Błąd zapisu pliku tymczasowego", file_path[i]);
                         if (memstr != null && memstr.Length > 0) memstr.Close();
                     }
                 }
@@ -789,6 +794,8 @@ namespace Alnenia
                     pb1.Image = Image.FromFile(plik_graf);
                     MemoryStream ms = new MemoryStream();
                     pb1.Image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                    pb1.Image.Dispose();
+                    pb1.Dispose();
                     img = XImage.FromStream(ms);
                 }
                 else
@@ -838,7 +845,7 @@ namespace Alnenia
                 }
                 subj = "Wysyłam pliki: " + par;
             }
-            EMailOtworzNowy("", par, subj, plik);
+            EMailOtworzNowy("", subj, par, plik);
         }
 
         public static string PlikNazwaValid(string par_nazwaplik)

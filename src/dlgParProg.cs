@@ -448,23 +448,25 @@ namespace Alnenia
 
 		private void RegisterInStartup(bool isChecked)
         {
-			Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
-            // Errors are ignored here, for example DeleteValue throws when there is no entry to
-            // remove.
-            try
+			using (Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true))
             {
-                if (isChecked)
-                    registryKey.SetValue(Application.ProductName, Application.ExecutablePath);
-                else
-                    registryKey.DeleteValue(Application.ProductName);
+                // Errors are ignored here, for example DeleteValue throws when there is no entry to
+                // remove.
+                try
+                {
+                    if (isChecked)
+                        registryKey.SetValue(Application.ProductName, Application.ExecutablePath);
+                    else
+                        registryKey.DeleteValue(Application.ProductName);
+                }
+                catch { }
             }
-            catch { }
         }
 
 		private string ReadStartup()
         {
-			Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", true);
-            return registryKey.GetValue(Application.ProductName, "").ToString();
+			using (Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run"))
+                return registryKey.GetValue(Application.ProductName, "").ToString();
         }
 
 		private void UstawOkno()

@@ -56,9 +56,9 @@ namespace Alnenia
                     ex_opis = "Próba usunięcia rekordu zawierającego dane występujące w innych tablicach. Usunięcie rekordu będzie możliwe tylko wtedy, gdy dane pochodzące z tego rekordu nie będą występować w innych tablicach bazy.";
                 }
 
-                // Source is dereferenced without a null check; if it is null the catch below
-                // swallows the exception and the form shows whatever was filled in so far.
-                if (ex_blad.Source.ToString() == "Interop.WIA")
+                // Source is compared as a string, so an exception without a Source (one never
+                // thrown) is shown too.
+                if (ex_blad.Source == "Interop.WIA")
                 {
                     // The test is "> 0", so a message that starts with the code itself does not
                     // match; the hint list below is appended either way.

@@ -152,6 +152,25 @@ namespace Alnenia.Tests
         }
 
         [Fact]
+        public void SavedStylesOfStatusNodesAreReadWithTheirOwnSwitch()
+        {
+            FunSys.TreeViewStylListaZapisz("Styl testu", new[] { "tm1", "st1" }.ToList(), new[] { "-65536", "-16776961" }.ToList(),
+                                           new[] { "Red", "Blue" }.ToList(), new[] { "I", "B" }.ToList(), false, true);
+            using (TreeView tree = new TreeView())
+            {
+                TreeNode temat = tree.Nodes.Add("Praca");
+                temat.Tag = "tm1";
+                TreeNode status = tree.Nodes.Add("Planowane");
+                status.Tag = "st1";
+                FunSys.TreeViewStylOdczyt("Styl testu", tree);
+                Assert.Equal(Color.Blue.ToArgb(), status.ForeColor.ToArgb());
+                Assert.True(status.NodeFont.Bold);
+                Assert.Equal(SystemColors.WindowText, temat.ForeColor);
+                Assert.Null(temat.NodeFont);
+            }
+        }
+
+        [Fact]
         public void NodePropertiesSetColourStyleAndHiddenWithDefaultItem()
         {
             using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))

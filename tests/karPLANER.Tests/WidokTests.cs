@@ -61,6 +61,14 @@ namespace Alnenia.Tests
                 {
                     DataGridView tematy = Pomoc.Pole<DataGridView>(dlg, "gridTemat");
                     foreach (DataGridViewRow r in tematy.Rows) r.Selected = r.Cells["colTemId"].Value.ToString() == "2";
+                    Pomoc.Pole<ColorPicker>(dlg, "colorTemat").SelectedText = "Red";
+                    Pomoc.Wywolaj(dlg, "colorTemat_SelectionChangeCommitted", null, EventArgs.Empty);
+                    // zatwierdzenie na siatce statusów nie zmienia tego, co kolejne zatwierdzenie
+                    // (klawiszem, bez bieżącej komórki) zmienia na siatce tematów
+                    DataGridView statusy = Pomoc.Pole<DataGridView>(dlg, "gridStatus");
+                    statusy.CurrentCell = statusy.Rows[0].Cells["colStatNazwa"];
+                    Pomoc.Pole<ColorPicker>(dlg, "colorStatus").SelectedText = "Blue";
+                    Pomoc.Wywolaj(dlg, "colorStatus_SelectionChangeCommitted", null, EventArgs.Empty);
                     Pomoc.Pole<ColorPicker>(dlg, "colorTemat").SelectedText = "Yellow";
                     Pomoc.Wywolaj(dlg, "colorTemat_SelectionChangeCommitted", null, EventArgs.Empty);
                     Pomoc.Pole<CheckBox>(dlg, "cbWidokZadaniaUwagi").Checked = true;
