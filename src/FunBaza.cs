@@ -84,8 +84,8 @@ namespace Alnenia
                 if (System.Text.RegularExpressions.Regex.IsMatch(exception.Message, "password"))
                 {
                     // With okno_haslo set, a password failure opens the login dialog, and its OK
-                    // result becomes the return value. The other failures show no message in this
-                    // mode, because the condition below needs okno_haslo to be false.
+                    // result becomes the return value. The other failures show their message below
+                    // in both modes.
                     if (okno_haslo)
                     {
                         blad = "haslo";
@@ -106,7 +106,7 @@ namespace Alnenia
                     blad = "Plik bazy danych nie został znaleziony.";
                 }
 
-                if (!okno_haslo & blad != "haslo")
+                if (blad != "haslo")
                 {
                     if (blad.Length > 0)
                     {
@@ -145,8 +145,8 @@ namespace Alnenia
                 if (System.Text.RegularExpressions.Regex.IsMatch(exception.Message, "password"))
                 {
                     // Here a password error always opens the login dialog, and its result is the
-                    // return value. The empty blad then still leads to the general error box
-                    // below.
+                    // return value; no error box follows it.
+                    blad = "haslo";
                     using (var dlg = new dlgLogin())
                     {
                         dlg.ShowDialog(par_parent);
@@ -158,15 +158,18 @@ namespace Alnenia
                 {
                     blad = "Plik bazy danych nie został znaleziony.";
                 }
-                if (blad.Length > 0)
+                if (blad != "haslo")
                 {
-                    MessageBox.Show(par_parent, blad,
-                                    "Błąd logowania", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                }
-                else
-                {
-                    MessageBox.Show(par_parent, "Błąd połaczenia. " + exception.Message,
-                                    "Błąd logowania", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    if (blad.Length > 0)
+                    {
+                        MessageBox.Show(par_parent, blad,
+                                        "Błąd logowania", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
+                    else
+                    {
+                        MessageBox.Show(par_parent, "Błąd połaczenia. " + exception.Message,
+                                        "Błąd logowania", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }
             }
 
@@ -431,10 +434,11 @@ namespace Alnenia
                 string str_sql = "";
                 // The connection goes to master because the target database may not exist yet.
                 string con_str = "Provider=SQLOLEDB;Data Source=" + par_lokalizacja + "; Initial Catalog=master;User Id=" + par_user + ";Password=" + par_haslo + ";LCID=1045;";
+                OleDbConnection cn = null;
                 try
                 {
                     Cursor.Current = Cursors.WaitCursor;
-                    var cn = new OleDbConnection(con_str);
+                    cn = new OleDbConnection(con_str);
                     cn.Open();
                     str_sql = "SELECT count(*) FROM sys.databases WHERE Name = '" + TekstSql(par_nazwa) + "'";
                     var cmd = new OleDbCommand(str_sql, cn);
@@ -447,6 +451,7 @@ namespace Alnenia
                                                             "Baza danych", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3);
                         if (dres == DialogResult.Cancel)
                         {
+                            cn.Close();
                             return false;
                         }
                         else if (dres == DialogResult.Yes)
@@ -490,6 +495,7 @@ namespace Alnenia
                 }
                 catch (Exception exception)
                 {
+                    if (cn != null) cn.Close();
                     string blad = "";
                     // The exception text is searched for a Polish word stem, so this branch is
                     // taken only when the server reports its messages in Polish. The check is ">
@@ -594,6 +600,7 @@ namespace Alnenia
             }
             catch (Exception exception)
             {
+                cn.Close();
                 blad_tekst = "Błąd generowania struktury bazy danych.\r\n" + exception.Message + "\r\n" + komenda;
                 return false;
             }
@@ -659,6 +666,7 @@ namespace Alnenia
             }
             catch (Exception exception)
             {
+                cn.Close();
                 blad_tekst = "Błąd dodawania danych początkowych.\r\n" + exception.Message + "\r\n" + komenda;
                 return false;
             }
@@ -774,16 +782,22 @@ namespace Alnenia
         {
             string result = par_default;
             var conn = new OleDbConnection(con_str);
-            conn.Open();
-            var cmd = new OleDbCommand(par_komenda, conn);
-            OleDbDataReader odr = cmd.ExecuteReader();
-            if (odr.Read()) result = odr[0].ToString();
-            odr.Close();
-            conn.Close();
-            odr.Dispose();
-            conn.Dispose();
+            try
+            {
+                conn.Open();
+                var cmd = new OleDbCommand(par_komenda, conn);
+                OleDbDataReader odr = cmd.ExecuteReader();
+                if (odr.Read()) result = odr[0].ToString();
+                odr.Close();
+                conn.Close();
+                odr.Dispose();
 
-            return result;
+                return result;
+            }
+            finally
+            {
+                conn.Dispose();
+            }
         }
 
         public static int ExecuteSelectInt(string par_komenda, int par_default, int par_blad)
@@ -828,10 +842,11 @@ namespace Alnenia
                 cmd.Connection = conn;
                 cmd.Transaction = transakcja;
                 cmd.CommandText = max_komenda;
-                // The reader is still open when the insert runs on the same connection and
-                // transaction, and it is closed only after the commit.
+                // The reader is closed before the insert runs on the same connection and
+                // transaction.
                 OleDbDataReader odr = cmd.ExecuteReader();
                 if (odr.Read()) nowe_id = Convert.IsDBNull(odr[0]) ? 0 : Convert.ToInt32(odr[0]);
+                odr.Close();
 
                 nowe_id++;
                 par_komenda = par_komenda.Replace("@nowe_id", nowe_id.ToString());
@@ -844,7 +859,6 @@ namespace Alnenia
 
                 transakcja.Commit();
 
-                odr.Close();
                 conn.Close();
 
                 return nowe_id;
@@ -877,6 +891,8 @@ namespace Alnenia
                 cmd.CommandText = max_komenda;
                 OleDbDataReader odr = cmd.ExecuteReader();
                 if (odr.Read()) nowe_id = Convert.IsDBNull(odr[0]) ? 0 : Convert.ToInt64(odr[0]);
+                odr.Close();
+                odr.Dispose();
 
                 nowe_id++;
                 par_komenda = par_komenda.Replace("@nowe_id", nowe_id.ToString());
@@ -889,8 +905,6 @@ namespace Alnenia
 
                 transakcja.Commit();
 
-                odr.Close();
-                odr.Dispose();
                 conn.Close();
 
                 return nowe_id;
@@ -941,7 +955,8 @@ namespace Alnenia
             {
                 conn.Open();
                 var cmd = new OleDbCommand(par_komenda, conn);
-                OleDbDataReader odr = cmd.ExecuteReader();
+                // The reader owns the connection, so closing the reader closes it too.
+                OleDbDataReader odr = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
                 return odr;
             }
             catch (Exception exception)
@@ -963,10 +978,10 @@ namespace Alnenia
             {
                 cmb.DataSource = null;
                 cmb.Items.Clear();
-                // The query and the null text are stored in Tag with a '|' between them, and
-                // ComboBoxRefresh reads them back from there. This means par_nullstr must not
-                // contain '|'.
-                cmb.Tag = par_komenda + "|" + par_nullstr;
+                // The query, the null text and the null value are stored in Tag with a '|' between
+                // them, and ComboBoxRefresh reads them back from there. This means par_nullstr must
+                // not contain '|'.
+                cmb.Tag = par_komenda + "|" + par_nullstr + "|" + par_nullvalue;
                 var fin = new ArrayList();
                 string dane = "";
 
@@ -1050,11 +1065,12 @@ namespace Alnenia
         public static void ComboBoxRefresh(ComboBox cmb)
         {
             string par_komenda = cmb.Tag.ToString();
-            // The Tag is split at the first '|'. Setting Tag to "refreshing" while the refresh
-            // runs lets event handlers notice it, and the original text is written back at the
-            // end.
+            // The Tag is split at the first and the last '|'. Setting Tag to "refreshing" while
+            // the refresh runs lets event handlers notice it, and the original text is written
+            // back at the end.
             string par_nullstr = par_komenda.Substring(par_komenda.IndexOf("|"));
-            par_nullstr = par_nullstr.Replace("|", "");
+            string par_nullvalue = par_nullstr.Substring(par_nullstr.LastIndexOf("|") + 1);
+            par_nullstr = par_nullstr.Substring(0, par_nullstr.LastIndexOf("|")).Replace("|", "");
             par_komenda = par_komenda.Substring(0, par_komenda.IndexOf("|"));
             cmb.Tag = "refreshing";
             OleDbDataReader odr = ExecuteReader(par_komenda);
@@ -1074,9 +1090,9 @@ namespace Alnenia
                     {
                         if (odr[0] is System.String)
                         {
-                            coll.Add(new CmbItmStrVal(par_nullstr, "", ""));
+                            coll.Add(new CmbItmStrVal(par_nullstr, par_nullvalue, ""));
                         }
-                        else coll.Add(new CmbItmNumVal(par_nullstr, 0L, ""));
+                        else coll.Add(new CmbItmNumVal(par_nullstr, System.Convert.ToInt32(par_nullvalue), ""));
                     }
                     start = false;
                     if (odr.FieldCount > 2)
@@ -1128,7 +1144,7 @@ namespace Alnenia
             {
                 FunSys.ErrorHandler(exception, "Błąd odświeżenia listy", "");
             }
-            cmb.Tag = par_komenda + "|" + par_nullstr;
+            cmb.Tag = par_komenda + "|" + par_nullstr + "|" + par_nullvalue;
         }
 
         //** wyeliminowanie z comboboxa dublujących się wierszy
@@ -1153,12 +1169,14 @@ namespace Alnenia
                             CmbItmStrVal wsk1 = (CmbItmStrVal)(coll[i]);
                             for (int j = i + 1; j < coll.Count; j++)
                             {
-                                if (j < coll.Count - 1)
+                                if (j < coll.Count)
                                 {
                                     CmbItmStrVal wsk2 = (CmbItmStrVal)(coll[j]);
                                     if (wsk1.Value == wsk2.Value)
                                     {
+                                        // the next item now stands at j
                                         coll.Remove(wsk2);
+                                        j--;
                                         yes = true;
                                     }
                                 }
@@ -1175,12 +1193,14 @@ namespace Alnenia
                             CmbItmNumVal wsk1 = (CmbItmNumVal)(coll[i]);
                             for (int j = i + 1; j < coll.Count; j++)
                             {
-                                if (j < coll.Count - 1)
+                                if (j < coll.Count)
                                 {
                                     CmbItmNumVal wsk2 = (CmbItmNumVal)(coll[j]);
                                     if (wsk1.Value == wsk2.Value)
                                     {
+                                        // the next item now stands at j
                                         coll.Remove(wsk2);
+                                        j--;
                                         yes = true;
                                     }
                                 }

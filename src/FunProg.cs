@@ -105,9 +105,10 @@ namespace Alnenia
             }
             catch (Exception e)
             {
-                // EndUpdate must also run on failure, or the view stays frozen; the connection and
-                // reader are not closed on this path.
+                // EndUpdate must also run on failure, or the view stays frozen; closing the
+                // connection also closes its open readers.
                 view.EndUpdate();
+                conTematy.Close();
                 FunSys.ErrorHandler(e,"Błąd odczytu menu Tematy", txtsql);
             }
         }
@@ -249,6 +250,7 @@ namespace Alnenia
             catch (Exception e)
             {
                 view.EndUpdate();
+                conStatus.Close();
                 FunSys.ErrorHandler(e, "Błąd odczytu menu Statusy", txtsql);
             }
         }

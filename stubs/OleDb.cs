@@ -209,6 +209,14 @@ namespace System.Data.OleDb
             return new OleDbDataReader(Prepare().ExecuteReader());
         }
 
+        // CommandBehavior.CloseConnection: closing the reader closes the command's connection.
+        public OleDbDataReader ExecuteReader(CommandBehavior behavior)
+        {
+            OleDbDataReader reader = ExecuteReader();
+            if (behavior == CommandBehavior.CloseConnection) reader.connection = Connection;
+            return reader;
+        }
+
         // The master database of the server: which databases exist, CREATE DATABASE and DROP DATABASE.
         object Master()
         {
@@ -237,6 +245,7 @@ namespace System.Data.OleDb
     public class OleDbDataReader : IDisposable
     {
         readonly SqliteDataReader sqlite;
+        internal OleDbConnection connection;
 
         internal OleDbDataReader(SqliteDataReader reader)
         {
@@ -255,8 +264,13 @@ namespace System.Data.OleDb
         public long GetInt64(int i) { return sqlite.GetInt64(i); }
         public bool IsDBNull(int i) { return sqlite.IsDBNull(i); }
         public int GetOrdinal(string name) { return sqlite.GetOrdinal(name); }
-        public void Close() { sqlite.Close(); }
-        public void Dispose() { sqlite.Dispose(); }
+        public void Close()
+        {
+            sqlite.Close();
+            if (connection != null) connection.Close();
+        }
+
+        public void Dispose() { Close(); }
     }
 
     public class OleDbDataAdapter

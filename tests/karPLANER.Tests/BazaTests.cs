@@ -35,6 +35,16 @@ namespace Alnenia.Tests
         }
 
         [Fact]
+        public void StartWithAMissingDatabaseFileSaysSo()
+        {
+            ParBaza.BazaPolaczenie = Pomoc.NowaBaza();
+            File.Delete(Path.Combine(ParBaza.BazaLokalizacja, ParBaza.BazaNazwa));
+            bool wynik = true;
+            Assert.Equal(new[] { "Błąd logowania" }, Pomoc.Dialogi(() => wynik = FunBaza.BazaStart(null)));
+            Assert.False(wynik);
+        }
+
+        [Fact]
         public void StartWithWrongPasswordLogsInThroughLoginDialog()
         {
             string polaczenie = Pomoc.NowaBaza();
@@ -69,6 +79,12 @@ namespace Alnenia.Tests
             Assert.Equal("", opis);
             Assert.Equal("4", Pomoc.Wartosc("SELECT count(*) FROM pla_statusy"));
 
+            // Nie: istniejąca baza bez tablic programu dostaje je
+            FunBaza.ExecuteNonQueryEX("CREATE DATABASE [inna]", "Provider=SQLOLEDB;Data Source=" + ParBaza.BazaLokalizacja + "; Initial Catalog=master;");
+            Assert.Equal(new[] { "Baza danych" }, Pomoc.Dialogi(() =>
+                wynik = FunBaza.BazaUtworz("svr", ParBaza.BazaLokalizacja, "inna", "sa", "", new ProgressBar(), out opis), "No"));
+            Assert.True(wynik, opis);
+
             Pomoc.Dialogi(() => wynik = FunBaza.BazaUtworz("svr", ParBaza.BazaLokalizacja, ParBaza.BazaNazwa, "sa", "", new ProgressBar(), out opis), "Yes");
             Assert.True(wynik, opis);
             Assert.Equal("0", Pomoc.Wartosc("SELECT count(*) FROM pla_statusy"));
@@ -89,6 +105,13 @@ namespace Alnenia.Tests
                 wynik = FunBaza.BazaUtworz("sdf", ParBaza.BazaLokalizacja, ParBaza.BazaNazwa, "", "haslo", new ProgressBar(), out opis), "Yes"));
             Assert.True(wynik, opis);
             Assert.Equal("0", Pomoc.Wartosc("SELECT count(*) FROM pla_statusy"));
+
+            // Nie: istniejący plik bez tablic programu dostaje je
+            string folder = Pomoc.NowyFolder();
+            new System.Data.SqlServerCe.SqlCeEngine("DataSource=" + folder + "\\inna.sdf; Password=haslo;").CreateDatabase();
+            Assert.Equal(new[] { "Plik bazy danych" }, Pomoc.Dialogi(() =>
+                wynik = FunBaza.BazaUtworz("sdf", folder, "inna.sdf", "", "haslo", new ProgressBar(), out opis), "No"));
+            Assert.True(wynik, opis);
         }
 
         [Fact]
@@ -106,19 +129,41 @@ namespace Alnenia.Tests
         }
 
         [Fact]
+        public void ComboListsKeepTheEmptyEntryAndDropDuplicates()
+        {
+            Pomoc.NowaBaza();
+            using (Form okno = new Form())
+            {
+                ComboBox lista = new ComboBox();
+                okno.Controls.Add(lista);
+                FunBaza.ComboBoxPopulate(lista, "SELECT stat_id, nazwa FROM pla_statusy ORDER BY stat_id", "(brak)", "-1");
+                FunBaza.ComboBoxRefresh(lista);
+                Assert.Equal("(brak)|-1,Planowane|1", string.Join(",", lista.Items.Cast<CmbItmNumVal>().Take(2).Select(i => i.Display + "|" + i.Value)));
+
+                // wartości 1, 0, 1, 0: powtórzenie obok siebie i na końcu
+                FunBaza.ComboBoxPopulate(lista, "SELECT stat_id % 2, nazwa FROM pla_statusy ORDER BY stat_id", "", "");
+                FunBaza.ComboBoxDistinct(lista);
+                Assert.Equal(new long[] { 1, 0 }, lista.Items.Cast<CmbItmNumVal>().Select(i => i.Value));
+            }
+        }
+
+        [Fact]
         public void SaveAsCopiesTheWholeDatabaseFile()
         {
             string polaczenie = Pomoc.NowaBaza();
             string kopia = System.IO.Path.Combine(Pomoc.NowyFolder(), "kopia.sdf");
+            // istniejący plik zastąpiony po potwierdzeniu w oknie zapisu
+            File.WriteAllText(kopia, "stara kopia");
             using (karPLANER okno = Pomoc.Okno(polaczenie))
             {
                 ZadaniaTests.Dodaj(okno, 1, 1, "W kopii");
-                Pomoc.Okno<Form, object>(() => { Pomoc.Wywolaj(okno, "zapiszJakoToolStripMenuItem_Click", null, System.EventArgs.Empty); return null; }, dlg =>
+                Pomoc.Okno<frmError, object>(() => Pomoc.Okno<Form, object>(() => { Pomoc.Wywolaj(okno, "zapiszJakoToolStripMenuItem_Click", null, System.EventArgs.Empty); return null; }, dlg =>
                 {
                     Pomoc.Kontrolki(dlg).OfType<ComboBox>().First(c => c.Text == "planer.sdf").Text = kopia;
-                    Pomoc.Kontrolki(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
-                });
+                    Pomoc.Dialogi(() => Pomoc.Kontrolki(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick(), "OK");
+                }), blad => blad.Close());
             }
+            Assert.NotEqual("stara kopia", File.ReadAllText(kopia));
             FunReg.ProgSubKeySave("Bazy\\kopia", "Rodzaj", "sdf");
             FunReg.ProgSubKeySave("Bazy\\kopia", "Lokalizacja", System.IO.Path.GetDirectoryName(kopia));
             FunReg.ProgSubKeySave("Bazy\\kopia", "Baza", "kopia.sdf");

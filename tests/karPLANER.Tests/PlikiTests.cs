@@ -108,6 +108,11 @@ namespace Alnenia.Tests
                 Pomoc.Wywolaj(okno, "menuPlikiWklej_Click", null, EventArgs.Empty);
                 Assert.Equal(new object[] { "", "N" }, Lista(okno).Items.Cast<ListViewItem>().Select(i => i.Tag));
                 Assert.Equal(ParProg.FolderTemp + "a.txt", Lista(okno).Items[1].SubItems[4].Text);
+
+                // pliki w schowku bez wskazania kopiuj/przenieś nie są dodawane
+                Clipboard.SetDataObject(new DataObject(DataFormats.FileDrop, new[] { ParProg.FolderTemp + "a.txt" }));
+                Pomoc.Wywolaj(okno, "menuPlikiWklej_Click", null, EventArgs.Empty);
+                Assert.Equal(2, Lista(okno).Items.Count);
             }
         }
 
@@ -123,8 +128,8 @@ namespace Alnenia.Tests
                 Pomoc.Wywolaj(okno, "menuPlikiWyslij_Click", null, EventArgs.Empty);
                 string eml = File.ReadAllText(Directory.GetFiles(skrzynka).OrderBy(File.GetLastWriteTime).Last());
                 Assert.Equal(przed + 1, Directory.GetFiles(skrzynka).Length);
-                Assert.Contains("Subject: =?UTF-8?B?" + Convert.ToBase64String(Encoding.UTF8.GetBytes("list.txt")) + "?=", eml);
-                Assert.Contains("Wysyłam plik: list.txt", eml);
+                Assert.Contains("Subject: =?UTF-8?B?" + Convert.ToBase64String(Encoding.UTF8.GetBytes("Wysyłam plik: list.txt")) + "?=", eml);
+                Assert.Contains("8bit\r\n\r\nlist.txt\r\n", eml);
                 Assert.Contains("filename=\"list.txt\"", eml);
                 Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("zawartosc listu")), eml);
             }
@@ -179,6 +184,31 @@ namespace Alnenia.Tests
         }
 
         [Fact]
+        public void FileThatCannotBeStoredStopsTheSaveAtIt()
+        {
+            using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
+            {
+                long id = ZadaniaTests.Dodaj(okno, 1, 1, "Zapis pliku");
+                Otworz(okno, id);
+                string[] pliki = { Path.Combine(Pomoc.NowyFolder(), "a.txt"), Path.Combine(Pomoc.NowyFolder(), "b.txt") };
+                foreach (string plik in pliki) File.WriteAllText(plik, "x");
+                Pomoc.Wywolaj(okno, "lstPliki_DragDrop", null, new DragEventArgs(new DataObject(DataFormats.FileDrop, pliki), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                // treść pliku zapisuje osobne połączenie z hasłem bazy; złe hasło je odrzuca
+                ParBaza.BazaHaslo = "zle";
+                try
+                {
+                    Assert.Equal(new[] { "Błąd programu" }, Pomoc.Dialogi(() => Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty)));
+                }
+                finally
+                {
+                    ParBaza.BazaHaslo = "haslo";
+                }
+                Assert.False(Pomoc.Pole<SplitContainer>(okno, "splitKar").Panel2Collapsed);
+                Assert.Equal("0", Pomoc.Wartosc("SELECT count(*) FROM pla_pliki"));
+            }
+        }
+
+        [Fact]
         public void StoredFileIsSavedAsACopyOrAnImageAsPdf()
         {
             using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
@@ -200,8 +230,10 @@ namespace Alnenia.Tests
                     Pomoc.Okno<Form, object>(() => { Pomoc.Wywolaj(okno, "menuPlikiZapisz_Click", null, EventArgs.Empty); return null; }, dlg =>
                     {
                         List<ComboBox> pola = Pomoc.Kontrolki(dlg).OfType<ComboBox>().ToList();
-                        pola.First(c => c.Text == Path.GetFileNameWithoutExtension(Lista(okno).Items[i].SubItems[4].Text)).Text = zapisy[i];
-                        ComboBox typ = pola.FirstOrDefault(c => c.Items.Count == 2);
+                        ComboBox nazwa = pola.First(c => c.Text == Path.GetFileNameWithoutExtension(Lista(okno).Items[i].SubItems[4].Text));
+                        nazwa.Text = zapisy[i];
+                        // pole nazwy podpowiada ostatnio zapisane pliki (Mono pamięta je między uruchomieniami)
+                        ComboBox typ = pola.FirstOrDefault(c => c != nazwa && c.Items.Count == 2);
                         if (typ != null) typ.SelectedIndex = 1;
                         Pomoc.Kontrolki(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
                     });
