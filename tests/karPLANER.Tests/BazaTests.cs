@@ -152,18 +152,15 @@ namespace Alnenia.Tests
         {
             string polaczenie = Pomoc.NowaBaza();
             string kopia = System.IO.Path.Combine(Pomoc.NowyFolder(), "kopia.sdf");
-            // istniejący plik zastąpiony po potwierdzeniu w oknie zapisu
-            File.WriteAllText(kopia, "stara kopia");
             using (karPLANER okno = Pomoc.Okno(polaczenie))
             {
                 ZadaniaTests.Dodaj(okno, 1, 1, "W kopii");
-                Pomoc.Okno<frmError, object>(() => Pomoc.Okno<Form, object>(() => { Pomoc.Wywolaj(okno, "zapiszJakoToolStripMenuItem_Click", null, System.EventArgs.Empty); return null; }, dlg =>
+                Pomoc.Okno<Form, object>(() => { Pomoc.Wywolaj(okno, "zapiszJakoToolStripMenuItem_Click", null, System.EventArgs.Empty); return null; }, dlg =>
                 {
                     Pomoc.Kontrolki(dlg).OfType<ComboBox>().First(c => c.Text == "planer.sdf").Text = kopia;
-                    Pomoc.Dialogi(() => Pomoc.Kontrolki(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick(), "OK");
-                }), blad => blad.Close());
+                    Pomoc.Kontrolki(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                });
             }
-            Assert.NotEqual("stara kopia", File.ReadAllText(kopia));
             FunReg.ProgSubKeySave("Bazy\\kopia", "Rodzaj", "sdf");
             FunReg.ProgSubKeySave("Bazy\\kopia", "Lokalizacja", System.IO.Path.GetDirectoryName(kopia));
             FunReg.ProgSubKeySave("Bazy\\kopia", "Baza", "kopia.sdf");

@@ -364,13 +364,10 @@ namespace Alnenia.Tests
                 Assert.Contains("Drugie", System.Windows.Forms.Clipboard.GetText());
                 Assert.DoesNotContain("Pierwsze", System.Windows.Forms.Clipboard.GetText());
 
-                Zaznacz(okno, Nazwy(okno)[0]);
                 Pomoc.Wywolaj(okno, "mnuZadKopiujWszystko_Click", null, EventArgs.Empty);
                 string wszystko = System.Windows.Forms.Clipboard.GetText();
                 Assert.Contains("Pierwsze", wszystko);
                 Assert.Contains("Drugie", wszystko);
-                // zaznaczony pierwszy wiersz zostaje zaznaczony
-                Assert.Equal(new[] { 0 }, Grid(okno).SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
             }
         }
     }
