@@ -1169,16 +1169,13 @@ namespace Alnenia
                             CmbItmStrVal wsk1 = (CmbItmStrVal)(coll[i]);
                             for (int j = i + 1; j < coll.Count; j++)
                             {
-                                if (j < coll.Count)
+                                CmbItmStrVal wsk2 = (CmbItmStrVal)(coll[j]);
+                                if (wsk1.Value == wsk2.Value)
                                 {
-                                    CmbItmStrVal wsk2 = (CmbItmStrVal)(coll[j]);
-                                    if (wsk1.Value == wsk2.Value)
-                                    {
-                                        // the next item now stands at j
-                                        coll.Remove(wsk2);
-                                        j--;
-                                        yes = true;
-                                    }
+                                    // the next item now stands at j
+                                    coll.Remove(wsk2);
+                                    j--;
+                                    yes = true;
                                 }
                             }
                         }
@@ -1193,16 +1190,13 @@ namespace Alnenia
                             CmbItmNumVal wsk1 = (CmbItmNumVal)(coll[i]);
                             for (int j = i + 1; j < coll.Count; j++)
                             {
-                                if (j < coll.Count)
+                                CmbItmNumVal wsk2 = (CmbItmNumVal)(coll[j]);
+                                if (wsk1.Value == wsk2.Value)
                                 {
-                                    CmbItmNumVal wsk2 = (CmbItmNumVal)(coll[j]);
-                                    if (wsk1.Value == wsk2.Value)
-                                    {
-                                        // the next item now stands at j
-                                        coll.Remove(wsk2);
-                                        j--;
-                                        yes = true;
-                                    }
+                                    // the next item now stands at j
+                                    coll.Remove(wsk2);
+                                    j--;
+                                    yes = true;
                                 }
                             }
                         }

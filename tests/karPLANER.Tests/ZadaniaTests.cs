@@ -122,46 +122,37 @@ namespace Alnenia.Tests
             }
         }
 
+        // nowe zadanie z powtórzeniem (pozycja listy Powtórz) do podanego dnia; zwraca terminy jego kopii
+        static string Powtorz(karPLANER okno, int powtorz, DateTime do_dnia, string nazwa, DateTime termin, string godzina)
+        {
+            Pomoc.Wywolaj(okno, "toolKarDodaj_Click", null, EventArgs.Empty);
+            Pomoc.Pole<ComboBox>(okno, "cmbZadPowtorz").SelectedIndex = powtorz;
+            Pomoc.Pole<DateTimePicker>(okno, "txtZadDodnia").Value = do_dnia;
+            FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadTemat"), "1");
+            FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadStatus"), "1");
+            Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = nazwa;
+            Pomoc.Pole<DatePicker>(okno, "txtZadTermin").Value = termin;
+            Pomoc.Pole<TextBox>(okno, "txtZadGodz").Text = godzina;
+            Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+            return Pomoc.Wartosc("SELECT group_concat(termin) FROM (SELECT termin FROM pla_zadania WHERE nazwa = '" + nazwa + "' ORDER BY termin)");
+        }
+
         [Fact]
         public void WeeklyAndMonthlyRepeatsAddCopiesUpToTheEndDate()
         {
             using (karPLANER okno = Pomoc.Okno(Pomoc.NowaBaza()))
             {
-                Pomoc.Wywolaj(okno, "toolKarDodaj_Click", null, EventArgs.Empty);
-                Pomoc.Pole<ComboBox>(okno, "cmbZadPowtorz").SelectedIndex = 3; // środa
-                Pomoc.Pole<DateTimePicker>(okno, "txtZadDodnia").Value = new DateTime(2027, 1, 20);
-                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadTemat"), "1");
-                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadStatus"), "1");
-                Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = "Tydzień";
-                Pomoc.Pole<DatePicker>(okno, "txtZadTermin").Value = new DateTime(2027, 1, 4);
-                Pomoc.Pole<TextBox>(okno, "txtZadGodz").Text = "08:00";
-                Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+                // 3: środa
                 Assert.Equal("2027-01-04T08:00:00,2027-01-06T08:00:00,2027-01-13T08:00:00,2027-01-20T08:00:00",
-                             Pomoc.Wartosc("SELECT group_concat(termin) FROM (SELECT termin FROM pla_zadania WHERE nazwa = 'Tydzień' ORDER BY termin)"));
+                             Powtorz(okno, 3, new DateTime(2027, 1, 20), "Tydzień", new DateTime(2027, 1, 4), "08:00"));
 
-                Pomoc.Wywolaj(okno, "toolKarDodaj_Click", null, EventArgs.Empty);
-                Pomoc.Pole<ComboBox>(okno, "cmbZadPowtorz").SelectedIndex = 38; // 31 dzień miesiąca (ostatni)
-                Pomoc.Pole<DateTimePicker>(okno, "txtZadDodnia").Value = new DateTime(2027, 4, 30);
-                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadTemat"), "1");
-                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadStatus"), "1");
-                Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = "Miesiąc";
-                Pomoc.Pole<DatePicker>(okno, "txtZadTermin").Value = new DateTime(2027, 1, 10);
-                Pomoc.Pole<TextBox>(okno, "txtZadGodz").Text = "18:00";
-                Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
+                // 38: 31 dzień miesiąca (ostatni)
                 Assert.Equal("2027-01-10T18:00:00,2027-01-31T18:00:00,2027-02-28T18:00:00,2027-03-31T18:00:00,2027-04-30T18:00:00",
-                             Pomoc.Wartosc("SELECT group_concat(termin) FROM (SELECT termin FROM pla_zadania WHERE nazwa = 'Miesiąc' ORDER BY termin)"));
+                             Powtorz(okno, 38, new DateTime(2027, 4, 30), "Miesiąc", new DateTime(2027, 1, 10), "18:00"));
 
-                // dzień 30 po krótszym lutym wraca na 30
-                Pomoc.Wywolaj(okno, "toolKarDodaj_Click", null, EventArgs.Empty);
-                Pomoc.Pole<ComboBox>(okno, "cmbZadPowtorz").SelectedIndex = 37; // 30 dzień miesiąca
-                Pomoc.Pole<DateTimePicker>(okno, "txtZadDodnia").Value = new DateTime(2027, 4, 30);
-                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadTemat"), "1");
-                FunBaza.ComboBoxSetValue(Pomoc.Pole<ComboBox>(okno, "cmbZadStatus"), "1");
-                Pomoc.Pole<TextBox>(okno, "txtZadZadanie").Text = "Czynsz";
-                Pomoc.Pole<DatePicker>(okno, "txtZadTermin").Value = new DateTime(2027, 1, 30);
-                Pomoc.Wywolaj(okno, "butZadZapisz_Click", null, EventArgs.Empty);
-                Assert.Equal("2027-01-30,2027-02-28,2027-03-30,2027-04-30",
-                             Pomoc.Wartosc("SELECT group_concat(date(termin)) FROM (SELECT termin FROM pla_zadania WHERE nazwa = 'Czynsz' ORDER BY termin)"));
+                // 37: 30 dzień miesiąca; po krótszym lutym wraca na 30
+                Assert.Equal("2027-01-30T00:00:00,2027-02-28T00:00:00,2027-03-30T00:00:00,2027-04-30T00:00:00",
+                             Powtorz(okno, 37, new DateTime(2027, 4, 30), "Czynsz", new DateTime(2027, 1, 30), ""));
             }
         }
 
