@@ -92,7 +92,8 @@ namespace Alnenia.Tests
             string zapis = Path.Combine(Temp, "otwarte.txt");
             File.Delete(zapis);
             akcja();
-            for (int i = 0; i < 50 && !File.Exists(zapis); i++) System.Threading.Thread.Sleep(100);
+            // powłoka tworzy plik przed zapisem wiersza: czekanie na jego treść
+            for (int i = 0; i < 50 && !(File.Exists(zapis) && new FileInfo(zapis).Length > 0); i++) System.Threading.Thread.Sleep(100);
             return File.Exists(zapis) ? File.ReadAllLines(zapis) : new string[0];
         }
 
