@@ -146,10 +146,10 @@ namespace Alnenia
                             String temId = gridZadania.Rows[e.RowIndex].Cells["tem_id"].Value.ToString();
                             foreach (ToolStripMenuItem item in mnuTemat.Items)
                             {
-                                if (((ToolStripMenuItem)item).Tag.ToString() == temId)
-                                    ((ToolStripMenuItem)item).Checked = true;
+                                if (item.Tag.ToString() == temId)
+                                    item.Checked = true;
                                 else
-                                    ((ToolStripMenuItem)item).Checked = false;
+                                    item.Checked = false;
                             }
                         }
                         else  /// każdy rekord ma inny temat - wyłącz wszystkie zaznaczenia w menu tematów
@@ -182,8 +182,7 @@ namespace Alnenia
             // wykonaj komende z poziomu menu wieszu i górnego toolstripu
             if (e.ClickedItem.Tag != null)
             {
-                string statId = "";
-                statId = e.ClickedItem.Tag.ToString();
+                string statId = e.ClickedItem.Tag.ToString();
 
                 long zadId = 0;
 
@@ -306,8 +305,7 @@ namespace Alnenia
             // wykonaj komende z poziomu menu wieszu i górnego toolstripu
             if (e.ClickedItem.Tag != null)
             {
-                string temId = "";
-                temId = e.ClickedItem.Tag.ToString();
+                string temId = e.ClickedItem.Tag.ToString();
 
                 long zadId = 0;
 
@@ -531,7 +529,7 @@ namespace Alnenia
                 if (e.Data.GetData(typeof(TreeNode)) != null)
                 {
                     //get the node being dragge, its the treeview node being dragged
-                    TreeNode padre_node = (TreeNode)e.Data.GetData(typeof(TreeNode));
+                    TreeNode dropped_node = (TreeNode)e.Data.GetData(typeof(TreeNode));
 
                     //Retreive the client coordinates of the drop location.
                     Point targetPoint = new Point(e.X, e.Y);
@@ -547,24 +545,24 @@ namespace Alnenia
                         // For a tag of "tm7", par1 is "tm" and id1 is "7". The target's id becomes
                         // the new par_id, so dropping "tm7" on "tm3" sets par_id = 3 for tem_id =
                         // 7.
-                        string par1 = padre_node.Tag.ToString().Substring(0, 2);
-                        string id1 = padre_node.Tag.ToString().Substring(2);
+                        string par1 = dropped_node.Tag.ToString().Substring(0, 2);
+                        string id1 = dropped_node.Tag.ToString().Substring(2);
                         string id2 = parent_node.Tag.ToString().Substring(2);
 
                         if (par1 == "tm")  /// temat
                         {
-                            string sqlcmd = "UPDATE pla_tematy SET par_id = " + id2 + " WHERE tem_id = " + id1.ToString();
+                            string sqlcmd = "UPDATE pla_tematy SET par_id = " + id2 + " WHERE tem_id = " + id1;
                             FunBaza.ExecuteNonQuery(sqlcmd);
                             blok_odswiez = false;
-                            OdswiezTematy(padre_node, "tm" + id1);
+                            OdswiezTematy(dropped_node, "tm" + id1);
                         }
 
                         if (par1 == "st")  /// status
                         {
-                            string sqlcmd = "UPDATE pla_statusy SET par_id = " + id2 + " WHERE stat_id = " + id1.ToString();
+                            string sqlcmd = "UPDATE pla_statusy SET par_id = " + id2 + " WHERE stat_id = " + id1;
                             FunBaza.ExecuteNonQuery(sqlcmd);
                             blok_odswiez = false;
-                            OdswiezStatusy(padre_node, "st" + id1);
+                            OdswiezStatusy(dropped_node, "st" + id1);
                         }
 
                     }
@@ -840,10 +838,7 @@ namespace Alnenia
         {
             if (right_node != null)
             {
-                TreeNode nodeMove = right_node;
-
-                if (nodeMove != null)
-                    UsunKolejnosc(nodeMove);
+                UsunKolejnosc(right_node);
             }
         }
 
@@ -955,7 +950,6 @@ namespace Alnenia
             IDataObject d = Clipboard.GetDataObject();
             if (d.GetDataPresent(typeof(DataGridView)))
             {
-                DataGridView dgv = (DataGridView)d.GetData(typeof(DataGridView));
                 // The clipboard is only checked for a DataGridView, and the pasted rows are then
                 // read from copy_grid.
                 if (copy_grid != null)
@@ -970,7 +964,7 @@ namespace Alnenia
                         string stat_id = gridZadania.SelectedRows[0].Cells["stat_id"].Value.ToString();
                         foreach (DataGridViewRow rowImp in copy_grid.Rows)
                         {
-                            string zad_id_can = rowImp.Cells["zad_id"].Value.ToString();
+                            string zad_id_zrodlo = rowImp.Cells["zad_id"].Value.ToString();
 
                             /// tematy
                             sqlcmd = "INSERT INTO pla_zadania (zad_id, tem_id, stat_id, nazwa, termin, uwagi, pliki) "
@@ -1001,7 +995,7 @@ namespace Alnenia
                             wklejone.Add(nowe_id);
 
                             /// pliki
-                            sqlcmd = "SELECT plik_id, nazwa, typ, rozmiar FROM pla_pliki WHERE zad_id = " + zad_id_can.ToString();
+                            sqlcmd = "SELECT plik_id, nazwa, typ, rozmiar FROM pla_pliki WHERE zad_id = " + zad_id_zrodlo;
                             OleDbDataReader reader = FunBaza.ExecuteReader(sqlcmd);
 
                             // zdarza się że nie znajduje nic - sprawdź czy reader jest NULL
@@ -1010,13 +1004,13 @@ namespace Alnenia
                                 int lp = 1;
                                 while (reader.Read())
                                 {
-                                    long idx = (long)reader["plik_id"];
+                                    long plik_id = (long)reader["plik_id"];
 
                                     string plik = reader["nazwa"].ToString();
                                     string typ = reader["typ"].ToString();
                                     long rozmiar = (long)reader["rozmiar"];
 
-                                    Stream img_plik = FunBaza.PlikFromDatabase(idx, "pla_pliki");
+                                    Stream img_plik = FunBaza.PlikFromDatabase(plik_id, "pla_pliki");
                                     string fullname = ParProg.FolderTemp + plik + typ;
                                     FunBaza.StreamToFile(fullname, img_plik);
 
@@ -1052,8 +1046,8 @@ namespace Alnenia
 
                         foreach (DataGridViewRow rowTarget in gridZadania.Rows)
                         {
-                            long zad_idx = (long)rowTarget.Cells["zad_id"].Value;
-                            if (wklejone.IndexOf(zad_idx) >= 0)
+                            long zad_id = (long)rowTarget.Cells["zad_id"].Value;
+                            if (wklejone.IndexOf(zad_id) >= 0)
                                 rowTarget.Selected = true;
                         }
                     }

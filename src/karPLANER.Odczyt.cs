@@ -793,7 +793,7 @@ namespace Alnenia
 
             // Scroll position is kept so the view stays in place when the selected task drops out
             // of the filter.
-            int      first_favor = gridZadania.FirstDisplayedScrollingRowIndex;
+            int      first_row = gridZadania.FirstDisplayedScrollingRowIndex;
             int      find_row = 0;
 
             // With no id passed, the currently selected task is selected again; this reads column
@@ -888,9 +888,9 @@ namespace Alnenia
                 }
                 else if (gridZadania.RowCount > 0)
                 {
-                    if (first_favor >= 0 & first_favor < gridZadania.Rows.Count)
+                    if (first_row >= 0 & first_row < gridZadania.Rows.Count)
                     {
-                        gridZadania.FirstDisplayedScrollingRowIndex = first_favor;
+                        gridZadania.FirstDisplayedScrollingRowIndex = first_row;
                     }
 
                     // With nothing selected after the refill, the first row is selected; the panel
@@ -1066,7 +1066,7 @@ namespace Alnenia
                     string       nazwa = myreader["nazwa"].ToString();
                     string       rozmiar = FunSys.PlikRozmiarToStr((long)myreader["rozmiar"]);
                     string       typ = myreader["typ"].ToString();
-                    DateTime     gmetime = (DateTime) myreader["data"];
+                    DateTime     data = (DateTime) myreader["data"];
 
                     ListViewItem   item = new ListViewItem();
 
@@ -1077,7 +1077,7 @@ namespace Alnenia
                     // Subitem order is size, date, file id and full name; code reading the list
                     // depends on these positions.
                     item.SubItems.Add(rozmiar);
-                    item.SubItems.Add(gmetime.ToShortDateString());
+                    item.SubItems.Add(data.ToShortDateString());
                     item.SubItems.Add(plik_id.ToString());
                     // The name and type are stored apart; joined here they give the full file
                     // name, assuming the type holds the extension.

@@ -55,13 +55,13 @@ namespace Alnenia
             }
 
             // sprawdzenie czy dobre formaty
-            DateTime dTyme;
+            DateTime dTime;
             // Parsing uses the invariant culture so that "HH:mm" does not depend on the user's
             // regional settings.
-            if( DateTime.TryParseExact( dStr, "HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out dTyme ) )
+            if( DateTime.TryParseExact( dStr, "HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out dTime ) )
             {
                 // The text shown back is in the same HH:mm, so validating it again keeps it.
-                txtZadGodz.Text = dTyme.ToString( "HH:mm" );
+                txtZadGodz.Text = dTime.ToString( "HH:mm" );
             }
             else
             {
@@ -615,7 +615,7 @@ namespace Alnenia
                 MemoryStream dMemStream = (MemoryStream)dData.GetData( "Preferred DropEffect", true );
                 // Only the first byte is read. That is enough for 2 and 5, which fit in the low
                 // byte. Files put there without an effect give -1.
-                int dFlag = dMemStream == null ? -1 : (int)dMemStream.ReadByte();
+                int dFlag = dMemStream == null ? -1 : dMemStream.ReadByte();
 
                 // Pastes without a recognised effect, or with any value other than 2 or 5, add
                 // nothing.
@@ -730,10 +730,6 @@ namespace Alnenia
             {
                 e.Effect = DragDropEffects.None;
             }
-
-            // konwersja globalnego na clientowy
-            Point dClientPoint = lstPliki.PointToClient( new Point( e.X, e.Y ) );
-            ListViewItem dragOverItem = lstPliki.GetItemAt( dClientPoint.X, dClientPoint.Y );
         }
 
 
@@ -851,9 +847,7 @@ namespace Alnenia
                             Cursor.Current = Cursors.WaitCursor;
 
                             // new file                           
-                            string pathOld = "";
-
-                            pathOld = ParBaza.BazaLokalizacja + "\\" + ParBaza.BazaNazwa;
+                            string pathOld = ParBaza.BazaLokalizacja + "\\" + ParBaza.BazaNazwa;
 
                             if( File.Exists( pathOld ) )
                             {

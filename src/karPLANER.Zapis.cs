@@ -24,7 +24,6 @@ namespace Alnenia
         public static bool DokumentPlikiZapisz(long par_id, ListView lista)
         {
             string sql = "";
-            bool oke = true;
 
             try
             {
@@ -107,7 +106,7 @@ namespace Alnenia
                 }
 
                 Cursor.Current = Cursors.Default;
-                return oke;
+                return true;
             }
             catch (Exception ex)
             {
@@ -143,7 +142,7 @@ namespace Alnenia
         private long ZadanieZapisz()
         {
           string sql = "";
-          long _id = 0;
+          long zad_id = 0;
 
           CmbItmNumVal tem = (CmbItmNumVal)cmbZadTemat.SelectedItem;
           if (tem == null)
@@ -190,37 +189,37 @@ namespace Alnenia
 
           if (splitZadanie.Tag.ToString() == "nowe")
           {
-              _id = FunBaza.ExecuteInsertAutoId(sql, "SELECT max(zad_id) FROM pla_zadania");
+              zad_id = FunBaza.ExecuteInsertAutoId(sql, "SELECT max(zad_id) FROM pla_zadania");
           }
           else//zapis exist
           {
               // When the update fails, 0 is returned, so the caller keeps the editor open.
-              _id = Convert.ToInt32(splitZadanie.Tag.ToString());
+              zad_id = Convert.ToInt32(splitZadanie.Tag.ToString());
               if (!FunBaza.ExecuteNonQuery(sql))
-                  _id = 0;
+                  zad_id = 0;
 
           } //zapis exist
 
 
           // Attachments are written only when the list was changed. The task's pliki column then
           // holds the attachment count, or null when there are none.
-          if (_id > 0 && mod_pliki)
+          if (zad_id > 0 && mod_pliki)
           {
              // A refused file stops the save with the panel open; the task is stored, so the next
              // save updates it.
-             if (!DokumentPlikiZapisz(_id, lstPliki))
+             if (!DokumentPlikiZapisz(zad_id, lstPliki))
              {
-                 splitZadanie.Tag = _id.ToString();
+                 splitZadanie.Tag = zad_id.ToString();
                  Cursor.Current = Cursors.Default;
                  return 0;
              }
-             sql = "SELECT count(*) FROM pla_pliki WHERE zad_id = " + _id.ToString();
+             sql = "SELECT count(*) FROM pla_pliki WHERE zad_id = " + zad_id.ToString();
              int cnt = FunBaza.ExecuteSelectInt(sql, 0, 0);
 
-             sql = "UPDATE pla_zadania SET pliki = @pliki WHERE zad_id = " + _id.ToString();
+             sql = "UPDATE pla_zadania SET pliki = @pliki WHERE zad_id = " + zad_id.ToString();
              sql = sql.Replace("@pliki", cnt > 0 ? cnt.ToString() : "null");
              if (!FunBaza.ExecuteNonQuery(sql))
-                 _id = 0;
+                 zad_id = 0;
              // Clear the flag so that a later save does not write the list again.
              mod_pliki = false;
           }
@@ -228,7 +227,7 @@ namespace Alnenia
 
           // Copies are made only for a saved task with a repeat option chosen (index 0 means
           // none), a due date set, and a due date earlier than the end date.
-          if (_id > 0 && cmbZadPowtorz.SelectedIndex > 0 &&
+          if (zad_id > 0 && cmbZadPowtorz.SelectedIndex > 0 &&
                txtZadTermin.Value != null  && (DateTime)txtZadTermin.Value < txtZadDodnia.Value)
           {
               // The copies take the saved task's due date and hour.
@@ -273,7 +272,7 @@ namespace Alnenia
                           // Only the due date and the save time differ.
                           sql = "INSERT INTO pla_zadania (zad_id, tem_id, stat_id, nazwa, termin, uwagi, zapis) " +
                                    " SELECT " + nwid.ToString() + ", tem_id, stat_id, nazwa, '" + (dpow.Date + termin.TimeOfDay).ToString("s") + "', uwagi, GETDATE() " +
-                                   " FROM pla_zadania WHERE zad_id = " + _id.ToString();
+                                   " FROM pla_zadania WHERE zad_id = " + zad_id.ToString();
                           // When an insert fails, moving the date to the end date ends the loop
                           // once it is advanced below, so no further copies are attempted.
                           if (!FunBaza.ExecuteNonQuery(sql))
@@ -329,7 +328,7 @@ namespace Alnenia
                               nwid++;
                               sql = "INSERT INTO pla_zadania (zad_id, tem_id, stat_id, nazwa, termin, uwagi, zapis) " +
                                        " SELECT " + nwid.ToString() + ", tem_id, stat_id, nazwa, '" + dpow.ToString("s") + "', uwagi, GETDATE() " +
-                                       " FROM pla_zadania WHERE zad_id = " + _id.ToString();
+                                       " FROM pla_zadania WHERE zad_id = " + zad_id.ToString();
                               if (!FunBaza.ExecuteNonQuery(sql))
                                   dpow = txtZadDodnia.Value;
 
@@ -342,13 +341,13 @@ namespace Alnenia
 
           // Only new tasks move the tree to their topic. Edits keep the current selection. This
           // comes after the copies, because moving the tree reloads the panel they are read from.
-          if (_id > 0 && splitZadanie.Tag.ToString() == "nowe")
+          if (zad_id > 0 && splitZadanie.Tag.ToString() == "nowe")
           {
               FunProg.TreeMenuUstawTemat(treeMenu, (int)tem.Value);
           }
 
           Cursor.Current = Cursors.Default;
-          return _id;
+          return zad_id;
         }
 
 
@@ -373,7 +372,7 @@ namespace Alnenia
         /// The status bar shows the selected node, plus the second remembered selection from the
         /// other tree when there is one.
         /// </summary>
-        private void treeTemat_AfterSelect(object sender, TreeViewEventArgs e)
+        private void treeMenu_AfterSelect(object sender, TreeViewEventArgs e)
         {
            if (blok_odswiez)  
                  return;
@@ -423,7 +422,7 @@ namespace Alnenia
            OdswiezZadania(0);
         }
 
-        private void treeTemat_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        private void treeMenu_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
            // A right-click highlights the node by hand and remembers the previous selection, which
            // the menu's closing restores.
@@ -469,13 +468,13 @@ namespace Alnenia
         private void mnuZadania_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
             mnuZadStatus.DropDownItems.Clear();
-            bool r = true;
+            bool jednakowy_status = true;
             string statid = "";
 
             if (gridZadania.SelectedRows.Count > 0)
             {
                 // The status submenu ticks the current status only when every selected row shares
-                // the same stat_id. A single mismatch clears r and no item is ticked.
+                // the same stat_id. A single mismatch clears jednakowy_status and no item is ticked.
                 statid = gridZadania.SelectedRows[0].Cells["stat_id"].Value.ToString();
                 if (gridZadania.SelectedRows.Count > 1)
                 {
@@ -484,10 +483,10 @@ namespace Alnenia
                         if (statid.Length > 0)
                         {
                             if (statid == rz.Cells["stat_id"].Value.ToString())
-                                r = true;
+                                jednakowy_status = true;
                             else
                             {
-                                r = false;
+                                jednakowy_status = false;
                                 break;
                             }
                         }
@@ -503,7 +502,7 @@ namespace Alnenia
                 ToolStripMenuItem mi = new ToolStripMenuItem();
                 mi.Text = it.Text;
                 mi.Tag = it.Tag;
-                if (r && mi.Tag.ToString() == statid)
+                if (jednakowy_status && mi.Tag.ToString() == statid)
                     mi.Checked = true;
                 mnuZadStatus.DropDownItems.Add(mi);
             }
@@ -689,9 +688,8 @@ namespace Alnenia
 
         private void mnuTreeEdytuj_Click(object sender, EventArgs e)
         {
-            TreeNode node = right_node;
             treeMenu.LabelEdit = true;
-            node.BeginEdit();
+            right_node.BeginEdit();
         }
 
         private void mnuTreeUsun_Click(object sender, EventArgs e)
@@ -892,10 +890,6 @@ namespace Alnenia
                 // column's rectangle to place the menu on the grid.
                 Rectangle hd_rect = gridZadania.GetColumnDisplayRectangle(e.ColumnIndex, true);
                 mnuHeader.Show(gridZadania, hd_rect.Left + e.X, hd_rect.Top + e.Y);
-            }
-            else
-            {
-                string nazwa_kol = gridZadania.Columns[e.ColumnIndex].Name;
             }
         }
 
