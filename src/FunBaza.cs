@@ -229,13 +229,10 @@ namespace Alnenia
         public static bool BazaKompaktuj(string par_lokalizacja, string par_nazwa, string par_haslo)
         {
             Cursor.Current = Cursors.WaitCursor;
-            string nasc_stg = "DataSource=" + par_lokalizacja + "\\" + par_nazwa + "; Password=" + par_haslo + ";LCID=1045;";
-            // This second assignment replaces the string built on the line above; Shrink opens the
-            // file with its password.
-            nasc_stg = "Data Source=" + par_lokalizacja + "\\" + par_nazwa + ";Max Database Size = 4090; Max Buffer Size = 1024;Persist Security Info=False;Password=" + par_haslo + ";";
+            string con_str = "Data Source=" + par_lokalizacja + "\\" + par_nazwa + ";Max Database Size = 4090; Max Buffer Size = 1024;Persist Security Info=False;Password=" + par_haslo + ";";
             try
             {
-                var cn = new SqlCeEngine(nasc_stg);
+                var cn = new SqlCeEngine(con_str);
                 cn.Shrink();
                 cn.Dispose();
                 Cursor.Current = Cursors.Default;
@@ -264,17 +261,17 @@ namespace Alnenia
                     // The integer sizes are divided as floats before rounding; for example,
                     // 3,221,225,472 bytes gives 3 GB. The number's text follows the current
                     // culture, so a comma may appear as the decimal separator.
-                    double rozm = System.Math.Round((double)(datasize / 1024f / 1024f / 1024f), 2);
+                    double rozm = System.Math.Round(datasize / 1024f / 1024f / 1024f, 2);
                     wynik = rozm + " GB";
                 }
                 else if (datasize > 1024 * 1024)
                 {
-                    var rozm = System.Math.Round((double)(datasize / 1024f / 1024f), 2);
+                    var rozm = System.Math.Round(datasize / 1024f / 1024f, 2);
                     wynik = rozm + " MB";
                 }
                 else if (datasize > 1024)
                 {
-                    wynik = System.Math.Round((double)(datasize / 1024f), 2) + " kB";
+                    wynik = System.Math.Round(datasize / 1024f, 2) + " kB";
                 }
                 else
                 {
@@ -299,15 +296,13 @@ namespace Alnenia
         public static string ParametrOdczyt(string par_symbol, string par_default)
         {
             var komenda = "SELECT wartosc FROM db_param WHERE par_id = '" + TekstSql(par_symbol) + "' ";
-            string blad = ExecuteSelectStr(komenda, par_default);
-            return blad;
+            return ExecuteSelectStr(komenda, par_default);
         }
 
         public static string ParametrOdczytEX(string par_symbol, string par_default, string con_str)
         {
             var komenda = "SELECT wartosc FROM db_param WHERE par_id = '" + TekstSql(par_symbol) + "' ";
-            string blad = ExecuteSelectStrEX(komenda, par_default, con_str);
-            return blad;
+            return ExecuteSelectStrEX(komenda, par_default, con_str);
         }
 
         public static string ParametrRejOdczytEX(string par_symbol, string par_grupa, string par_nazwa, string par_default, string con_str)
@@ -316,8 +311,8 @@ namespace Alnenia
             // "?xxx?" marks a row that was not found. A parameter whose stored value is exactly
             // "?xxx?" is therefore treated as missing, and a second row with the same par_id is
             // inserted.
-            string blad = ExecuteSelectStrEX(komenda, "?xxx?", con_str);
-            if (blad == "?xxx?")
+            string wartosc = ExecuteSelectStrEX(komenda, "?xxx?", con_str);
+            if (wartosc == "?xxx?")
             {
                 // The quoted placeholders are replaced by plain text, not bound as parameters.
                 // Each value first goes through TekstSql so that a quote inside it is doubled and
@@ -333,9 +328,9 @@ namespace Alnenia
                 komenda = komenda.Replace("@nazwa", TekstSql(par_nazwa));
                 komenda = komenda.Replace("@wartosc", TekstSql(par_default));
                 ExecuteNonQueryEX(komenda, con_str);
-                blad = par_default;
+                wartosc = par_default;
             }
-            return blad;
+            return wartosc;
         }
 
         public static bool ParametrZapisz(string par_symbol, string par_wartosc)
@@ -375,7 +370,7 @@ namespace Alnenia
             if (par_format == "sdf")
             {
                 //.sdf - tworzenie bazy uzywajac silnika SqlServerCe
-                string nasc_stg = "DataSource=" + par_lokalizacja + "\\" + par_nazwa + "; Password=" + par_haslo + ";LCID=1045;";
+                string con_str = "DataSource=" + par_lokalizacja + "\\" + par_nazwa + "; Password=" + par_haslo + ";LCID=1045;";
                 try
                 {
                     // The file must not exist when CreateDatabase runs. Only the Yes path deletes
@@ -406,7 +401,7 @@ namespace Alnenia
                     }
 
                     //utworzenie bazy
-                    var cn = new SqlCeEngine(nasc_stg);
+                    var cn = new SqlCeEngine(con_str);
                     // The engine is used only for CreateDatabase. The tables are then made over
                     // OleDb by BazaStruktura, which needs the file to already exist.
                     if (!File.Exists(par_lokalizacja + "\\" + par_nazwa)) cn.CreateDatabase();
@@ -682,11 +677,11 @@ namespace Alnenia
             // returns false without any message.
             if (ParBaza.BazaRodzaj == "sdf")
             {
-                string nasc_stg = "DataSource=" + ParBaza.BazaLokalizacja + "\\" + ParBaza.BazaNazwa + "; Password=" + ParBaza.BazaHaslo + ";LCID=1045;";
+                string con_str = "DataSource=" + ParBaza.BazaLokalizacja + "\\" + ParBaza.BazaNazwa + "; Password=" + ParBaza.BazaHaslo + ";LCID=1045;";
                 try
                 {
                     //http://msdn2.microsoft.com/en-us/library/system.data.sqlserverce.sqlceengine.aspx
-                    var cn = new SqlCeEngine(nasc_stg);
+                    var cn = new SqlCeEngine(con_str);
                     // A Compact whose target has an empty Data Source rewrites the file in place,
                     // using the new password from the string passed in.
                     cn.Compact("Data Source=; Password = " + par_nowehaslo);
@@ -982,7 +977,7 @@ namespace Alnenia
                 // them, and ComboBoxRefresh reads them back from there. This means par_nullstr must
                 // not contain '|'.
                 cmb.Tag = par_komenda + "|" + par_nullstr + "|" + par_nullvalue;
-                var fin = new ArrayList();
+                var coll = new ArrayList();
                 string dane = "";
 
                 bool start = true;
@@ -995,9 +990,9 @@ namespace Alnenia
                     {
                         if (odr[0] is System.String)
                         {
-                            fin.Add(new CmbItmStrVal(par_nullstr, par_nullvalue, ""));
+                            coll.Add(new CmbItmStrVal(par_nullstr, par_nullvalue, ""));
                         }
-                        else fin.Add(new CmbItmNumVal(par_nullstr, System.Convert.ToInt32(par_nullvalue), ""));
+                        else coll.Add(new CmbItmNumVal(par_nullstr, System.Convert.ToInt32(par_nullvalue), ""));
                     }
                     start = false;
 
@@ -1021,29 +1016,29 @@ namespace Alnenia
                     // key type is skipped.
                     if (odr[0] is System.String)
                     {
-                        fin.Add(new CmbItmStrVal(odr.GetString(1), odr.GetString(0), dane));
+                        coll.Add(new CmbItmStrVal(odr.GetString(1), odr.GetString(0), dane));
                     }
                     else if (odr[0] is System.Int16)
                     {
-                        fin.Add(new CmbItmNumVal(odr.GetString(1), odr.GetInt16(0), dane));
+                        coll.Add(new CmbItmNumVal(odr.GetString(1), odr.GetInt16(0), dane));
                     }
                     else if (odr[0] is System.Int32)
                     {
-                        fin.Add(new CmbItmNumVal(odr.GetString(1), odr.GetInt32(0), dane));
+                        coll.Add(new CmbItmNumVal(odr.GetString(1), odr.GetInt32(0), dane));
                     }
                     else if (odr[0] is System.Int64)
                     {
-                        fin.Add(new CmbItmNumVal(odr.GetString(1), odr.GetInt64(0), dane));
+                        coll.Add(new CmbItmNumVal(odr.GetString(1), odr.GetInt64(0), dane));
                     }
                 }
 
                 odr.Close();
                 odr.Dispose();
                 // An empty result still gets one entry, so the bound list is never empty.
-                if (fin.Count == 0) fin.Add(new CmbItmStrVal(par_nullstr, "", ""));
+                if (coll.Count == 0) coll.Add(new CmbItmStrVal(par_nullstr, "", ""));
 
-                cmb.DataSource = fin;
-                if (fin.Count > 0)
+                cmb.DataSource = coll;
+                if (coll.Count > 0)
                 {
                     // A new BindingContext makes this combo track its own position even when it
                     // shares a list with other controls.
@@ -1150,7 +1145,7 @@ namespace Alnenia
         //** wyeliminowanie z comboboxa dublujących się wierszy
         public static void ComboBoxDistinct(ComboBox cmb)
         {
-            bool yes = false;
+            bool usuniete = false;
             var coll = new ArrayList();
             for (int i = 0; i < cmb.Items.Count; i++)
             {
@@ -1175,7 +1170,7 @@ namespace Alnenia
                                     // the next item now stands at j
                                     coll.Remove(wsk2);
                                     j--;
-                                    yes = true;
+                                    usuniete = true;
                                 }
                             }
                         }
@@ -1196,14 +1191,14 @@ namespace Alnenia
                                     // the next item now stands at j
                                     coll.Remove(wsk2);
                                     j--;
-                                    yes = true;
+                                    usuniete = true;
                                 }
                             }
                         }
                     }
                 }
             }
-            if (yes)
+            if (usuniete)
             {
                 cmb.DataSource = null;
                 cmb.Items.Clear();
@@ -1275,8 +1270,8 @@ namespace Alnenia
             if (baza_rodzaj == "sdf")
             {
                 // The same password as the one used for writing opens the file.
-                string nasc_stg = "Data Source=" + baza_lokalizacja + "\\" + baza_nazwa + ";Persist Security Info=False;Password=" + baza_haslo + ";";
-                SqlCeConnection cn = new SqlCeConnection(nasc_stg);
+                string con_str = "Data Source=" + baza_lokalizacja + "\\" + baza_nazwa + ";Persist Security Info=False;Password=" + baza_haslo + ";";
+                SqlCeConnection cn = new SqlCeConnection(con_str);
                 cn.Open();
 
                 SqlCeCommand cmd = new SqlCeCommand(komenda, cn);
@@ -1330,8 +1325,8 @@ namespace Alnenia
             //odczyt pliku i zapis do bazy
             if (baza_rodzaj == "sdf")
             {
-                string nasc_stg = "Data Source=" + baza_lokalizacja + "\\" + baza_nazwa + ";Max Database Size = 4090; Max Buffer Size = 1024;Persist Security Info=False;Password=" + baza_haslo + ";";
-                var cn1 = new SqlCeConnection(nasc_stg);
+                string con_str = "Data Source=" + baza_lokalizacja + "\\" + baza_nazwa + ";Max Database Size = 4090; Max Buffer Size = 1024;Persist Security Info=False;Password=" + baza_haslo + ";";
+                var cn1 = new SqlCeConnection(con_str);
                 Byte[] filearr = FileToStream(par_sciezkaplik);
                 cn1.Open();
 

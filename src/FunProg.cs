@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Dxe = System.Data.OleDb;
+using System.Data.OleDb;
 using System.Collections;
 using System.Windows.Forms;
 using System.Drawing;
@@ -11,7 +11,7 @@ namespace Alnenia
         public static void TreeMenuTematy(TreeView view, TreeNode par_node, string par_selected, List<string> lista)
         {
             var txtsql = "";
-            var conTematy = new Dxe.OleDbConnection(ParBaza.BazaConStr);
+            var conTematy = new OleDbConnection(ParBaza.BazaConStr);
             conTematy.Open();
             try
             {
@@ -48,8 +48,8 @@ namespace Alnenia
                 par_node.Nodes.Clear();
                 var dostep = "";
                 txtsql = "SELECT 'tm' AS rodzaj, tem_id, nazwa, par_id, nod_rgb, nod_styl FROM pla_tematy WHERE par_id = 0 ORDER BY kolejnosc, nazwa";
-                var comTematy = new Dxe.OleDbCommand(txtsql, conTematy);
-                Dxe.OleDbDataReader myreader = comTematy.ExecuteReader();
+                var comTematy = new OleDbCommand(txtsql, conTematy);
+                OleDbDataReader myreader = comTematy.ExecuteReader();
                 while (myreader.Read())
                 {
                     var node = par_node.Nodes.Add(myreader["nazwa"].ToString());
@@ -120,17 +120,17 @@ namespace Alnenia
         /// </summary>
         private static void TreeMenuTematySub(TreeNode par_node
                                             , string par_id
-                                            , Dxe.OleDbConnection par_con
+                                            , OleDbConnection par_con
                                             , string par_idselected
                                             , ref TreeNode node_selected
                                             , string par_dostep
                                             , List<string> lista)
         {
             var txtsql = "SELECT * FROM pla_tematy WHERE par_id = ? ORDER BY kolejnosc, nazwa";
-            var comTematy = new Dxe.OleDbCommand(txtsql, par_con);
+            var comTematy = new OleDbCommand(txtsql, par_con);
             // The id comes from the tag text, so it must be a valid integer or Convert throws.
             comTematy.Parameters.AddWithValue("@par_id", Convert.ToInt32(par_id));
-            Dxe.OleDbDataReader myreader = comTematy.ExecuteReader();
+            OleDbDataReader myreader = comTematy.ExecuteReader();
             while (myreader.Read())
             {
                 var node = par_node.Nodes.Add(myreader["nazwa"].ToString());
@@ -172,7 +172,7 @@ namespace Alnenia
         public static void TreeMenuStatusy(TreeView view, TreeNode par_node, string par_selected, List<string> lista)
         {
             var txtsql = "";
-            var conStatus = new Dxe.OleDbConnection(ParBaza.BazaConStr);
+            var conStatus = new OleDbConnection(ParBaza.BazaConStr);
             // Open sits outside the try block, so a connection failure goes to the caller rather
             // than to ErrorHandler.
             conStatus.Open();
@@ -205,8 +205,8 @@ namespace Alnenia
                 par_node.Nodes.Clear();
                 var dostep = "";
                 txtsql = "SELECT 'st' AS rodzaj, stat_id, nazwa, par_id, nod_rgb, nod_styl FROM pla_statusy WHERE par_id = 0 ORDER BY kolejnosc, nazwa";
-                var comStatus = new Dxe.OleDbCommand(txtsql, conStatus);
-                Dxe.OleDbDataReader myreader = comStatus.ExecuteReader();
+                var comStatus = new OleDbCommand(txtsql, conStatus);
+                OleDbDataReader myreader = comStatus.ExecuteReader();
                 while (myreader.Read())
                 {
                     var node = par_node.Nodes.Add(myreader["nazwa"].ToString());
@@ -257,16 +257,16 @@ namespace Alnenia
 
         private static void TreeMenuStatusySub(TreeNode par_node
                                             , string par_id
-                                            , Dxe.OleDbConnection par_con
+                                            , OleDbConnection par_con
                                             , string par_idselected
                                             , ref TreeNode node_selected
                                             , string par_dostep
                                             , List<string> lista)
         {
             var txtsql = "SELECT * FROM pla_statusy WHERE par_id = ? ORDER BY kolejnosc, nazwa";
-            var comTematy = new Dxe.OleDbCommand(txtsql, par_con);
-            comTematy.Parameters.AddWithValue("@par_id", Convert.ToInt32(par_id));
-            Dxe.OleDbDataReader myreader = comTematy.ExecuteReader();
+            var comStatus = new OleDbCommand(txtsql, par_con);
+            comStatus.Parameters.AddWithValue("@par_id", Convert.ToInt32(par_id));
+            OleDbDataReader myreader = comStatus.ExecuteReader();
             while (myreader.Read())
             {
                 var node = par_node.Nodes.Add(myreader["nazwa"].ToString());
@@ -329,8 +329,8 @@ namespace Alnenia
                         currentNode = mainNode.Text;
                     // The root entry gets value 0, the same value the menu uses for "(wszystkie)",
                     // so 0 stands for the whole branch rather than a real id.
-                    CmbItmNumVal cistem = new CmbItmNumVal(currentNode, 0, "");
-                    cmbItems.Add(cistem);
+                    CmbItmNumVal cmbItem = new CmbItmNumVal(currentNode, 0, "");
+                    cmbItems.Add(cmbItem);
                 }
                 var lista_ukryty = TreeMenuListaUkrytych(mainNode.Text);
                 if (!ukryj_node)
@@ -349,8 +349,8 @@ namespace Alnenia
                             currentNode = currentNode.Replace(galaz + " / ", "");
                         if (!full_path)
                             currentNode = node.Text;
-                        var cistem = new CmbItmNumVal(currentNode, id, "");
-                        cmbItems.Add(cistem);
+                        var cmbItem = new CmbItmNumVal(currentNode, id, "");
+                        cmbItems.Add(cmbItem);
                     }
                     // Children are walked even when the parent is hidden or unparsable, so a
                     // hidden entry does not hide its sub-entries.
@@ -365,15 +365,12 @@ namespace Alnenia
                 cmb.BindingContext = new BindingContext();
                 cmb.DisplayMember = "Display";
                 cmb.ValueMember = "Value";
-                // pomItem is created but never added to mnu, so the menu holds only the combo
-                // entries.
-                ToolStripItem pomItem = new ToolStripMenuItem { Text = "(wszystkie)", Tag = 0 };
                 if (mnu != null)
                 {
                     for (var i = 0; i < cmbItems.Count; i++)
                     {
-                        var cistem = (CmbItmNumVal)cmbItems[i];
-                        ToolStripItem menuitem = new ToolStripMenuItem { Text = cistem.Display, Tag = cistem.Value };
+                        var cmbItem = (CmbItmNumVal)cmbItems[i];
+                        ToolStripItem menuitem = new ToolStripMenuItem { Text = cmbItem.Display, Tag = cmbItem.Value };
                         mnu.Items.Add(menuitem);
                     }
                 }
@@ -385,7 +382,7 @@ namespace Alnenia
         {
             int id;
             bool flaga_node;
-            CmbItmNumVal cistem;
+            CmbItmNumVal cmbItem;
             string currentNode;
             foreach (TreeNode node in mainNode.Nodes)
             {
@@ -398,8 +395,8 @@ namespace Alnenia
                         currentNode = currentNode.Replace(galaz + " / ", "");
                     if (!sciezka)
                         currentNode = node.Text;
-                    cistem = new CmbItmNumVal(currentNode, id, "");
-                    lista.Add(cistem);
+                    cmbItem = new CmbItmNumVal(currentNode, id, "");
+                    lista.Add(cmbItem);
                 }
                 TreeMenuToComboSub(lista, galaz, node, lista_ukryty, sciezka, usun_root);
             }
@@ -413,7 +410,7 @@ namespace Alnenia
             // unknown branch returns topic ids.
             if (opcja == "Statusy")
                 sql = "SELECT stat_id FROM pla_statusy WHERE nod_ukryty = 1";
-            Dxe.OleDbDataReader myreader = FunBaza.ExecuteReader(sql);
+            OleDbDataReader myreader = FunBaza.ExecuteReader(sql);
             while (myreader.Read())
             {
                 // The cast assumes the id column comes back as a 32-bit integer; any other

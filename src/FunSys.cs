@@ -319,7 +319,6 @@ namespace Alnenia
                         // styling does not linger.
                         tn.ForeColor = SystemColors.WindowText;
                         tn.BackColor = SystemColors.Window;
-                        FontStyle ft = par_tree.Font.Style;
                         if (tn.NodeFont != null) tn.NodeFont = new Font(tn.TreeView.Font, tn.NodeFont.Style);
                     }
                     TreeViewStylNodeOdczyt(par_nazwa, tn, par_tree);
@@ -473,7 +472,7 @@ namespace Alnenia
             {
                 // The dialog is owned by the first open form so it stays in front of the application.
                 if (Application.OpenForms.Count > 0)
-                    frm.ShowDialog(Application.OpenForms[0] as IWin32Window);
+                    frm.ShowDialog(Application.OpenForms[0]);
                 else
                     frm.ShowDialog();
             }
@@ -586,17 +585,17 @@ namespace Alnenia
             // 145 728 shows "3 MB". The value is rounded to two decimals.
             if (par_rozmiar > (1024 * 1024 * 1024))
             {
-                Double siz = Math.Round((double)(par_rozmiar / (1024.0F * 1024.0F * 1024.0F)), 2);
+                Double siz = Math.Round(par_rozmiar / (1024.0F * 1024.0F * 1024.0F), 2);
                 result = siz.ToString() + " GB";
             }
             else if (par_rozmiar > (1024 * 1024))
             {
-                Double siz = Math.Round((double)(par_rozmiar / (1024.0F * 1024.0F)), 2);
+                Double siz = Math.Round(par_rozmiar / (1024.0F * 1024.0F), 2);
                 result = siz.ToString() + " MB";
             }
             else if (par_rozmiar > 1024)
             {
-                result = Math.Round((double)(par_rozmiar / 1024.0F), 2).ToString() + " kB";
+                result = Math.Round(par_rozmiar / 1024.0F, 2).ToString() + " kB";
             }
             else
             {
@@ -616,17 +615,17 @@ namespace Alnenia
                 // string, not "0 B".
                 if (rozmiar > (1024 * 1024 * 1024))
                 {
-                    Double siz = Math.Round((double)(rozmiar / (1024.0F * 1024.0F * 1024.0F)), 2);
+                    Double siz = Math.Round(rozmiar / (1024.0F * 1024.0F * 1024.0F), 2);
                     result = siz.ToString() + " GB";
                 }
                 else if (rozmiar > (1024 * 1024))
                 {
-                    Double siz = Math.Round((double)(rozmiar / (1024.0F * 1024.0F)), 2);
+                    Double siz = Math.Round(rozmiar / (1024.0F * 1024.0F), 2);
                     result = siz.ToString() + " MB";
                 }
                 else if (rozmiar > 1024)
                 {
-                    result = Math.Round((double)(rozmiar / 1024.0F), 2).ToString() + " kB";
+                    result = Math.Round(rozmiar / 1024.0F, 2).ToString() + " kB";
                 }
                 else
                 {
@@ -684,13 +683,11 @@ namespace Alnenia
                 lista32.ColorDepth = ColorDepth.Depth32Bit;
             }
 
-            string key = "ico16" + par_roz;
             // A dummy file name "a" plus the extension lets the icon be looked up by extension
             // alone.
             Icon ico1 = FileIconLoader.GetFileIcon("a" + par_roz, false);
             lista16.Images.Add(par_roz, ico1);
 
-            key = "ico32" + par_roz;
             ico1 = FileIconLoader.GetFileIcon("a" + par_roz, true);
 
             lista32.Images.Add(par_roz, ico1);
@@ -951,13 +948,12 @@ namespace Alnenia
         {
             // Apostrophes become backticks so the text can sit inside a quoted SQL literal. The
             // change is one-way and the original character is not restored.
-            string txt = par_text.Replace("'", "`");
-            return txt;
+            return par_text.Replace("'", "`");
         }
 
         public static void TreeViewCopy(TreeView treeview1, TreeView treeview2)
         {
-            TreeNode tn1, tn2;
+            TreeNode tn2;
             // Iterate treeview1 and copy to treeview2
             foreach (TreeNode tn3 in treeview1.Nodes)
             {
