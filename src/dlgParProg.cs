@@ -346,23 +346,22 @@ namespace Alnenia
 
 		private void PopulateCmbOrder(ComboBox cmb)
 		{
-			ArrayList arrayLists = new ArrayList();
-			arrayLists.Add(new CmbItmStrVal("(brak)", "", ""));
-			arrayLists.Add(new CmbItmStrVal("Zadania terminowe, dni do terminu < nn dni", "znacz_sort, dni_do", ""));
-			arrayLists.Add(new CmbItmStrVal("Zadania wg nazw statusów", "s__nazwa", ""));
-			arrayLists.Add(new CmbItmStrVal("Zadania wg kolejności statusów", "s__kolejnosc", ""));
-			arrayLists.Add(new CmbItmStrVal("Zadania wg nazw tematów", "t__nazwa", ""));
-			arrayLists.Add(new CmbItmStrVal("Zadania wg kolejności tematów", "t__kolejnosc", ""));
-			arrayLists.Add(new CmbItmStrVal("Zadania wg nazw zadań", "z.nazwa", ""));
-			cmb.DataSource = arrayLists;
+			ArrayList list = new ArrayList();
+			list.Add(new CmbItmStrVal("(brak)", "", ""));
+			list.Add(new CmbItmStrVal("Zadania terminowe, dni do terminu < nn dni", "znacz_sort, dni_do", ""));
+			list.Add(new CmbItmStrVal("Zadania wg nazw statusów", "s__nazwa", ""));
+			list.Add(new CmbItmStrVal("Zadania wg kolejności statusów", "s__kolejnosc", ""));
+			list.Add(new CmbItmStrVal("Zadania wg nazw tematów", "t__nazwa", ""));
+			list.Add(new CmbItmStrVal("Zadania wg kolejności tematów", "t__kolejnosc", ""));
+			list.Add(new CmbItmStrVal("Zadania wg nazw zadań", "z.nazwa", ""));
+			cmb.DataSource = list;
 			cmb.DisplayMember = "Display";
 			cmb.ValueMember = "Value";
 		}
 
 		public void PopulateCombo(ComboBox cmb_temat, ComboBox cmb_status)
 		{
-			ComboBox comboBox = cmb_temat;
-			cmbTemat.DataSource = comboBox.DataSource;
+			cmbTemat.DataSource = cmb_temat.DataSource;
 			// A new BindingContext keeps these lists' selection apart from the source combo boxes
 			// that share the same data source.
 			cmbTemat.BindingContext = new BindingContext();
@@ -372,11 +371,11 @@ namespace Alnenia
 			cmbStatus.BindingContext = new BindingContext();
 			cmbStatus.DisplayMember = "Display";
 			cmbStatus.ValueMember = "Value";
-			string str = "Menu użytkownika";
-			string str1 = FunReg.ProgSubKeyRead(str, "Start", "");
-			string str2 = FunReg.ProgSubKeyRead(str, "Filtr", "");
-			string str3 = FunReg.ProgSubKeyRead(str, "Ustaw ostatnie", "");
-			if (str3 == "1")
+			string keyname = "Menu użytkownika";
+			string start = FunReg.ProgSubKeyRead(keyname, "Start", "");
+			string filtr = FunReg.ProgSubKeyRead(keyname, "Filtr", "");
+			string ostatnie = FunReg.ProgSubKeyRead(keyname, "Ustaw ostatnie", "");
+			if (ostatnie == "1")
 			{
 				cbMenuOstatnie.Checked = true;
 			}
@@ -386,15 +385,13 @@ namespace Alnenia
 			}
 			// Zapisz stores the id with a "tm" or "st" prefix, so only values with that prefix are
 			// applied. The prefix is cut off before the lookup.
-			if (str1.Length > 0 && str1.Substring(0, 2) == "tm")
+			if (start.Length > 0 && start.Substring(0, 2) == "tm")
 			{
-				string str4 = str1.Substring(2);
-				FunBaza.ComboBoxSetValue(cmbTemat, str4);
+				FunBaza.ComboBoxSetValue(cmbTemat, start.Substring(2));
 			}
-			if (str2.Length > 0 && str2.Substring(0, 2) == "st")
+			if (filtr.Length > 0 && filtr.Substring(0, 2) == "st")
 			{
-				string str5 = str2.Substring(2);
-				FunBaza.ComboBoxSetValue(cmbStatus, str5);
+				FunBaza.ComboBoxSetValue(cmbStatus, filtr.Substring(2));
 			}
 		}
 
@@ -417,30 +414,29 @@ namespace Alnenia
 		private void Zapisz()
 		{
 			// Flags are stored as "0" or "1", and Load checks for "1".
-			FunReg.ProgKeySave("Aktualizacja auto", Convert.ToString(Convert.ToInt16(cbAuto.Checked)));
+			FunReg.ProgKeySave("Aktualizacja auto", Convert.ToInt16(cbAuto.Checked).ToString());
 			FunReg.ProgKeySave("Aktualizacja co dni", cmbDni.Text);
 			UstawOkno();
-			string str = "Menu użytkownika";
-			string str1 = "";
+			string keyname = "Menu użytkownika";
+			string start = "";
 			CmbItmNumVal selectedItem = (CmbItmNumVal)cmbTemat.SelectedItem;
 			// A negative id stores an empty string, meaning no start topic.
-			if (selectedItem.Value >= (long)0)
+			if (selectedItem.Value >= 0)
 			{
-				str1 = string.Concat("tm", selectedItem.Value.ToString());
+				start = "tm" + selectedItem.Value.ToString();
 			}
-			FunReg.ProgSubKeySave(str, "Start", str1);
-			string str2 = "";
+			FunReg.ProgSubKeySave(keyname, "Start", start);
+			string filtr = "";
 			selectedItem = (CmbItmNumVal)cmbStatus.SelectedItem;
-			if (selectedItem != null && selectedItem.Value >= (long)0)
+			if (selectedItem != null && selectedItem.Value >= 0)
 			{
-				str2 = string.Concat("st", selectedItem.Value.ToString());
+				filtr = "st" + selectedItem.Value.ToString();
 			}
-			FunReg.ProgSubKeySave(str, "Filtr", str2);
-			FunReg.ProgSubKeySave(str, "Ustaw ostatnie", Convert.ToString(Convert.ToInt16(cbMenuOstatnie.Checked)));
+			FunReg.ProgSubKeySave(keyname, "Filtr", filtr);
+			FunReg.ProgSubKeySave(keyname, "Ustaw ostatnie", Convert.ToInt16(cbMenuOstatnie.Checked).ToString());
 			FunReg.ProgKeySave("Okno min zasobnik", Convert.ToInt16(cbOknoMinTray.Checked).ToString());
 			FunReg.ProgKeySave("Okno zam zasobnik", Convert.ToInt16(cbOknoZamTray.Checked).ToString());
-			string str3 = "Widok";
-			FunReg.ProgSubKeySave(str3, "Linia statusu", Convert.ToInt16(cbStatusLinia.Checked).ToString());
+			FunReg.ProgSubKeySave("Widok", "Linia statusu", Convert.ToInt16(cbStatusLinia.Checked).ToString());
 			RegisterInStartup(cbAutoStart.Checked);
 			// Runs last so the values it rereads include everything written above.
 			ParProg.OdczytUser();
@@ -529,31 +525,30 @@ namespace Alnenia
 				owner.WindowState = FormWindowState.Normal;
 				owner.Size = new Size(1600, 1024);
 			}
-			string str = "0";
-			string str1 = "0";
-			string str2 = "0";
-			string str3 = "0";
+			string x = "0";
+			string y = "0";
+			string szerokosc = "0";
+			string wysokosc = "0";
 			// When unchecked, 0,0 is stored. Load treats a position as remembered only when X or Y
 			// is above zero.
 			if (cbOknoPolozenie.Checked)
 			{
-				Point location = owner.Location;
-				str = location.X.ToString();
-				str1 = owner.Location.Y.ToString();
+				x = owner.Location.X.ToString();
+				y = owner.Location.Y.ToString();
 			}
 			// Width and height come from the item text: in "1024x768px" the x is at index 4,
 			// giving "1024" and "768". "maksymalny" and "aktualny rozmar okna" contain no x, so
 			// both stay "0".
-			int num = cmbOknoProgramu.Text.IndexOf("x");
-			if (num > 0)
+			int ind_x = cmbOknoProgramu.Text.IndexOf("x");
+			if (ind_x > 0)
 			{
-				str2 = cmbOknoProgramu.Text.Substring(0, num);
-				str3 = cmbOknoProgramu.Text.Substring(num + 1).Replace("px", "");
+				szerokosc = cmbOknoProgramu.Text.Substring(0, ind_x);
+				wysokosc = cmbOknoProgramu.Text.Substring(ind_x + 1).Replace("px", "");
 			}
-			FunReg.ProgKeySave("Okno start X", str);
-			FunReg.ProgKeySave("Okno start Y", str1);
-			FunReg.ProgKeySave("Okno start szerkosc", str2);
-			FunReg.ProgKeySave("Okno start wysokosc", str3);
+			FunReg.ProgKeySave("Okno start X", x);
+			FunReg.ProgKeySave("Okno start Y", y);
+			FunReg.ProgKeySave("Okno start szerkosc", szerokosc);
+			FunReg.ProgKeySave("Okno start wysokosc", wysokosc);
 			FunReg.ProgKeySave("Okno programu", cmbOknoProgramu.Text);
 		}
 

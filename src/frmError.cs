@@ -40,7 +40,7 @@ namespace Alnenia
             ex_szczegoly = par_szczegoly;
         }
 
-        private void frmBlad_Load(object sender, EventArgs e)
+        private void frmError_Load(object sender, EventArgs e)
         {
             try
             {
@@ -89,7 +89,7 @@ namespace Alnenia
 
                 if (ex_blad.StackTrace != null)
                 {
-                    txtszczeg.Text = txtszczeg.Text + "\r\n-----\r\n" + ex_blad.StackTrace.ToString();
+                    txtszczeg.Text = txtszczeg.Text + "\r\n-----\r\n" + ex_blad.StackTrace;
                 }
             }
             catch { }
@@ -127,12 +127,11 @@ namespace Alnenia
 
         private void butWyslij_Click(object sender, EventArgs e)
         {
-            string kontakt;
-            kontakt = System.Windows.Forms.Application.ProductName + " " + System.Windows.Forms.Application.ProductVersion;
+            string program = Application.ProductName + " " + Application.ProductVersion;
 
             // The body joins the description box and the editable details box, so text the user
             // typed into the details is included.
-            FunSys.EMailOtworzNowy("support@vendor.example", "Błąd programu " + kontakt, this.txtopis.Text + "\r\n" + this.txtszczeg.Text,new string[] { });
+            FunSys.EMailOtworzNowy("support@vendor.example", "Błąd programu " + program, this.txtopis.Text + "\r\n" + this.txtszczeg.Text,new string[] { });
         }
 
         protected override void Dispose(bool disposing)
@@ -254,7 +253,7 @@ namespace Alnenia
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Błąd programu";
-			this.Load += new System.EventHandler(this.frmBlad_Load);
+			this.Load += new System.EventHandler(this.frmError_Load);
 			this.ResumeLayout(false);
 			this.PerformLayout();
         }

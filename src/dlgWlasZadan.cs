@@ -796,7 +796,7 @@ namespace Alnenia
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Właściwości tabeli zadań";
-			this.Load += new System.EventHandler(this.dlgWlasZad_Load);
+			this.Load += new System.EventHandler(this.dlgWlasZadan_Load);
 			this.Shown += new System.EventHandler(this.dlgWlasZadan_Shown);
 			((System.ComponentModel.ISupportInitialize)(this.gridTemat)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.gridStatus)).EndInit();
@@ -832,8 +832,8 @@ namespace Alnenia
             {
                 int r = gridTemat.Rows.Add(new string[] { Itm.Value.ToString(), Itm.Display });
 
-                string rgb, krgb, kstr;
-                rgb = ""; krgb = ""; kstr = "";
+                string rgb, kstr;
+                rgb = ""; kstr = "";
                 // Each topic is read with its own query, which makes one database round trip per
                 // row.
                 string sql = "SELECT zad_kolor, zad_rgb FROM pla_tematy WHERE tem_id = " + Itm.Value.ToString();
@@ -871,8 +871,8 @@ namespace Alnenia
             {
                 int r = gridStatus.Rows.Add(new string[] { Itm.Value.ToString(), Itm.Display });
                 
-                string rgb, krgb, kstr, lit_styl;
-                rgb = ""; krgb = ""; kstr = ""; lit_styl = "";
+                string rgb, kstr, lit_styl;
+                rgb = ""; kstr = ""; lit_styl = "";
                 string sql = "SELECT zad_kolor, zad_rgb, zad_styl FROM pla_statusy WHERE stat_id = " + Itm.Value.ToString();
                 OleDbDataReader sel = FunBaza.ExecuteReader(sql);
                 if (sel != null)
@@ -918,8 +918,6 @@ namespace Alnenia
             System.Drawing.Font wfont = gridStatus.DefaultCellStyle.Font;
             System.Drawing.FontStyle wfstyl = gridStatus.DefaultCellStyle.Font.Style;
 
-            string s_styl = wiersz.Cells["colStatStyl"].Value.ToString();
-
             if (lit_styl.IndexOf("B") >= 0)	//Bold
                 wfstyl |= System.Drawing.FontStyle.Bold;
 
@@ -936,7 +934,7 @@ namespace Alnenia
             wiersz.DefaultCellStyle.Font = new System.Drawing.Font(wfont, wfstyl);
         }
 
-        private void dlgWlasZad_Load(object sender, EventArgs e)
+        private void dlgWlasZadan_Load(object sender, EventArgs e)
         {
             //Scrol grid do zaznaczonego wiersza
             foreach (DataGridViewRow Row in gridTemat.Rows) 
